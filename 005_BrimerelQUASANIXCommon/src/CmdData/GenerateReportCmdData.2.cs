@@ -1,0 +1,13 @@
+using System.Runtime.Serialization;
+using Brimerel.QUASANIX.Common.MethodData;
+
+namespace Brimerel.QUASANIX.Common.CmdData
+{
+    /// <summary>
+    /// Has no data members, so the command type alone requests the report.
+    /// </summary>
+    [DataContract]
+    public class GenerateReportCmdData : QUASANIXCommandData
+    {
+    }
+}

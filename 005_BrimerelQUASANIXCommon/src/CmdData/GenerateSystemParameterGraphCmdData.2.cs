@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Brimerel.QUASANIX.Common.CmdData
+{
+    /// <summary>
+    /// Named list of system parameter values used to build a graph.
+    /// </summary>
+    [DataContract]
+    public class GenerateSystemParameterGraphCmdData : QUASANIXCommandData
+    {
+        [DataMember] public string Name { get; set; }
+        [DataMember] public List<double> SysParams { get; set; }
+        [DataMember] public string SysParamName { get; set; }
+
+    }   // GenerateSystemParameterGraphCmdData
+}   // Brimerel.QUASANIX.Common.CmdData

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Brimerel.QUASANIX.Common.CmdData
+{
+    /// <summary>
+    /// Has no data members, so the command type alone starts the run.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class VIStartRunCmdData : QUASANIXCommandData
+    {
+    }
+}

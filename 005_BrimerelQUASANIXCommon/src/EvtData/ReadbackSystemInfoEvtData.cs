@@ -1,0 +1,25 @@
+namespace Brimerel.QUASANIX.Common.EvtData
+{
+    using System;
+
+    using System.Collections.Generic;
+    using System.Runtime.Serialization;
+    using Brimerel.QUASANIX.Common.SystemData;
+
+    /// <summary>The readback system info event data.</summary>
+    [Serializable]
+    [DataContract]
+    public class ReadbackSystemInfoEvtData : QUASANIXEventData
+    {
+        /// <summary>Initializes a new instance of the <see cref="ReadbackSystemInfoEvtData"/> class.</summary>
+        public ReadbackSystemInfoEvtData()
+        {
+            // Starts with an empty list so items can be added without a null check.
+            this.StatusItemList = new List<StatusItem>();
+        }
+
+        /// <summary>Gets or sets the status item list.</summary>
+        [DataMember]
+        public List<StatusItem> StatusItemList { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Brimerel.QUASANIX.Common.CmdData;
+
+namespace Brimerel.QUASANIX.Common.Ursa
+{
+    /// <summary>
+    /// Null ColumnPosition means no column is specified.
+    /// </summary>
+    [DataContract]
+    public class UrsaSettingsForMethodRecordCmdData : QUASANIXCommandData
+    {
+        [DataMember]
+        public int? ColumnPosition { get; set; }
+        [DataMember]
+        public List<PumpChannelData> PumpSettings { get; set; }
+        /// <summary>
+        /// False means the settings are only recorded, not applied.
+        /// </summary>
+        [DataMember]
+        public bool NeedToApplySettings { get; set; }
+    }
+
+    /// <summary>
+    /// Has no data members, so the command type alone is the request.
+    /// </summary>
+    [DataContract]
+    public class UrsaLoadPlateCmdData : QUASANIXCommandData
+    {
+    }
+
+    [DataContract]
+    public class UrsaReadBarcodesCmdData : QUASANIXCommandData
+    {
+    }
+
+    [DataContract]
+    public class UrsaUnloadPlateCmdData : QUASANIXCommandData
+    {
+    }
+
+    /// <summary>
+    /// Priming data for each pump.
+    /// </summary>
+    [DataContract]
+    public class UrsaPrimePumpsCmdData : QUASANIXCommandData
+    {
+        [DataMember]
+        public List<UrsaPumpPrimeData> PrimeData { get; set; }
+    }
+}
