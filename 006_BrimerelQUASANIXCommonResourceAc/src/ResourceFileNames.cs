@@ -13,6 +13,9 @@ namespace Brimerel.QUASANIX.Common.ResourceAccess
         WebComponents,
         WebParameters,
         WebMessages,
+        Gateshead,
+        ConsoleMessages,
+        TuneDiagnosticCmdRes,
 
     }
 }

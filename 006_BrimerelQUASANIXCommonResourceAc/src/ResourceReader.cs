@@ -71,6 +71,14 @@ namespace Brimerel.QUASANIX.Common.ResourceAccess
             return GetString(UICulture, rm, resourceID, fallback, args);
         }
 
+        /// <summary>
+        /// Null when neither this file nor the common resource holds the id.
+        /// </summary>
+        public static string GetString(ResourceFileNames resourceFileName, string resourceID)
+        {
+            return GetString(resourceFileName, resourceID, null);
+        }
+
         public static string GetString(CultureInfo uiCulture, ResourceFileNames resourceFileName, string resourceID, string fallback, params object[] args)
         {
             ResourceManager rm = GetResourceManager(resourceFileName);

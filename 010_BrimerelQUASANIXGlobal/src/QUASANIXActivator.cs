@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Runtime.Loader;
 
 namespace Brimerel.QUASANIX.Global
 {
@@ -16,9 +18,10 @@ namespace Brimerel.QUASANIX.Global
     {
         /// <summary>
         /// Keyed by domain name and guarded by locking this dictionary itself, so every lookup,
-        /// create and unload is serialized.
+        /// create and unload is serialized. .NET has one app domain per process, so each named
+        /// domain is a collectible load context in this process: its assemblies unload with it.
         /// </summary>
-        Dictionary<string, AppDomain> _appDomains = new Dictionary<string, AppDomain>();
+        Dictionary<string, AssemblyLoadContext> _appDomains = new Dictionary<string, AssemblyLoadContext>();
 
         #region ITNGActivator Members
 
@@ -47,7 +50,7 @@ namespace Brimerel.QUASANIX.Global
 
                 // Inserted while still holding the lock, so two callers racing on one name cannot
                 // both create a domain.
-                _appDomains[appDomainName] = System.AppDomain.CreateDomain(appDomainName);
+                _appDomains[appDomainName] = new AssemblyLoadContext(appDomainName, isCollectible: true);
             }
 
             return true;
@@ -59,7 +62,7 @@ namespace Brimerel.QUASANIX.Global
             {
                 if (_appDomains.ContainsKey(appDomainName))
                 {
-                    return System.Activator.CreateInstanceFrom(_appDomains[appDomainName], assemblyFile, typeName).Unwrap();
+                    return System.Activator.CreateInstance(_appDomains[appDomainName].LoadFromAssemblyPath(Path.GetFullPath(assemblyFile)).GetType(typeName, true));
                 }
             }
 
@@ -77,7 +80,7 @@ namespace Brimerel.QUASANIX.Global
                     {
                         // Removal follows a successful unload; if Unload throws, the entry stays
                         // and false is returned, so the name still counts as created.
-                        System.AppDomain.Unload(_appDomains[appDomainName]);
+                        _appDomains[appDomainName].Unload();
                         _appDomains.Remove(appDomainName);
                     }
                     catch

@@ -32,8 +32,7 @@ namespace Brimerel.DDI.Exceptions
                 // Flatten collects the exceptions of nested aggregates so each is visited once.
                 case AggregateException aggregateException:
                     int index = 0;
-                    // Replaced later by HandleBaseException whenever a base exception appears in
-                    // the aggregate.
+                    // Filled by HandleBaseException for each base exception in the aggregate.
                     InnerMessages = new List<MessageData>();
                     foreach (var exception in aggregateException.Flatten().InnerExceptions)
                     {
@@ -81,9 +80,8 @@ namespace Brimerel.DDI.Exceptions
                 return;
             
             int index = 0;
-            // Each call replaces InnerMessages, so in an aggregate only the inner messages of the
-            // last base exception remain.
-            InnerMessages = new List<MessageData>(baseException.ExceptionMessages.Count);
+            // In an aggregate the list is shared, so each base exception adds its inner messages.
+            InnerMessages ??= new List<MessageData>(baseException.ExceptionMessages.Count);
             foreach (var exceptionMessage in baseException.ExceptionMessages)
             {
                 if (index == 0)

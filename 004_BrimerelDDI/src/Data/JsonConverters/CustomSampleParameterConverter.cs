@@ -31,20 +31,18 @@ namespace Brimerel.DDI.Data.JsonConverters
             var datatypeElement = jsonDoc.RootElement.EnumerateObject().First(x => x.Name == nameof(CustomSampleParameter.DataType));
             var dataTypeInt = datatypeElement.Value.GetInt32();
 
-            if (!Enum.IsDefined(typeof(DataType), dataTypeInt))
+            if (!Enum.IsDefined(typeof(SampleParameterDataTypes), dataTypeInt))
             {
                 throw new NotSupportedException();
             }
 
-            // None yields the base type, and any other value throws. No options are passed, so the
-            // nested text is read with default serializer settings.
-            return (TagDataType)dataTypeInt switch
+            // No options are passed, so the nested text is read with default serializer settings.
+            return (SampleParameterDataTypes)dataTypeInt switch
             {
-                TagDataType.Integer => JsonSerializer.Deserialize<IntegerSampleParameter>(dataString),
-                TagDataType.Double => JsonSerializer.Deserialize<DoubleSampleParameter>(dataString),
-                TagDataType.Boolean => JsonSerializer.Deserialize<BooleanSampleParameter>(dataString),
-                TagDataType.String => JsonSerializer.Deserialize<StringSampleParameter>(dataString),
-                TagDataType.None => JsonSerializer.Deserialize<CustomSampleParameter>(dataString),
+                SampleParameterDataTypes.Integer => JsonSerializer.Deserialize<IntegerSampleParameter>(dataString),
+                SampleParameterDataTypes.Double => JsonSerializer.Deserialize<DoubleSampleParameter>(dataString),
+                SampleParameterDataTypes.Boolean => JsonSerializer.Deserialize<BooleanSampleParameter>(dataString),
+                SampleParameterDataTypes.String => JsonSerializer.Deserialize<StringSampleParameter>(dataString),
                 _ => throw new NotSupportedException()
             };
         }
