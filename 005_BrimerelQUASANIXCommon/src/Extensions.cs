@@ -3,9 +3,7 @@ using System.Runtime.Serialization;
 using System.Windows;
 using Brimerel.QUASANIX.Common.Log;
 using Brimerel.QUASANIX.Framework;
-using Brimerel.QUASANIX.Framework.AcquisitionMethod.Base;
 using Brimerel.QUASANIX.Framework.Common;
-using Brimerel.QUASANIX.Framework.Common.TypeConverters;
 using Brimerel.QUASANIX.Framework.MEF;
 
 namespace Brimerel.QUASANIX.Common

@@ -9,7 +9,7 @@ namespace Brimerel.QUASANIX.Common
         /// DataContractSerializer. Only members the data contract serializes survive the copy. Null
         /// input returns null.
         /// </summary>
-        internal static T DeepCopy<T>(T toCopy) where T : class
+        internal static T DeepCopy<T>(this T toCopy) where T : class
         {
             if (toCopy == null)
                 return null;
@@ -17,7 +17,7 @@ namespace Brimerel.QUASANIX.Common
             // The serializer is built for the runtime type so that derived instances copy fully.
             // The true argument preserves object references, so shared and cyclic references stay
             // shared and cyclic in the copy. int.MaxValue removes the item-count limit.
-            var serializer = new DataContractSerializer(toCopy.GetType(), null, int.MaxValue, false, true, null);
+            var serializer = new DataContractSerializer(toCopy.GetType(), new DataContractSerializerSettings { MaxItemsInObjectGraph = int.MaxValue, PreserveObjectReferences = true });
             using (var stream = new System.IO.MemoryStream())
             {
                 serializer.WriteObject(stream, toCopy);

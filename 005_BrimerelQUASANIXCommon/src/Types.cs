@@ -1,17 +1,17 @@
 using System;
 using System.Runtime.Serialization;
 using Brimerel.QUASANIX.Framework.Common;
-using Brimerel.QUASANIX.Framework.Common.TypeConverters;
 
 namespace Brimerel.QUASANIX.Common
 {
 
     /// <summary>
     /// Every concrete session type sent through the base type must be listed here for
-    /// DataContractSerializer to resolve it. SessionTypeAutomation and SessionTypeIonSourceAutoTune
-    /// are not listed.
+    /// DataContractSerializer to resolve it.
     /// </summary>
     [KnownType(typeof(SessionTypeAPI))]
+    [KnownType(typeof(SessionTypeAutomation))]
+    [KnownType(typeof(SessionTypeIonSourceAutoTune))]
     [KnownType(typeof(SessionTypeXTP))]
     [KnownType(typeof(SessionTypeCalibration))]
     [KnownType(typeof(SessionTypeDiagnostic))]
@@ -192,8 +192,7 @@ namespace Brimerel.QUASANIX.Common
         }
     }
     /// <summary>
-    /// This type is not in QUASANIXSessionType's KnownType list and has no session ID, so GetSessionID
-    /// returns 0 for it.
+    /// This type has no session ID, so GetSessionID returns 0 for it.
     /// </summary>
     [DataContract]
     public class SessionTypeIonSourceAutoTune : QUASANIXSessionType

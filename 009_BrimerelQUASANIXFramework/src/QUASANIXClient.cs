@@ -102,6 +102,11 @@ namespace Brimerel.QUASANIX.Framework
         public bool IsConnected { get; private set; }
 
         /// <summary>
+        /// The configuration Initialize was given, read by the transports that StartService loads.
+        /// </summary>
+        internal System.Configuration.Configuration Config => _config;
+
+        /// <summary>
         /// A type that has never reported is treated as disconnected. After that it keeps its last
         /// state, true or false.
         /// </summary>
@@ -296,8 +301,8 @@ namespace Brimerel.QUASANIX.Framework
 
         public void StartService(DataContractResolver dataContractResolver = null)
         {
-            // Only one start is allowed per client. StopService does not clear the list, so
-            // calling StartService again after a stop still throws.
+            // Only one start is allowed at a time; StopService clears the list, so the service can
+            // be started again after a stop.
             if (servers.Count > 0)
             {
                 throw new QUASANIXFrameworkException("Service is already running.");
@@ -319,6 +324,7 @@ namespace Brimerel.QUASANIX.Framework
         {
             QUASANIXCommServerManager.Instance.DisconnectAllServices();
             servers.ForEach(o => o.Stop(timeout));
+            servers.Clear();
         }
 
         public void ConnectToServer(string quasanixServerEndpointConfigurationName, bool reconnect, params string[] quasanixClientsEndpointConfigurationNames)

@@ -14,7 +14,6 @@ using Brimerel.QUASANIX.Framework.MessageHandlers;
 using Brimerel.QUASANIX.Framework.MessageQueue;
 using Brimerel.QUASANIX.Framework.SessionAccess;
 using Brimerel.QUASANIX.Framework.Spectrum;
-using Brimerel.QUASANIX.Framework.Utilities;
 using Brimerel.QUASANIX.Framework.WCF.Server;
 
 namespace Brimerel.QUASANIX.Framework
@@ -29,7 +28,7 @@ namespace Brimerel.QUASANIX.Framework
         private static object _lockObj = new object();
         private static QUASANIXServer _instance = null;
 
-        Configuration _config;
+        System.Configuration.Configuration _config;
 
         IMessageProcessor<EventData> _eventServiceMessageProcessor;
         IMessageProcessor<InstrumentData> _toInstrumentMessageProcessor;
@@ -99,6 +98,11 @@ namespace Brimerel.QUASANIX.Framework
         }
 
         public bool IsInitialized { get; private set; }
+
+        /// <summary>
+        /// The configuration Initialize was given, read by the transports that StartService loads.
+        /// </summary>
+        internal System.Configuration.Configuration Config => _config;
 
         /// <summary>
         /// Each service accessor throws QUASANIXFrameworkNotInitializedException until Initialize has
@@ -192,14 +196,14 @@ namespace Brimerel.QUASANIX.Framework
             Initialize(instrumentFamilyName, null, null, null, null, null, null, null, null, null, null, null, null, null); //default
         }
 
-        internal void Initialize(string instrumentFamilyName, IEventService eventService, IDataStore dataStore, IAccessManager accessManager, ISessionManager sessionManager, IMessageQueue<InstrumentData> toInstrumentMessageQueue, IMessageQueue<InstrumentData> fromInstrumentMessageQueue, Configuration config = null)
+        internal void Initialize(string instrumentFamilyName, IEventService eventService, IDataStore dataStore, IAccessManager accessManager, ISessionManager sessionManager, IMessageQueue<InstrumentData> toInstrumentMessageQueue, IMessageQueue<InstrumentData> fromInstrumentMessageQueue, System.Configuration.Configuration config = null)
         {
-            Initialize(instrumentFamilyName, null, eventService, null, null, null, null, toInstrumentMessageQueue, null, fromInstrumentMessageQueue, null, null, null, config);
+            Initialize(instrumentFamilyName, null, eventService, dataStore, accessManager, sessionManager, null, toInstrumentMessageQueue, null, fromInstrumentMessageQueue, null, null, null, config);
         }
 
-        public void Initialize(string instrumentFamilyName, IMessageProcessor<EventData> eventServiceMessageProcessor, IDataStore dataStore, IAccessManager accessManager, ISessionManager sessionManager, IMessageProcessor<InstrumentData> toInstrumentMessageProcessor, IMessageProcessor<InstrumentData> fromInstrumentMessageProcessor, IMessageProcessor<EventData> toClientMessageProcessor, IMessageProcessor<CommandData> fromClientMessageProcessor, Configuration config = null)
+        public void Initialize(string instrumentFamilyName, IMessageProcessor<EventData> eventServiceMessageProcessor, IDataStore dataStore, IAccessManager accessManager, ISessionManager sessionManager, IMessageProcessor<InstrumentData> toInstrumentMessageProcessor, IMessageProcessor<InstrumentData> fromInstrumentMessageProcessor, IMessageProcessor<EventData> toClientMessageProcessor, IMessageProcessor<CommandData> fromClientMessageProcessor, System.Configuration.Configuration config = null)
         {
-            Initialize(instrumentFamilyName, eventServiceMessageProcessor, null, null, null, null, toInstrumentMessageProcessor, null, fromInstrumentMessageProcessor, null, toClientMessageProcessor, fromClientMessageProcessor, null, config);
+            Initialize(instrumentFamilyName, eventServiceMessageProcessor, null, dataStore, accessManager, sessionManager, toInstrumentMessageProcessor, null, fromInstrumentMessageProcessor, null, toClientMessageProcessor, fromClientMessageProcessor, null, config);
         }
 
         /// <summary>
@@ -208,7 +212,7 @@ namespace Brimerel.QUASANIX.Framework
         /// both. A supplied queue wins over a supplied processor, and the processor is only used
         /// when the queue is null.
         /// </summary>
-        void Initialize(string instrumentFamilyName, IMessageProcessor<EventData> eventServiceMessageProcessor, IEventService eventService, IDataStore dataStore, IAccessManager accessManager, ISessionManager sessionManager, IMessageProcessor<InstrumentData> toInstrumentMessageProcessor, IMessageQueue<InstrumentData> toInstrumentMessageQueue, IMessageProcessor<InstrumentData> fromInstrumentMessageProcessor, IMessageQueue<InstrumentData> fromInstrumentMessageQueue, IMessageProcessor<EventData> toClientMessageProcessor, IMessageProcessor<CommandData> fromClientMessageProcessor, ISpectrumDataCache spectrumDataCache, Configuration config = null)
+        void Initialize(string instrumentFamilyName, IMessageProcessor<EventData> eventServiceMessageProcessor, IEventService eventService, IDataStore dataStore, IAccessManager accessManager, ISessionManager sessionManager, IMessageProcessor<InstrumentData> toInstrumentMessageProcessor, IMessageQueue<InstrumentData> toInstrumentMessageQueue, IMessageProcessor<InstrumentData> fromInstrumentMessageProcessor, IMessageQueue<InstrumentData> fromInstrumentMessageQueue, IMessageProcessor<EventData> toClientMessageProcessor, IMessageProcessor<CommandData> fromClientMessageProcessor, ISpectrumDataCache spectrumDataCache, System.Configuration.Configuration config = null)
         {
             // Both checks run before any field is touched, so a rejected call leaves the current
             // services in place.
@@ -307,6 +311,7 @@ namespace Brimerel.QUASANIX.Framework
             // Clients are disconnected before their transports are stopped.
             QUASANIXInstCommServerManager.Instance.DisconnectAllServices();
             servers.ForEach(o => o.Stop(timeout));
+            servers.Clear();
         }
 
         void ThrowIfNotInitialized()
@@ -333,7 +338,7 @@ namespace Brimerel.QUASANIX.Framework
             }
         }
 
-        void SetConfig(Configuration config)
+        void SetConfig(System.Configuration.Configuration config)
         {
             _config = config;
 

@@ -79,7 +79,7 @@ namespace Brimerel.QUASANIX.Common.COM
             {
                 // An open failure is swallowed; a null result falls through to creating the
                 // storage or returning null.
-                rootStorage.OpenStorage(subStorageName, IntPtr.Zero, nFlag, IntPtr.Zero, 0, ref theSubStorage);
+                rootStorage.OpenStorage(subStorageName, IntPtr.Zero, nFlag, IntPtr.Zero, 0, out theSubStorage);
             }
             catch
             {
@@ -95,7 +95,7 @@ namespace Brimerel.QUASANIX.Common.COM
             try
             {
                 // A create failure is also swallowed, so callers must check for null.
-                rootStorage.CreateStorage(subStorageName, nFlag, 0, 0, ref theSubStorage);
+                rootStorage.CreateStorage(subStorageName, nFlag, 0, 0, out theSubStorage);
             }
             catch
             {
@@ -111,7 +111,7 @@ namespace Brimerel.QUASANIX.Common.COM
             {
                 // The access bits are 0, which is STGM_READ. Any failure is logged and null is
                 // returned.
-                storage.OpenStream(streamName, IntPtr.Zero, STGM_SHARE_EXCLUSIVE, 0, ref stream);
+                storage.OpenStream(streamName, IntPtr.Zero, STGM_SHARE_EXCLUSIVE, 0, out stream);
             }
             catch (Exception e)
             {
@@ -130,11 +130,11 @@ namespace Brimerel.QUASANIX.Common.COM
                 if (bCreate)
                 {
                     // STGM_CREATE replaces an existing stream of the same name.
-                    storage.CreateStream(streamName, STGM_READWRITE | STGM_SHARE_EXCLUSIVE | STGM_CREATE, 0, 0, ref pStream);
+                    storage.CreateStream(streamName, STGM_READWRITE | STGM_SHARE_EXCLUSIVE | STGM_CREATE, 0, 0, out pStream);
                 }
                 else
                 {
-                    storage.OpenStream(streamName, IntPtr.Zero, STGM_READWRITE | STGM_SHARE_EXCLUSIVE, 0, ref pStream);
+                    storage.OpenStream(streamName, IntPtr.Zero, STGM_READWRITE | STGM_SHARE_EXCLUSIVE, 0, out pStream);
                 }
             }
             catch (Exception ex)

@@ -7,8 +7,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// <summary>
     /// Acquisition parameters sent with a start request.
     /// </summary>
-    [DataContract]
-    public class AcquisitionSettingsCmdData : QUASANIXCommandData
+    public partial class AcquisitionSettingsCmdData : QUASANIXCommandData
     {
         #region -=-=-=-=-=-=- DATA MEMBER PROPERTIES -=-=-=-=-=-=-
 

@@ -10,7 +10,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// </summary>
     [Serializable]
     [DataContract]
-    public class AcquisitionSettingsCmdData : QUASANIXCommandData
+    public partial class AcquisitionSettingsCmdData : QUASANIXCommandData
     {
         /// <summary>
         /// Gets or sets the mode to be used.

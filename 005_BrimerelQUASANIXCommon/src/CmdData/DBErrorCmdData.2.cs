@@ -6,8 +6,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// <summary>
     /// Reports a database error with free-text details.
     /// </summary>
-    [DataContract]
-    public class DBErrorCmdData : QUASANIXCommandData
+    public partial class DBErrorCmdData : QUASANIXCommandData
     {
         #region -=-=-=-=-=-=- DATA MEMBER PROPERTIES -=-=-=-=-=-=-
         /// <summary>

@@ -8,7 +8,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// </summary>
     [Serializable]
     [DataContract]
-    public class DBErrorCmdData : QUASANIXCommandData
+    public partial class DBErrorCmdData : QUASANIXCommandData
     {
         /// <summary>
         /// Gets or sets the error message.

@@ -6,8 +6,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// <summary>
     /// Selects the data type by ion source.
     /// </summary>
-    [DataContract]
-    public class DataTypeCmdData : QUASANIXCommandData
+    public partial class DataTypeCmdData : QUASANIXCommandData
     {
         [DataMember]
         public eSourceType SourceType { get; set; }

@@ -9,7 +9,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// </summary>
     [Serializable]
     [DataContract]
-    public class DataTypeCmdData : QUASANIXCommandData
+    public partial class DataTypeCmdData : QUASANIXCommandData
     {
         /// <summary>
         /// Gets or sets the data mode.

@@ -6,8 +6,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// <summary>
     /// Has no data members, so the command type alone requests the report.
     /// </summary>
-    [DataContract]
-    public class GenerateReportCmdData : QUASANIXCommandData
+    public partial class GenerateReportCmdData : QUASANIXCommandData
     {
     }
 }

@@ -11,7 +11,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// </summary>
     [Serializable]
     [DataContract]
-    public class GenerateReportCmdData : QUASANIXCommandData
+    public partial class GenerateReportCmdData : QUASANIXCommandData
     {
         /// <summary>
         /// Gets or sets the report client.

@@ -7,8 +7,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// <summary>
     /// Describes which method settings to dump to the log.
     /// </summary>
-    [DataContract]
-    public class GenerateReportCompletedCmdData : QUASANIXCommandData
+    public partial class GenerateReportCompletedCmdData : QUASANIXCommandData
     {
         #region -=-=-=-=-=-=- DATA MEMBER PROPERTIES -=-=-=-=-=-=-
 

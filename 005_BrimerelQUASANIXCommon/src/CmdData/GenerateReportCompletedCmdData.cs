@@ -11,7 +11,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// </summary>
     [Serializable]
     [DataContract]
-    public class GenerateReportCompletedCmdData : QUASANIXCommandData
+    public partial class GenerateReportCompletedCmdData : QUASANIXCommandData
     {
         /// <summary>
         /// Gets or sets the report client.

@@ -6,12 +6,10 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// <summary>
     /// Named list of system parameter values used to build a graph.
     /// </summary>
-    [DataContract]
-    public class GenerateSystemParameterGraphCmdData : QUASANIXCommandData
+    public partial class GenerateSystemParameterGraphCmdData : QUASANIXCommandData
     {
         [DataMember] public string Name { get; set; }
         [DataMember] public List<double> SysParams { get; set; }
-        [DataMember] public string SysParamName { get; set; }
 
     }   // GenerateSystemParameterGraphCmdData
 }   // Brimerel.QUASANIX.Common.CmdData

@@ -8,7 +8,7 @@ namespace Brimerel.QUASANIX.Common.CmdData
     /// </summary>
     [Serializable]
     [DataContract]
-    public class GenerateSystemParameterGraphCmdData : QUASANIXCommandData
+    public partial class GenerateSystemParameterGraphCmdData : QUASANIXCommandData
     {
         /// <summary>
         /// Gets or sets the name of the system parameter.

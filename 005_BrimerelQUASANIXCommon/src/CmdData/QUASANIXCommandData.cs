@@ -108,6 +108,9 @@ namespace Brimerel.QUASANIX.Common.CmdData
     [KnownType(typeof(BeginQueueCmdData))]
     [KnownType(typeof(EndQueueCmdData))]
     [KnownType(typeof(InstrumentConfigCmdData))]
+    [KnownType(typeof(CalculatePredictionsCmdData))]
+    [KnownType(typeof(ConfigPropertiesCmdData))]
+    [KnownType(typeof(GetCalibrationItemStatusCmdData))]
     public class QUASANIXCommandData : CommandData
     {
     } // QUASANIXCommandData

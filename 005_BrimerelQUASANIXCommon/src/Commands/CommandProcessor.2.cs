@@ -59,7 +59,19 @@ namespace Brimerel.QUASANIX.Common.Commands
             _batchInstanceID = batchInstanceID;
             _commandType = commandType;
 
-            CreateBatchData(batchInstanceID, reportID, cmdData, commandType);
+            try
+            {
+                CreateBatchData(batchInstanceID, reportID, cmdData, commandType);
+            }
+            catch
+            {
+                // A batch with an unknown command never starts, so it must not hold the flag.
+                lock (lockObj)
+                {
+                    _processing = false;
+                }
+                throw;
+            }
 
             QUASANIXServer.Instance.PublishToEventService(new CommandEventData()
             {
@@ -69,9 +81,8 @@ namespace Brimerel.QUASANIX.Common.Commands
                 CmdType = _commandType
             });
             
-            // Init also clears _processing, so another ProcessCommand call can begin before this
-            // batch finishes; _cmdData is assigned after Init because Init resets it to an empty
-            // list.
+            // _processing stays set until the batch completes; _cmdData is assigned after Init
+            // because Init resets it to an empty list.
             Init();
             _cmdData = cmdData;
             Process();      
@@ -122,11 +133,6 @@ namespace Brimerel.QUASANIX.Common.Commands
             _cmdData = new List<CmdData>();
             _curCmdItem = null;
             _curParam = new List<CmdItemParam>();
-
-            lock (lockObj)
-            {
-                _processing = false;
-            }
         }
 
         private void Process()
@@ -192,6 +198,10 @@ namespace Brimerel.QUASANIX.Common.Commands
                 });
        
                 Init();
+                lock (lockObj)
+                {
+                    _processing = false;
+                }
             }            
         }
         

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brimerel.QUASANIX.Common.Log;
-using Brimerel.QUASANIX.Common.Raw;
 using Brimerel.QUASANIX.Common.EvtData;
 
 namespace Brimerel.QUASANIX.Common.Commands

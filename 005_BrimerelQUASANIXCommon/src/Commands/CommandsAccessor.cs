@@ -241,8 +241,14 @@ namespace Brimerel.QUASANIX.Common.Commands
             // Loading overwrites ComponentName, so whatever value the config held is replaced.
             cmd.ComponentName = assemblyName;            
             cmd.Params.ForEach(o => UpdateCmdItemParams(o));
-            // A later command with the same ID replaces this one here, but both are still added to
-            // the type and group lists, so those lists can hold duplicates.
+            // A later command with the same ID replaces the earlier one here and in the type and
+            // group lists.
+            CmdItem replaced;
+            if (_cmdItems.TryGetValue(cmd.ID, out replaced))
+            {
+                _cmdTypeItems.Values.ToList().ForEach(o => o.Remove(replaced));
+                _cmdItemsInGroup.Values.ToList().ForEach(o => o.Remove(replaced));
+            }
             _cmdItems[cmd.ID] = cmd;
             AddCmdToCommandType(cmd);
             AddCmdToCmdGroup(groupID, cmd);

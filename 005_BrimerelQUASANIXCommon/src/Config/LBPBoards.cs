@@ -1,4 +1,3 @@
-using Brimerel.DDI.Data.Enums;
 
 namespace Brimerel.QUASANIX.Common.Config
 {

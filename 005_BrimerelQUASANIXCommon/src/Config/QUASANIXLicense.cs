@@ -21,7 +21,21 @@ namespace Brimerel.QUASANIX.Common.Config
         /// </summary>
         /// <value>The license.</value>
         [XmlText]
-        public string LicenseText { get; set; }
+        public string LicenseText
+        {
+            get { return null; }
+            // LicenseText is for Backwards Compatibility for QUASANIX 1.4 and earlier. The
+            // serializer sets it after construction, so its text is moved into the License list
+            // here and not written out again; in 3.0 and later builds only the List License is
+            // stored in the sysinfo.xml.
+            set
+            {
+                if (!string.IsNullOrWhiteSpace(value))
+                {
+                    Add(value);
+                }
+            }
+        }
 
         /// <summary>
         /// Gets or sets the list of licenses.
@@ -36,24 +50,7 @@ namespace Brimerel.QUASANIX.Common.Config
         /// </summary>
         public QUASANIXLicense()
         {
-            // At construction time License is always null and LicenseText is never set yet, so
-            // this block only ever creates the empty list. The serializer fills LicenseText after
-            // the constructor has run, so the migration below does not happen for loaded files.
-            if (License == null)
-            {
-                License = new List<string>();
-            }
-
-            // When a LicenseText is present, it is moved into the License list and then cleared,
-            // so it is not written out twice.
-            if (!string.IsNullOrWhiteSpace(LicenseText))
-            {
-                License.Add(LicenseText);
-
-                // LicenseText is for Backwards Compatibility for QUASANIX 1.4 and earlier.
-                // In 3.0 and later builds only the List License will be stored in the sysinfo.xml.
-                LicenseText = null;
-            }
+            License = new List<string>();
         }
 
         /// <summary>

@@ -6,10 +6,7 @@ using System.Diagnostics;
 using System.Configuration;
 using System.ComponentModel;
 using System.Reflection;
-using Brimerel.DDI.Common.Device;
 using Brimerel.QUASANIX.Common.Log;
-using Brimerel.QUASANIX.Common.Configuration;
-using Brimerel.QUASANIX.Common.ConfigFile;
 using Brimerel.QUASANIX.Common.Encryption;
 using Brimerel.QUASANIX.Framework.Common;
 using Brimerel.QUASANIX.Framework;
@@ -63,6 +60,7 @@ namespace Brimerel.QUASANIX.Common.Config
     /// <param name="fileName">name of config file</param>
     private SysInfo(string fileName)
     {
+      QUASANIXConfigFileName = fileName;
       LoadConfig(fileName);
     }
 
@@ -168,16 +166,6 @@ namespace Brimerel.QUASANIX.Common.Config
     private void Initialize()
     {
       Data.Configuration.SetGatesheadConfigured();
-      // A component counts as configured only when InUse, trimmed and upper-cased, equals "YES".
-      // "yes " and "Yes" both qualify.
-      ConfiguredComponents = (from x in Data.Configuration.CONFIGURABLE_COMPONENT
-                              where x.InUse.Trim().ToUpper() == "YES"
-                              select x.Name).ToList();
-      // ConfiguredComponents and the model info are built before the FAIMS entry is added or
-      // changed below. A FAIMS entry added here does not appear in ConfiguredComponents until the
-      // next refresh.
-      SetFullModelInfo();
-
       // FAIMS is available on every model except Orbitrap Exploris GC
       bool faimsAllowed = !IsMerkurGC;
       // The name is matched case-insensitively here, but SetFullModelInfo compares it
@@ -196,6 +184,13 @@ namespace Brimerel.QUASANIX.Common.Config
         // the file said.
         faimsComponent.InUse = faimsAllowed ? "Yes" : "No";
       }
+
+      // A component counts as configured only when InUse, trimmed and upper-cased, equals "YES".
+      // "yes " and "Yes" both qualify.
+      ConfiguredComponents = (from x in Data.Configuration.CONFIGURABLE_COMPONENT
+                              where x.InUse.Trim().ToUpper() == "YES"
+                              select x.Name).ToList();
+      SetFullModelInfo();
 
       if (IsHyperion())
       {
@@ -472,7 +467,7 @@ namespace Brimerel.QUASANIX.Common.Config
         case eInstModel.Astral:
           productName = "Orbitrap Astral";
           break;
-        case eInstModel.Thorium:
+        case eInstModel.Thorium_1:
           productName = "Stellar";
           break;
         case eInstModel.Isora_480:
@@ -549,7 +544,7 @@ namespace Brimerel.QUASANIX.Common.Config
           return eInstModel.Astral;
         // This matches the DDI name "Thorium", not the product name returned by GetProductName.
         case "Thorium":
-          return eInstModel.Thorium;
+          return eInstModel.Thorium_1;
         case "Orbitrap Isora 480":
           return eInstModel.Isora_480;
         case "Orbitrap Isora 240":
@@ -676,7 +671,7 @@ namespace Brimerel.QUASANIX.Common.Config
       }
       else if (IsThorium())
       {
-        yield return eInstModel.Thorium;
+        yield return eInstModel.Thorium_1;
       }
     }
 
@@ -1155,7 +1150,7 @@ namespace Brimerel.QUASANIX.Common.Config
         // config flag or in development mode.
         if (InstalledSourceType == eInstalledSourceType.Sciex
         || InstalledSourceType == eInstalledSourceType.Spray
-        || InstalledSourceType == eInstalledSourceType.APCI
+        || InstalledSourceType == eInstalledSourceType.eInstalledSourceType_APCI
         || InstalledSourceType == eInstalledSourceType.Ursa_Calif
         || InstalledSourceType == eInstalledSourceType.UV
         || InstalledSourceType == eInstalledSourceType.OptiSpray
@@ -1271,7 +1266,7 @@ namespace Brimerel.QUASANIX.Common.Config
 
     public bool SupportsRealTimeSearch
     {
-      get { return IsCurModelSodiumBasedInst || InstrumentModel == eInstModel.Thorium; }
+      get { return IsCurModelSodiumBasedInst || InstrumentModel == eInstModel.Thorium_1; }
     }
 
 
@@ -1291,7 +1286,7 @@ namespace Brimerel.QUASANIX.Common.Config
     /// </summary>
     public bool SupportsRealTimeLibrarySearch
     {
-      get { return IsCurModelSodiumBasedInst || InstrumentModel == eInstModel.IQ_X || InstrumentModel == eInstModel.Thorium; }
+      get { return IsCurModelSodiumBasedInst || InstrumentModel == eInstModel.IQ_X || InstrumentModel == eInstModel.Thorium_1; }
     }
 
     /// <summary>
@@ -1457,7 +1452,7 @@ namespace Brimerel.QUASANIX.Common.Config
     /// <summary>
     /// Wether the current instrument is a Titanium series instrument.
     /// </summary>
-    public bool IsTitaniumSeriesInstrument => IsTitanium && InstrumentLabel != eInstrumentLabel.None;
+    public bool IsTitaniumSeriesInstrument => IsTitanium && InstrumentLabel != eInstrumentLabel.eInstrumentLabel_None;
 
     /// <summary>
     /// Returns the name of the Titanium series for the instrument.
@@ -1561,7 +1556,7 @@ namespace Brimerel.QUASANIX.Common.Config
       {
         switch (InstrumentModel)
         {
-          case eInstModel.Thorium:
+          case eInstModel.Thorium_1:
             return "Thorium";
           case eInstModel.Fusion:
             return "Fusion";
@@ -1772,7 +1767,7 @@ namespace Brimerel.QUASANIX.Common.Config
         case eInstModel.Isora_240:
         case eInstModel.Isora_120:
           return eGasInletBore.Standard;
-        case eInstModel.Thorium:
+        case eInstModel.Thorium_1:
         case eInstModel.Quantiva:
         case eInstModel.Lumos:
         case eInstModel.Exploris_480:
@@ -1832,7 +1827,7 @@ namespace Brimerel.QUASANIX.Common.Config
     {
       // Thorium also matches when the model text equals the Thorium enum name exactly, as well as
       // by substring.
-      return model.Contains("Thorium") || model.Equals(eInstModel.Thorium.ToString());
+      return model.Contains("Thorium") || model.Equals(eInstModel.Thorium_1.ToString());
     }
     public bool IsFusion()
     {
@@ -2004,17 +1999,17 @@ namespace Brimerel.QUASANIX.Common.Config
 
     public bool IsActiveSourceGateshead()
     {
-      return this.ActiveSourceType == eSourceType.Gateshead;
+      return this.ActiveSourceType == eSourceType.eSourceType_Gateshead;
     }
 
     public bool IsCalifornium()
     {
-      return this.ActiveSourceType == eSourceType.Gateshead && SubSourceType == eSubSourceType.OptiSpray;
+      return this.ActiveSourceType == eSourceType.eSourceType_Gateshead && SubSourceType == eSubSourceType.OptiSpray;
     }
 
     public bool IsAurum()
     {
-      return this.ActiveSourceType == eSourceType.Gateshead && SubSourceType == eSubSourceType.NanoCart;
+      return this.ActiveSourceType == eSourceType.eSourceType_Gateshead && SubSourceType == eSubSourceType.NanoCart;
     }
 
     public bool IsOptiMaxPlusInstalledSource()
@@ -2097,7 +2092,7 @@ namespace Brimerel.QUASANIX.Common.Config
     {
       // If the installed or active source is Unknown, nothing is changed or saved, and the URSA
       // component is not touched.
-      if (installedSrcType == eInstalledSourceType.Unknown || activeSrcType == eSourceType.Unknown)
+      if (installedSrcType == eInstalledSourceType.Unknown || activeSrcType == eSourceType.eSourceType_Unknown)
       {
         return;
       }
@@ -2274,13 +2269,13 @@ namespace Brimerel.QUASANIX.Common.Config
       {
         // When no LBP component is configured, Quantis and Altis default to LBP40 and every other
         // model defaults to LBP20.
-        lbpBoard = IsQuantis() || IsAltis() ? LBPBoards.LBP40 : LBPBoards.LBP20;
+        lbpBoard = IsQuantis() || IsAltis() ? LBPBoards.LBPA : LBPBoards.LBP;
       }
       else
       {
         // A configured component named exactly "LBP" maps to LBP20. Any other name that contains
         // "LBP" maps to LBP40.
-        lbpBoard = existingLBPInstaller == "LBP" ? LBPBoards.LBP20 : LBPBoards.LBP40;
+        lbpBoard = existingLBPInstaller == "LBP" ? LBPBoards.LBP : LBPBoards.LBPA;
       }
 
       // The return value tells whether an LBP entry was found, not which board was chosen.
@@ -2318,9 +2313,8 @@ namespace Brimerel.QUASANIX.Common.Config
     /// </summary>
     public bool Save()
     {
-      // Save always writes to the default config file name, even when the instance was loaded from
-      // another path.
-      FileInfo fi = new FileInfo(Utils.QUASANIXConfig.GetQUASANIXConfigFileName());
+      // Save writes to the file the instance was loaded from.
+      FileInfo fi = new FileInfo(QUASANIXConfigFileName);
       if (fi.Exists)
       {
         try
@@ -2338,7 +2332,7 @@ namespace Brimerel.QUASANIX.Common.Config
       }
 
       UpdateVersion();
-      bool bSaved = QUASANIXConfigBase<SysInfoData>.SaveConfig(Data, Utils.QUASANIXConfig.GetQUASANIXConfigFileName());
+      bool bSaved = QUASANIXConfigBase<SysInfoData>.SaveConfig(Data, QUASANIXConfigFileName);
 
       // For backwards compatability: If the save succeeded then publish the config update event
       if (bSaved)
@@ -2454,7 +2448,7 @@ namespace Brimerel.QUASANIX.Common.Config
         case eInstModel.Isora_240:
         case eInstModel.Isora_120:
           return CapillaryType.ReducedCapillaryFlex;
-        case eInstModel.Thorium:
+        case eInstModel.Thorium_1:
         case eInstModel.Lumos:
         case eInstModel.Exploris_480:
         case eInstModel.Altis:
@@ -2573,7 +2567,7 @@ namespace Brimerel.QUASANIX.Common.Config
         case eInstModel.Astral:
           productName = "Orbitrap Astral";
           break;
-        case eInstModel.Thorium:
+        case eInstModel.Thorium_1:
           productName = "Thorium";
           break;
         case eInstModel.Isora_480:

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using JetBrains.Annotations;
-using Brimerel.QUASANIX.Common.Extension;
 
 #endregion Using Directives
 

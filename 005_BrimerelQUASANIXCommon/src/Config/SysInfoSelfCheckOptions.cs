@@ -124,7 +124,7 @@ namespace Brimerel.QUASANIX.Common.Config
         /// </summary>
         /// <value>The ionization mode.</value>
         [XmlElement]
-        public eSourceType IonizationMode { get; set; } = eSourceType.ESI;
+        public eSourceType IonizationMode { get; set; } = eSourceType.eSourceType_ESI;
 
         /// <summary>
         /// The self check time of day.

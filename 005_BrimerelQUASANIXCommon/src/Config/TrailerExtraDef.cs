@@ -7,7 +7,6 @@ using System.Text;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using Brimerel.QUASANIX.Common.Encryption;
-using Brimerel.QUASANIX.Common.Raw.Implementation;
 
 namespace Brimerel.QUASANIX.Common.Config
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Brimerel.QUASANIX.Common.Commands;
 using Brimerel.QUASANIX.Common.Config;
 using Brimerel.QUASANIX.Common.EvtData;
 using Brimerel.QUASANIX.Framework;
@@ -59,7 +60,7 @@ namespace Brimerel.QUASANIX.Common.DataStore
 		/// <returns>The application mode, or null if it is not valid.</returns>
 		public static ApplicationMode? GetDataStoreApplicationMode()
 		{
-			var applicationModeParam = GetInstParam(ECommandName.eInst_Command_ApplicationMode.ToString());
+			var applicationModeParam = GetInstParam(InstParamCommandID.ApplicationModeCommandID);
 
 			return GetDataStoreApplicationMode(applicationModeParam);
 		}
@@ -71,7 +72,7 @@ namespace Brimerel.QUASANIX.Common.DataStore
 		/// <returns>The application mode, or null if it is not valid.</returns>
 		public static ApplicationMode? GetDataStoreApplicationMode(List<InstParam> instParams)
 		{
-			var applicationModeParam = GetInstParam(instParams, ECommandName.eInst_Command_ApplicationMode.ToString());
+			var applicationModeParam = GetInstParam(instParams, InstParamCommandID.ApplicationModeCommandID);
 
 			return GetDataStoreApplicationMode(applicationModeParam);
 		}
@@ -88,7 +89,7 @@ namespace Brimerel.QUASANIX.Common.DataStore
 			// The ParamId check rejects a param for another command even when one is passed in
 			// directly.
 			if (applicationModeParam != null &&
-				applicationModeParam.ParamId == ECommandName.eInst_Command_ApplicationMode.ToString() &&
+				applicationModeParam.ParamId == InstParamCommandID.ApplicationModeCommandID &&
 				applicationModeParam.FindParamValue("result", out state))
 			{
 				// Any fraction is truncated before the enum cast, and a number with no matching
@@ -105,7 +106,7 @@ namespace Brimerel.QUASANIX.Common.DataStore
 		/// <returns>The pressure mode, or null if it is not valid.</returns>
 		public static PressureMode? GetDataStorePressureMode()
 		{
-			var pressureModeParam = GetInstParam(ECommandName.eInst_Command_LowPressureModeOn.ToString());
+			var pressureModeParam = GetInstParam(InstParamCommandID.PressureModeCommandID);
 
 			return GetDataStorePressureMode(pressureModeParam);
 		}
@@ -117,7 +118,7 @@ namespace Brimerel.QUASANIX.Common.DataStore
 		/// <returns>The pressure mode, or null if it is not valid.</returns>
 		public static PressureMode? GetDataStorePressureMode(List<InstParam> instParams)
 		{
-			var pressureModeParam = GetInstParam(instParams, ECommandName.eInst_Command_LowPressureModeOn.ToString());
+			var pressureModeParam = GetInstParam(instParams, InstParamCommandID.PressureModeCommandID);
 
 			return GetDataStorePressureMode(pressureModeParam);
 		}
@@ -132,7 +133,7 @@ namespace Brimerel.QUASANIX.Common.DataStore
 			PressureMode? pressMode = null;
 			double state;
 			if (pressureModeParam != null &&
-				pressureModeParam.ParamId == ECommandName.eInst_Command_LowPressureModeOn.ToString() &&
+				pressureModeParam.ParamId == InstParamCommandID.PressureModeCommandID &&
 				pressureModeParam.FindParamValue("result", out state))
 			{
 				// A tolerance of 0.001 treats near-zero as off, but sleep needs an exact 2 or -2;

@@ -106,9 +106,8 @@ namespace Brimerel.QUASANIX.Common.DataStructs
         int indexOfSeparator = instr.IndexOf( '-', 1 );
         HiLowDoubleRange nRangeToReturn = new HiLowDoubleRange();
 
-        // IndexOf cannot return 0 from start index 1, so this throws whenever no dash follows the
-        // first character, including for a plain single number.
-        if ( indexOfSeparator <= 0 )
+        // No dash after the first character: a single value, as ToString writes equal ends.
+        if ( indexOfSeparator <= 0 && !double.TryParse( instr, NumberStyles.Float, CultureInfo.InvariantCulture, out _ ) )
         {
           throw new HiLowDoubleRangeException( string.Format(
             "{0} does not fit the correct format for Hi Low Numeric Range, cannot proceed with current operation.",
@@ -138,9 +137,8 @@ namespace Brimerel.QUASANIX.Common.DataStructs
         }
         else
         {
-          // This branch is reached only when the dash is the last character, and int.Parse then
-          // fails on the dash.
-          nRangeToReturn.Low = int.Parse( instr, CultureInfo.InvariantCulture );
+          // A single value; a dash as the last character fails to parse here.
+          nRangeToReturn.Low = double.Parse( instr, CultureInfo.InvariantCulture );
           nRangeToReturn.High = nRangeToReturn.Low;
         }
         return nRangeToReturn;

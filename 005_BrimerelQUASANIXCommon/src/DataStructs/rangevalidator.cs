@@ -83,8 +83,8 @@ namespace Brimerel.QUASANIX.Common.DataStructs
     /// <returns>bool (yes/no)</returns>
     public bool IsValid( int value)
     {
-      // Bounds are truncated toward zero, so with low 1.5 the value 1 passes, as (int)1.5 is 1.
-      return ( value >= (int)_low && value <= (int)_high );
+      // Compared against the exact bounds, so with low 1.5 the value 1 fails.
+      return ( value >= _low && value <= _high );
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ namespace Brimerel.QUASANIX.Common.Devices
   		  
       /// <summary>
       /// Set only through the String setter; when non-empty it overrides the text derived from
-      /// value, but it is never copied by the copy constructor.
+      /// value.
       /// </summary>
       private string _stringValue = string.Empty;
   		
@@ -51,6 +51,7 @@ namespace Brimerel.QUASANIX.Common.Devices
               value = status.value;
               type = status.type;
               index = status.index;
+              _stringValue = status._stringValue;
           }
       }
 

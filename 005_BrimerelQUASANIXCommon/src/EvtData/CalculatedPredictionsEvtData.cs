@@ -3,7 +3,6 @@ using System;
 using System.Runtime.Serialization;
 using Brimerel.QUASANIX.Common;
 using Brimerel.QUASANIX.Common.Config;
-using Brimerel.QUASANIX.Common.Methods;
 
 namespace Brimerel.QUASANIX.Common.EvtData
 {

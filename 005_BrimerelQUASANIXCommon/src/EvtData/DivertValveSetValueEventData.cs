@@ -31,13 +31,11 @@ namespace Brimerel.QUASANIX.Common.EvtData
                      && (this.DivertValveBStatus.Type == divertEvtData.DivertValveBStatus.Type));
         }
 
-        if (this.DivertValveAStatus != null && divertEvtData.DivertValveAStatus != null)
-        {
-          // When both A statuses are present, this result replaces the one computed for valve B.
-          isEqual = ((this.DivertValveAStatus.Position == divertEvtData.DivertValveAStatus.Position)
-                     && (this.DivertValveAStatus.Status == divertEvtData.DivertValveAStatus.Status)
-                     && (this.DivertValveAStatus.Type == divertEvtData.DivertValveAStatus.Type));
-        }
+        // Both valves must be equal: valve A's result is combined with valve B's.
+        isEqual = isEqual && this.DivertValveAStatus != null && divertEvtData.DivertValveAStatus != null
+                  && (this.DivertValveAStatus.Position == divertEvtData.DivertValveAStatus.Position)
+                  && (this.DivertValveAStatus.Status == divertEvtData.DivertValveAStatus.Status)
+                  && (this.DivertValveAStatus.Type == divertEvtData.DivertValveAStatus.Type);
 
         return isEqual;
       }

@@ -33,7 +33,7 @@ namespace Brimerel.QUASANIX.Common.EvtData
 
         /// <summary>Gets or sets the console message source.</summary>
         [DataMember]
-        public Brimerel.QUASANIX.Common.ErrorConsoleMsgSource ErrorDataSource;
+        public Brimerel.QUASANIX.Common.EvtData.ErrorConsoleMsgSource ErrorDataSource;
 
         /// <summary>Initializes a new instance of the <see cref="ErrorEventData"/> class.</summary>
         public ErrorEventData()
@@ -47,7 +47,7 @@ namespace Brimerel.QUASANIX.Common.EvtData
         /// <param name="code">The error code.</param>
         /// <param name="msg">The error message.</param>
         /// <param name="src">The source of the message event.</param>
-        public ErrorEventData(int code, string msg, Brimerel.QUASANIX.Common.ErrorConsoleMsgSource src)
+        public ErrorEventData(int code, string msg, Brimerel.QUASANIX.Common.EvtData.ErrorConsoleMsgSource src)
         {
             this.ErrorCode = code;
             this.ErrorMsg = msg;

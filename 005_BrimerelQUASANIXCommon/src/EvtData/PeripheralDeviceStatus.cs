@@ -25,18 +25,18 @@ namespace Brimerel.QUASANIX.Common.EvtData
             SyringePumpStatus = eSyringePumpStatus.NotConfigured;
             DivertAStatus = eDivertValveStatus.UnKnown;
             DivertBStatus = eDivertValveStatus.UnKnown;
-            CalibrantPumpStatus = eCalibrantPumpStatus.Disconnected;
+            CalibrantPumpStatus = eCalibrantPumpStatus.CP_NOT_CONNECTED;
             DryPumpStatus = eDryPumpStatus.Normal;
         }
         /// <summary>
-        /// The result is true only when the dry pump status differs and the grouped condition also
-        /// holds.
+        /// True when the syringe, a divert valve or the calibrant status differs, or when the dry
+        /// pump status differs on an instrument that is not Calcium, or is Altis.
         /// </summary>
         public bool StatusChanged(PeripheralDeviceStatus newStatus)
         {
-            return (!(newStatus.SyringePumpStatus != SyringePumpStatus || newStatus.DivertAStatus != DivertAStatus || newStatus.DivertBStatus != DivertBStatus || 
-                newStatus.CalibrantPumpStatus != CalibrantPumpStatus || !Brimerel.QUASANIX.Common.Config.SysInfo.Instance.IsCalcium()) || Brimerel.QUASANIX.Common.Config.SysInfo.Instance.IsAltis()) &&
-                newStatus.DryPumpStatus != DryPumpStatus;
+            return newStatus.SyringePumpStatus != SyringePumpStatus || newStatus.DivertAStatus != DivertAStatus || newStatus.DivertBStatus != DivertBStatus || 
+                newStatus.CalibrantPumpStatus != CalibrantPumpStatus ||
+                (newStatus.DryPumpStatus != DryPumpStatus && (!Brimerel.QUASANIX.Common.Config.SysInfo.Instance.IsCalcium() || Brimerel.QUASANIX.Common.Config.SysInfo.Instance.IsAltis()));
         }
     }
 }

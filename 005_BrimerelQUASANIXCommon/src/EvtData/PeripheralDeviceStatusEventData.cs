@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Brimerel.QUASANIX.Common.Logger;
 using Brimerel.QUASANIX.Common.SystemData;
 using Brimerel.QUASANIX.Framework.Common;
 using Brimerel.QUASANIX.Common.Config;
@@ -175,18 +174,18 @@ namespace Brimerel.QUASANIX.Common.EvtData
         {
             if (DivertValveStatusList.Count == 2)
             {
-                if (DivertValveStatusList[1].eDivertValveStatus != eDivertValveStatus.Disconnected)
+                if (DivertValveStatusList[1].eDivertValveStatus != eDivertValveStatus.DV_NOT_CONNECTED)
                 {
                     return 2;
                 }
-                else if (DivertValveStatusList[0].eDivertValveStatus != eDivertValveStatus.Disconnected)
+                else if (DivertValveStatusList[0].eDivertValveStatus != eDivertValveStatus.DV_NOT_CONNECTED)
                 {
                     return 1;
                 }
             }
             if (DivertValveStatusList.Count == 1)
             {
-                if (DivertValveStatusList[0].eDivertValveStatus != eDivertValveStatus.Disconnected)
+                if (DivertValveStatusList[0].eDivertValveStatus != eDivertValveStatus.DV_NOT_CONNECTED)
                 {
                     return 1;
                 }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Brimerel.QUASANIX.Common.Logger;
 using Brimerel.QUASANIX.Common.SystemData;
 using Brimerel.QUASANIX.Framework.Common;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Brimerel.QUASANIX.Common.Logger;
 using Brimerel.QUASANIX.Framework.Common;
 
 namespace Brimerel.QUASANIX.Common.EvtData

@@ -2,7 +2,6 @@ namespace Brimerel.QUASANIX.Common.EvtData
 {
     using Brimerel.QUASANIX.Common;
     using Brimerel.QUASANIX.Common.EvtData;
-    using Brimerel.QUASANIX.Common.Logging;
     using Brimerel.QUASANIX.Framework.Common;
 
     /// <summary>

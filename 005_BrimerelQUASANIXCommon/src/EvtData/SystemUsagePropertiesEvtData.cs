@@ -111,13 +111,12 @@ namespace Brimerel.QUASANIX.Common.EvtData
           {
             if (LuaKeyLookup.TryGetValue(value.Name, out string quasanixKey))
             {
-              // Dictionary.Add throws on a duplicate key. The catch then stops processing, so
-              // later values are lost while those already added are kept.
-              SystemUsageProperties.Add(quasanixKey, value.Value);
+              // A repeated key takes the later value.
+              SystemUsageProperties[quasanixKey] = value.Value;
             }
             else
             {
-              SystemUsageProperties.Add(value.Name, value.Value);
+              SystemUsageProperties[value.Name] = value.Value;
             }
           }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using Brimerel.QUASANIX.Common.Config;
 using Brimerel.QUASANIX.Common.Encryption;
 using Brimerel.QUASANIX.Common.Log;

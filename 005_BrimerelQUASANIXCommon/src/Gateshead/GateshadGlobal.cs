@@ -15,10 +15,8 @@ namespace Brimerel.QUASANIX.Common.Gateshead
 
     using Brimerel.QUASANIX.Framework.Common;
     using Brimerel.QUASANIX.Framework.TFComm;
-    using Brimerel.QUASANIX.Framework.Resources;
     using Brimerel.QUASANIX.Framework;
 
-    using Brimerel.DDI.Common;
 
     public sealed class GHInfo
     {
@@ -96,13 +94,13 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         {
             //For Californium both the locations are having the card if cardStatus is changed to ready to use for one of the locations
             //Currently first priority given for the right cartridge.
-            bool isCardReadyToUse = IsCardInserted(GatesheadCardLocation.RightCard) && IsCardReadyToUse(GatesheadCardLocation.RightCard);
+            bool isCardReadyToUse = IsCardInserted(GatesheadCardLocation.Right) && IsCardReadyToUse(GatesheadCardLocation.Right);
 
-            if (SysInfo.Instance.SubSourceType == eSubSourceType.Aurum)
+            if (SysInfo.Instance.SubSourceType == eSubSourceType.eSubSourceType_GH_Aurum)
             {
                 // Both slots must be inserted and ready for Aurum, so one empty slot makes the
                 // whole result false.
-                bool isLeftCardReadyToUse = IsCardInserted(GatesheadCardLocation.LeftCard) && IsCardReadyToUse(GatesheadCardLocation.LeftCard);
+                bool isLeftCardReadyToUse = IsCardInserted(GatesheadCardLocation.Left) && IsCardReadyToUse(GatesheadCardLocation.Left);
                 isCardReadyToUse = isCardReadyToUse && isLeftCardReadyToUse;
             }
             return isCardReadyToUse;
@@ -227,14 +225,14 @@ namespace Brimerel.QUASANIX.Common.Gateshead
             // When both slots report active, the right slot is the one returned; when neither is
             // active the out value is still set, to LeftCard, so callers must check the return
             // value before using it.
-            location = ghCardStatus.Status[GatesheadCardLocation.RightCard].Active
-                ? GatesheadCardLocation.RightCard
-                : GatesheadCardLocation.LeftCard;
+            location = ghCardStatus.Status[GatesheadCardLocation.Right].Active
+                ? GatesheadCardLocation.Right
+                : GatesheadCardLocation.Left;
 
             // The return value is computed separately from the chosen location, so it is true if
             // either slot is active, regardless of which slot was picked above.
-            isActiveCard = ghCardStatus.Status[GatesheadCardLocation.RightCard].Active
-                || ghCardStatus.Status[GatesheadCardLocation.LeftCard].Active;
+            isActiveCard = ghCardStatus.Status[GatesheadCardLocation.Right].Active
+                || ghCardStatus.Status[GatesheadCardLocation.Left].Active;
 
             return isActiveCard;
         }
@@ -287,7 +285,7 @@ namespace Brimerel.QUASANIX.Common.Gateshead
 				// that key.
 				string resValue = ResourceReader.GetString(ResourceFileNames.Gateshead, resValueEn, resValueEn);
                 
-                var subSourceType = SysInfo.Instance.IsAurum() ? EnumConverterUtil.GetEnumDescription(eSubSourceType.Aurum) : EnumConverterUtil.GetEnumDescription(eSubSourceType.Californium);
+                var subSourceType = SysInfo.Instance.IsAurum() ? EnumConverterUtil.GetEnumDescription(eSubSourceType.eSubSourceType_GH_Aurum) : EnumConverterUtil.GetEnumDescription(eSubSourceType.eSubSourceType_GH_Californium);
 				// A sub-source specific key, the description followed by an underscore and the
 				// sub-source name, takes priority; if it is absent the generic localized text from
 				// the previous lookup is returned.
@@ -315,7 +313,7 @@ namespace Brimerel.QUASANIX.Common.Gateshead
 			if (!string.IsNullOrEmpty(id))
 			{
 				string resValue = ResourceReader.GetStringEn(resourceFileName, id, id);
-				var subSourceType = SysInfo.Instance.IsAurum() ? EnumConverterUtil.GetEnumDescription(eSubSourceType.Aurum) : EnumConverterUtil.GetEnumDescription(eSubSourceType.Californium);
+				var subSourceType = SysInfo.Instance.IsAurum() ? EnumConverterUtil.GetEnumDescription(eSubSourceType.eSubSourceType_GH_Aurum) : EnumConverterUtil.GetEnumDescription(eSubSourceType.eSubSourceType_GH_Californium);
 				// Same two-step lookup as for enums, but using the English resource reader, so the
 				// result is never localized to the operator's language.
 				resKey = ResourceReader.GetStringEn(resourceFileName, id + "_" + subSourceType, resValue);
@@ -459,7 +457,7 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         /// Gets/sets Gateshead system error codes
         /// </summary>
         [DataMember]
-        public GatesheadSystemErrorCodes ErrorID { get; set; } = GatesheadSystemErrorCodes.NoError;
+        public GatesheadSystemErrorCodes ErrorID { get; set; } = GatesheadSystemErrorCodes.NO_ERROR;
 
         /// <summary>
         /// Constructor.

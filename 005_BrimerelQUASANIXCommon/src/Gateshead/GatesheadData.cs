@@ -42,10 +42,10 @@ namespace Brimerel.QUASANIX.Common.Gateshead
     public bool IsSuccess { get; set; } = false;
 
     [DataMember]
-    public GatesheadErrorCodes ErrorCode { get; set; } = GatesheadErrorCodes.None;
+    public GatesheadErrorCodes ErrorCode { get; set; } = GatesheadErrorCodes.NO_ERROR;
 
     [DataMember]
-    public GatesheadSystemErrorCodes SystemErrorCode { get; set; } = GatesheadSystemErrorCodes.None;
+    public GatesheadSystemErrorCodes SystemErrorCode { get; set; } = GatesheadSystemErrorCodes.NO_ERROR;
 
     [DataMember]
     public string LCErrorID { get; set; } = string.Empty;
@@ -60,7 +60,7 @@ namespace Brimerel.QUASANIX.Common.Gateshead
     {
       // Keeps the two codes in step: any system error sets the general code to SystemError, and
       // None clears both.
-      ErrorCode = errorCode == GatesheadSystemErrorCodes.None ? GatesheadErrorCodes.None : GatesheadErrorCodes.SystemError;
+      ErrorCode = errorCode == GatesheadSystemErrorCodes.NO_ERROR ? GatesheadErrorCodes.NO_ERROR : GatesheadErrorCodes.SystemError;
       SystemErrorCode = errorCode;
     }
 
@@ -68,11 +68,11 @@ namespace Brimerel.QUASANIX.Common.Gateshead
     {
       // The system error takes priority over the general code, so the returned number comes from
       // one enum or the other.
-      if(SystemErrorCode != GatesheadSystemErrorCodes.None)
+      if(SystemErrorCode != GatesheadSystemErrorCodes.NO_ERROR)
       {
         return (int)SystemErrorCode;
       }
-      else if(ErrorCode != GatesheadErrorCodes.None)
+      else if(ErrorCode != GatesheadErrorCodes.NO_ERROR)
       {
         return (int)ErrorCode;
       }
@@ -82,7 +82,7 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         return (int)GatesheadErrorCodes.SystemError;
       }
 
-      return (int)GatesheadErrorCodes.None;
+      return (int)GatesheadErrorCodes.NO_ERROR;
     }
 
     public string GetErrorMessage()
@@ -97,19 +97,19 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         // customer specific non-enum error
         return CustomErrorMessage;
       }
-      else if (SystemErrorCode != GatesheadSystemErrorCodes.None)
+      else if (SystemErrorCode != GatesheadSystemErrorCodes.NO_ERROR)
       {
         // System error happened before LC Error Callback is called
-        return SystemErrorCode.GetEnumDescription();
+        return EnumConverterUtil.GetEnumDescription(SystemErrorCode);
       }
-      else if (ErrorCode == GatesheadErrorCodes.LCReturnedError)
+      else if (ErrorCode == GatesheadErrorCodes.LCError)
       {
         // LC Error Callback is called with error data returned from LC controller
         return $"LC Error ID = {LCErrorID}\r\n{LCError}";
       }
-      else if (ErrorCode != GatesheadErrorCodes.None)
+      else if (ErrorCode != GatesheadErrorCodes.NO_ERROR)
       {
-        return ErrorCode.GetEnumDescription();
+        return EnumConverterUtil.GetEnumDescription(ErrorCode);
       }
 
       return string.Empty;

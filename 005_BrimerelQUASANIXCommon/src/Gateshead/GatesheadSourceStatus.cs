@@ -36,7 +36,7 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         /// Gets or sets the flag that indicates what the Sweep Cap is set to
         /// </summary>
         [DataMember]
-        public SweepCapConf SweepCapConf { get; set; } = SweepCapConf.Unknown;
+        public SweepCapConf SweepCapConf { get; set; } = SweepCapConf.SWEEP_CAP_UNKNOWN;
 
         /// <summary>
         /// Gets or sets the X position

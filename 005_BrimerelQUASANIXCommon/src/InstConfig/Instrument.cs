@@ -6,7 +6,6 @@ using System.Linq;
 using Brimerel.QUASANIX.Common.Config;
 using Brimerel.QUASANIX.Common.DataStructs;
 using Brimerel.QUASANIX.Common.Devices;
-using Brimerel.QUASANIX.Common.ICLConfig;
 using Brimerel.QUASANIX.Common.Log;
 using System.Globalization;
 using System.Configuration;
@@ -582,19 +581,14 @@ namespace Brimerel.QUASANIX.Common.InstConfig
             // Put CTR board's DAQ board readback and output device details into instrument readback and output device items
             foreach (SVirReadback item in _virRdbkDevices)
             {
-                // Members are added in Id order, starting at 0 up to Count-1. With Ids 0, 1 and 3,
-                // Count is 3, so only Ids 0 and 1 are linked. Names that do not resolve are left
-                // out without error.
-                for (short j = 0; j < item.SDeviceNames.Count; j++)
+                // Members are added in Id order; Ids need not be consecutive. Names that do not
+                // resolve are left out without error.
+                foreach (string sName in item.SDeviceNames.OrderBy(p => p.Key).Select(p => p.Value))
                 {
-                    string sName;
-                    if (item.SDeviceNames.TryGetValue(j, out sName))
+                    SDevice tmpSDevice;
+                    if (tmpSDeviceDictionary.TryGetValue(sName, out tmpSDevice))
                     {
-                        SDevice tmpSDevice;
-                        if (tmpSDeviceDictionary.TryGetValue(sName, out tmpSDevice))
-                        {
-                            item.SDevices.Add(tmpSDevice);
-                        }
+                        item.SDevices.Add(tmpSDevice);
                     }
                 }
             }
@@ -602,16 +596,12 @@ namespace Brimerel.QUASANIX.Common.InstConfig
             // Put CTR board's DAQ board readback and output device details into instrument readback and output device items
             foreach (SVirOutput item in _virOutputDevices)
             {
-                for (short j = 0; j < item.SDeviceNames.Count; j++)
+                foreach (string sName in item.SDeviceNames.OrderBy(p => p.Key).Select(p => p.Value))
                 {
-                    string sName;
-                    if (item.SDeviceNames.TryGetValue(j, out sName))
+                    SDevice tmpSDevice;
+                    if (tmpSDeviceDictionary.TryGetValue(sName, out tmpSDevice))
                     {
-                        SDevice tmpSDevice;
-                        if (tmpSDeviceDictionary.TryGetValue(sName, out tmpSDevice))
-                        {
-                            item.SDevices.Add(tmpSDevice);
-                        }
+                        item.SDevices.Add(tmpSDevice);
                     }
                 }
 

@@ -406,7 +406,7 @@ namespace Brimerel.QUASANIX.Common.Log
           LogWarning(logMessage, msg.Args);
           break;
 
-        case LogMessageType.Info:
+        case LogMessageType.Information:
           LogInfo(logMessage, msg.Args);
           break;
 

@@ -9,8 +9,7 @@ namespace Brimerel.QUASANIX.Common.Optimization
     /// <summary>
     /// Starts optimization with the given process parameters.
     /// </summary>
-    [DataContract]
-    public class OptimizationStartCmdData : QUASANIXCommandData
+    public partial class OptimizationStartCmdData : QUASANIXCommandData
     {
         [DataMember]
         public OptimizationStateParams OptimizationProcessProperties { get; set; }
@@ -19,16 +18,14 @@ namespace Brimerel.QUASANIX.Common.Optimization
     /// <summary>
     /// Has no data members, so the command type alone aborts the run.
     /// </summary>
-    [DataContract]
-    public class OptimizationAbortCmdData : QUASANIXCommandData
+    public partial class OptimizationAbortCmdData : QUASANIXCommandData
     {
     }
 
     /// <summary>
     /// Sent after the syringe is changed. It says how to restart the run.
     /// </summary>
-    [DataContract]
-    public class OptimizationSyringeChangedCmdData : QUASANIXCommandData
+    public partial class OptimizationSyringeChangedCmdData : QUASANIXCommandData
     {
         [DataMember]
         public eStartRun StartRunType { get; set; }
@@ -37,8 +34,7 @@ namespace Brimerel.QUASANIX.Common.Optimization
     /// <summary>
     /// Saves the result identified by UniqueID.
     /// </summary>
-    [DataContract]
-    public class OptimizationSaveToDBCmdData : QUASANIXCommandData
+    public partial class OptimizationSaveToDBCmdData : QUASANIXCommandData
     {
         [DataMember]
         public string UniqueID { get; set; }
@@ -47,8 +43,7 @@ namespace Brimerel.QUASANIX.Common.Optimization
     /// <summary>
     /// A public field that may arrive null.
     /// </summary>
-    [DataContract]
-    public class OptimizationGetCompoundInfoCmdData : QUASANIXCommandData
+    public partial class OptimizationGetCompoundInfoCmdData : QUASANIXCommandData
     {
         [DataMember]
         public List<string> CompoundNames;

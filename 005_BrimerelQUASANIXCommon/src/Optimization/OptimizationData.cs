@@ -191,7 +191,7 @@ namespace Brimerel.QUASANIX.Common.Optimization
 
 	    [Serializable]
 	    [DataContract]
-	    public class OptimizationGetCompoundInfoCmdData : QUASANIXCommandData
+	    public partial class OptimizationGetCompoundInfoCmdData : QUASANIXCommandData
 	    {
 				[DataMember]
 				public string CompoundName { get; set; }
@@ -199,7 +199,7 @@ namespace Brimerel.QUASANIX.Common.Optimization
 
 		[Serializable]
 		[DataContract]
-		public class OptimizationStartCmdData : QUASANIXCommandData
+		public partial class OptimizationStartCmdData : QUASANIXCommandData
 		{
 				/// <summary>
 				/// Explicitly sets the default so that existing method files are kept unless a
@@ -235,13 +235,13 @@ namespace Brimerel.QUASANIX.Common.Optimization
 
 		[Serializable]
 		[DataContract]
-		public class OptimizationAbortCmdData : QUASANIXCommandData
+		public partial class OptimizationAbortCmdData : QUASANIXCommandData
 		{
 		}
 
 		[Serializable]
 		[DataContract]
-		public class OptimizationSyringeChangedCmdData : QUASANIXCommandData
+		public partial class OptimizationSyringeChangedCmdData : QUASANIXCommandData
 		{
         [DataMember]
 		    public bool SyringeReplacedContinue { get; set; }
@@ -249,7 +249,7 @@ namespace Brimerel.QUASANIX.Common.Optimization
 
 		[Serializable]
 		[DataContract]
-		public class OptimizationSaveToDBCmdData : QUASANIXCommandData
+		public partial class OptimizationSaveToDBCmdData : QUASANIXCommandData
 		{
 				public OptimizationSaveToDBCmdData()
 				{

@@ -43,10 +43,9 @@ namespace Brimerel.QUASANIX.Common.SelfCheck
 
                 SysInfoSelfCheckOptions options = SysInfo.Instance.Data.Configuration.SystemSelfCheck;
                 var receivedParameters = options.SelfCheckDay;
-                // Each comma-separated entry becomes its own weekly trigger. Entries are not
-                // trimmed, so "Monday, Friday" yields " Friday", which falls through to the
-                // default day.
-                List<string> checkDays = receivedParameters.Split(',').ToList();
+                // Each comma-separated entry becomes its own weekly trigger; entries are trimmed, so
+                // "Monday, Friday" gives Monday and Friday.
+                List<string> checkDays = receivedParameters.Split(',').Select(d => d.Trim()).ToList();
                 // Midnight is the fallback when the configured time cannot be read.
                 var checkTime = new TimeSpan(0, 0, 0);
                 try

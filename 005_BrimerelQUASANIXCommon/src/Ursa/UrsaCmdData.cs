@@ -7,8 +7,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
     /// <summary>
     /// Null ColumnPosition means no column is specified.
     /// </summary>
-    [DataContract]
-    public class UrsaSettingsForMethodRecordCmdData : QUASANIXCommandData
+    public partial class UrsaSettingsForMethodRecordCmdData : QUASANIXCommandData
     {
         [DataMember]
         public int? ColumnPosition { get; set; }
@@ -24,13 +23,11 @@ namespace Brimerel.QUASANIX.Common.Ursa
     /// <summary>
     /// Has no data members, so the command type alone is the request.
     /// </summary>
-    [DataContract]
-    public class UrsaLoadPlateCmdData : QUASANIXCommandData
+    public partial class UrsaLoadPlateCmdData : QUASANIXCommandData
     {
     }
 
-    [DataContract]
-    public class UrsaReadBarcodesCmdData : QUASANIXCommandData
+    public partial class UrsaReadBarcodesCmdData : QUASANIXCommandData
     {
     }
 
@@ -42,8 +39,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
     /// <summary>
     /// Priming data for each pump.
     /// </summary>
-    [DataContract]
-    public class UrsaPrimePumpsCmdData : QUASANIXCommandData
+    public partial class UrsaPrimePumpsCmdData : QUASANIXCommandData
     {
         [DataMember]
         public List<UrsaPumpPrimeData> PrimeData { get; set; }

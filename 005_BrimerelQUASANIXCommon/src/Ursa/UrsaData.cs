@@ -47,7 +47,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
 		/// </summary>
 		public void SetSystemErrorCode(ushort errorCode)
 		{
-			ErrorCode = (errorCode == 0) ? UrsaErrorCodes.NO_ERROR : UrsaErrorCodes.SYSTEM_ERROR;
+			ErrorCode = (errorCode == 0) ? UrsaErrorCodes.NO_ERROR : UrsaErrorCodes.SystemError;
 			SystemErrorCode = (UrsaSystemErrorCodes)errorCode;
 		}
 
@@ -275,7 +275,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
 
 	[Serializable]
 	[DataContract]
-	public class UrsaPrimePumpsCmdData : QUASANIXCommandData
+	public partial class UrsaPrimePumpsCmdData : QUASANIXCommandData
 	{
 	}
 

@@ -306,7 +306,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
 
 	[Serializable]
 	[DataContract]
-	public class UrsaLoadPlateCmdData : QUASANIXCommandData
+	public partial class UrsaLoadPlateCmdData : QUASANIXCommandData
 	{
         [DataMember]
 		public PlateId PlateId { get; set; }
@@ -335,7 +335,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
 	//readbarcodes has no params
 	[Serializable]
 	[DataContract]
-	public class UrsaReadBarcodesCmdData : QUASANIXCommandData
+	public partial class UrsaReadBarcodesCmdData : QUASANIXCommandData
 	{
 	}
 }

@@ -9,7 +9,7 @@ namespace Brimerel.QUASANIX.Common.Ursa
 	/// </summary>
 	[Serializable]
 	[DataContract]
-	public class UrsaSettingsForMethodRecordCmdData : QUASANIXCommandData
+	public partial class UrsaSettingsForMethodRecordCmdData : QUASANIXCommandData
 	{
         [DataMember]
 		public PlateId PlateId { get; set; }

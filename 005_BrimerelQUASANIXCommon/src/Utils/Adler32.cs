@@ -20,7 +20,7 @@ namespace Brimerel.QUASANIX.Common.Utils
         /// <summary>
         /// Calculates checksum for the given buffer and adler initial value
         /// </summary>
-        public static unsafe long Calculate(byte[] buffer, long adler = 0)
+        public static unsafe long Calculate(byte[] buffer, long adler = 1)
         {
             // A null buffer returns 1, the Adler-32 value of no data, whatever the adler argument
             // holds.

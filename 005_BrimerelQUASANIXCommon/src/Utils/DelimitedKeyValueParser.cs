@@ -69,18 +69,7 @@ namespace Brimerel.QUASANIX.Common.Utils
         /// <returns>dictionary of key: value pairs</returns>
         public override IDictionary<string, object> Parse(string text)
         {
-            IDictionary<string, object> parsedValues;
-
-            // The child parser runs on the original text here, and again on the reduced text after
-            // the loop, so it is invoked twice.
-            if (ChildParser != null)
-            {
-                parsedValues = ChildParser.Parse(text);
-            } 
-            else 
-            {
-                parsedValues = new Dictionary<string, object>();
-            }
+            IDictionary<string, object> parsedValues = new Dictionary<string, object>();
 
             // Empty pieces, for example those produced by leading or trailing delimiters, are
             // dropped before the key/value split.
@@ -148,12 +137,15 @@ namespace Brimerel.QUASANIX.Common.Utils
 
             if (ChildParser != null)
             {
-                // Results from the second child run overwrite this parser's values for the same
+                // The child runs once, on the reduced text; this parser's values win for the same
                 // keys.
                 var childParsedValues = ChildParser.Parse(text);
                 foreach(var childPair in childParsedValues)
                 {
-                    parsedValues[childPair.Key] = childPair.Value;
+                    if (!parsedValues.ContainsKey(childPair.Key))
+                    {
+                        parsedValues[childPair.Key] = childPair.Value;
+                    }
                 }
             }
 

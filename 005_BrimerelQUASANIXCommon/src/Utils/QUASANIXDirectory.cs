@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using Brimerel.QUASANIX.Common.Config;
 using Brimerel.QUASANIX.Common.Encryption;
 using Brimerel.QUASANIX.Common.Log;
-using Brimerel.QUASANIX.Common.TempFile;
 using System.Reflection;
 
 namespace Brimerel.QUASANIX.Common.Utils
@@ -307,7 +306,7 @@ namespace Brimerel.QUASANIX.Common.Utils
         {
             string manualsPath = GetDir("Manuals");
 
-            if (SysInfo.Instance.InstrumentModel == eInstModel.OrbitrapExplorisGC)
+            if (SysInfo.Instance.InstrumentModel == eInstModel.Exploris_GC)
                 manualsPath = Path.Combine(GetDir("Manuals"), "OrbitrapExplorisGC");
 
             return (manualsPath);
@@ -342,7 +341,10 @@ namespace Brimerel.QUASANIX.Common.Utils
 
         public static readonly string ProgramData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 
-        public static readonly string ProgramFiles = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64)
+        // Off Windows there is no registry nor a program files folder apart from the data folder,
+        // so program data paths stay as they are.
+        public static readonly string ProgramFiles = !OperatingSystem.IsWindows() ? ProgramData :
+        RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64)
         .OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion").GetValue("ProgramW6432Dir").ToString(); //return like "C:\Program Files"
 
         protected QUASANIXDirectoryBase()

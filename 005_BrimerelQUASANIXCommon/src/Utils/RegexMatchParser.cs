@@ -70,8 +70,11 @@ namespace Brimerel.QUASANIX.Common.Utils
                 var childResults = ChildParser.Parse(input);
                 foreach(var childItem in childResults)
                 {
-                    // Child values overwrite this parser's value for the same key.
-                    results[childItem.Key] = childItem.Value;
+                    // This parser's value wins over a child value for the same key.
+                    if (!results.ContainsKey(childItem.Key))
+                    {
+                        results[childItem.Key] = childItem.Value;
+                    }
                 }
             }
 

@@ -140,7 +140,9 @@ namespace Brimerel.QUASANIX.Common.Config
 	public enum eGasInletBore
 	{
 		Letterbox = 0,
-		RoundBore = 1
+		RoundBore = 1,
+		Standard,
+		Large
 	}
 
 	[DataContract]

@@ -196,7 +196,7 @@ namespace Brimerel.QUASANIX.Common.Config
     };
 
     // Capillary type is determined by the part number that starts with E_, Q_,  L_, F_
-    public enum CapillaryType { Unknown = 0, Endura = 1, Quantiva = 2, Lumos = 3, Fortis = 4 };
+    public enum CapillaryType { Unknown = 0, Endura = 1, Quantiva = 2, Lumos = 3, Fortis = 4, Capillary = 5, CapillaryFlex = 6, ReducedCapillary = 7, ReducedCapillaryFlex = 8 };
 
     /// <summary>
     /// With DataContract and EnumMember the serializer writes members by name, so renaming a member
@@ -418,7 +418,13 @@ namespace Brimerel.QUASANIX.Common.Config
         IntactProtein = 1,
 
         [Description("High Pressure")]
-        High = 2
+        High = 2,
+        [Description("Off")]
+        Off,
+        [Description("On")]
+        On,
+        [Description("Sleep")]
+        Sleep
     }
 
     /// <summary>

@@ -83,7 +83,22 @@ namespace Brimerel.QUASANIX.Common.Config
 		[Description("Smart Source")]
 		eSourceType_Smart_Source = 98,
 		[Description("Unknown Source Type")]
-		eSourceType_Unknown = 99
+		eSourceType_Unknown = 99,
+		[EnumMember]
+		[Description("Ursa")]
+		Ursa,
+		[EnumMember]
+		[Description("Gateshead Interface")]
+		eGatesheadInterface,
+		[EnumMember]
+		[Description("Mosaic VII")]
+		eMosaicVII,
+		[EnumMember]
+		[Description("Mosaic ES VII")]
+		eMosaicESVII,
+		[EnumMember]
+		[Description("None")]
+		eNone
 	}
 
 	/// <summary>
@@ -146,7 +161,34 @@ namespace Brimerel.QUASANIX.Common.Config
 		[Description("DART")]
 		eInstalledSourceType_DART = 22,
 		[Description("Smart Source")]
-		eInstalledSourceType_Smart_Source = 98
+		eInstalledSourceType_Smart_Source = 98,
+		[EnumMember]
+		[Description("Sciex")]
+		Sciex,
+		[EnumMember]
+		[Description("Spray")]
+		Spray,
+		[EnumMember]
+		[Description("Ursa Californium")]
+		Ursa_Calif,
+		[EnumMember]
+		[Description("UV")]
+		UV,
+		[EnumMember]
+		[Description("OptiSpray")]
+		OptiSpray,
+		[EnumMember]
+		[Description("Californium OptiSpray")]
+		Califorinium_OptiSpray,
+		[EnumMember]
+		[Description("Aurum")]
+		Aurum,
+		[EnumMember]
+		[Description("Heated APCI")]
+		Heated_APCI,
+		[EnumMember]
+		[Description("Unknown")]
+		Unknown
 	}
 
 	[DataContract]
@@ -169,7 +211,19 @@ namespace Brimerel.QUASANIX.Common.Config
 		eSubSourceType_GC_AEI,
 		[EnumMember]
 		[Description("AEI/ACI")]
-		eSubSourceType_GC_AEI_ACI
+		eSubSourceType_GC_AEI_ACI,
+		[EnumMember]
+		[Description("No Source")]
+		NoSource,
+		[EnumMember]
+		[Description("NanoCart")]
+		NanoCart,
+		[EnumMember]
+		[Description("OptiSpray")]
+		OptiSpray,
+		[EnumMember]
+		[Description("Unknown")]
+		Unknown
 	}
 
 	/// <summary>
@@ -254,6 +308,36 @@ namespace Brimerel.QUASANIX.Common.Config
 		Merkur_O = 27,
 		Merkur_HA = 28,
 		Merkur_HM = 29,
-		Merkur_HB = 30
+		Merkur_HB = 30,
+		Fusion,
+		Lumos,
+		Helios,
+		ID_X,
+		Eclipse,
+		Cascadion,
+		Endura,
+		Quantiva,
+		Endura_MD,
+		Exploris_480,
+		Exploris_120,
+		Exploris_240,
+		Quan,
+		Exploris_MX,
+		Exploris_GC,
+		Quantis,
+		Altis,
+		Fortis,
+		Quantis_MD,
+		Altis_MD,
+		Quantis_Plus,
+		Altis_Plus,
+		Fortis_Plus,
+		IQ_X,
+		Titanium,
+		Astral,
+		Isora_480,
+		Isora_240,
+		Isora_120,
+		Quantiva_MD
 	}
 }

@@ -22,7 +22,10 @@ namespace Brimerel.QUASANIX.Common.Config
 		eInstrumentLabel_Ascend_Omics = 1,
 		[EnumMember]
 		[Description("Structural Biology Edition")]
-		eInstrumentLabel_Ascend_SnF = 2
+		eInstrumentLabel_Ascend_SnF = 2,
+		[EnumMember]
+		[Description("Unknown")]
+		Unknown
 	}
 
 	/// <summary>

@@ -15,7 +15,8 @@ namespace Brimerel.QUASANIX.Common.Gateshead
 	public enum GatesheadHVPowerSupply
 	{
 		HV8KV,
-		HV2KV
+		HV2KV,
+		NotSupplied
 	}
 
 	/// <summary>
@@ -115,7 +116,9 @@ namespace Brimerel.QUASANIX.Common.Gateshead
 		[Description("GatesheadStates_Switching8KvRightCard")]
 		Switching8KvToRightCard,
 		[Description("GatesheadStates_Error")]
-		Error
+		Error,
+		[Description("GatesheadStates_Unknown")]
+		Unknown
 	}
 
 	/// <summary>

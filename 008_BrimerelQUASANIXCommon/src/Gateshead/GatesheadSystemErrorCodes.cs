@@ -711,5 +711,8 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         [Description("TEST Settling of Temperature Failed")]
         TEST_SETTLE_TEMP_ERROR = 65534,
         #endregion
+
+        [Description("Unknown")]
+        Unknown = 65535,
     }
 }

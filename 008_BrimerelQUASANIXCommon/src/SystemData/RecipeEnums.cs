@@ -134,7 +134,10 @@ namespace Brimerel.QUASANIX.Common.SystemData
         SP_STANDBY = 10,
         [System.Runtime.Serialization.EnumMember]
         [System.ComponentModel.Description("Programmed")]
-        SP_PROGRAMMED = 11
+        SP_PROGRAMMED = 11,
+        [System.Runtime.Serialization.EnumMember]
+        [System.ComponentModel.Description("Not Configured")]
+        NotConfigured
     }
 
     /// <summary>
@@ -174,7 +177,10 @@ namespace Brimerel.QUASANIX.Common.SystemData
         FAIMS_READY = 1,
         [System.Runtime.Serialization.EnumMember]
         [System.ComponentModel.Description("Error")]
-        FAIMS_ERROR = 2
+        FAIMS_ERROR = 2,
+        [System.Runtime.Serialization.EnumMember]
+        [System.ComponentModel.Description("Normal")]
+        Normal
     }
 
     /// <summary>
@@ -252,7 +258,10 @@ namespace Brimerel.QUASANIX.Common.SystemData
         APPI_TEMP_ERROR = 6,
         [System.Runtime.Serialization.EnumMember]
         [System.ComponentModel.Description("Not Ready")]
-        APPI_NOT_READY = 7
+        APPI_NOT_READY = 7,
+        [System.Runtime.Serialization.EnumMember]
+        [System.ComponentModel.Description("Ready")]
+        Ready
     }
 
     /// <summary>
@@ -303,7 +312,10 @@ namespace Brimerel.QUASANIX.Common.SystemData
         DV_COMM_ERROR = 4,
         [System.Runtime.Serialization.EnumMember]
         [System.ComponentModel.Description("Local Mode")]
-        DV_LOCAL_MODE = 5
+        DV_LOCAL_MODE = 5,
+        [System.Runtime.Serialization.EnumMember]
+        [System.ComponentModel.Description("Unknown")]
+        UnKnown
     }
 
     /// <summary>
@@ -382,7 +394,10 @@ namespace Brimerel.QUASANIX.Common.SystemData
         DP_ACCELERATING = 5,
         [System.Runtime.Serialization.EnumMember]
         [System.ComponentModel.Description("Error")]
-        DP_ERROR = 6
+        DP_ERROR = 6,
+        [System.Runtime.Serialization.EnumMember]
+        [System.ComponentModel.Description("Normal")]
+        Normal
     }
     /// <summary>
     /// Zero is eError, so the default value of a variable of this type reads as an error, not as

@@ -15,9 +15,11 @@ namespace Brimerel.QUASANIX.Common.Utils
 	{
 		private StreamReader _streamReader;
 
+		private readonly bool _ignoreCommentLines;
+
 		public bool UsesHeaders { get; }
 
-		public char[] Delimeter { get; }
+		public string Delimeter { get; }
 
 		public IList<string> Headers { get; private set; }
 
@@ -44,15 +46,15 @@ namespace Brimerel.QUASANIX.Common.Utils
 		{
 			_streamReader = sr;
 			UsesHeaders = hasHeaders;
-			// Each character is a separate delimiter, so ";," splits on either one, not on the
-			// pair.
-			Delimeter = delimeter.ToCharArray();
+			// The whole string is the delimiter, so ";," splits on the pair only.
+			Delimeter = delimeter;
+			_ignoreCommentLines = ignoreCommentLines;
 
 			if (UsesHeaders)
 			{
 				// The header line is read during construction, so the first ReadRecord returns the
-				// second line. An empty first line leaves Headers null.
-				Headers = ParseRow(_streamReader.ReadLine());
+				// next line.
+				Headers = ParseRow(ReadRow());
 			}
 		}
 
@@ -62,9 +64,8 @@ namespace Brimerel.QUASANIX.Common.Utils
 		/// <returns>the next row as a list of strings</returns>
 		public IList<string> ReadRecord()
 		{
-			// Returns null at end of stream and also on an empty line, so a blank line reads the
-			// same as the end.
-			var record = ParseRow(_streamReader.ReadLine());
+			// Returns null at end of stream; blank lines are skipped.
+			var record = ParseRow(ReadRow());
 			return record;
 		}
 
@@ -79,7 +80,7 @@ namespace Brimerel.QUASANIX.Common.Utils
 				throw new Exception("This CSV data does not contain headers");
 			}
 
-			var values = ParseRow(_streamReader.ReadLine());
+			var values = ParseRow(ReadRow());
 			if (values == null)
 			{
 				return null;
@@ -103,6 +104,22 @@ namespace Brimerel.QUASANIX.Common.Utils
 			return record;
 		}
 
+		/// <summary>
+		/// Reads the next line that is not blank nor, when comment lines are ignored, a comment
+		/// line starting with '#'; null at end of stream.
+		/// </summary>
+		private string ReadRow()
+		{
+			string row;
+			do
+			{
+				row = _streamReader.ReadLine();
+			}
+			while (row != null && (row.Length == 0 || (_ignoreCommentLines && row.StartsWith("#"))));
+
+			return row;
+		}
+
 		private IList<string> ParseRow(string row)
 		{
 			if (string.IsNullOrEmpty(row))
@@ -110,7 +127,7 @@ namespace Brimerel.QUASANIX.Common.Utils
 				return null;
 			}
 
-			var record = row.Split(Delimeter);
+			var record = row.Split(new[] { Delimeter }, StringSplitOptions.None);
 			return record;
 		}
 

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Configuration;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.ComponentModel.Composition.Primitives;
 
 using Brimerel.QUASANIX.Framework.Configuration;
 using Brimerel.QUASANIX.Framework.Exceptions;
@@ -41,8 +43,7 @@ namespace Brimerel.QUASANIX.Framework.MEF
 		/// </summary>
 		private static void CreateParts(System.Configuration.Configuration config)
 		{
-			// MEFParts is never reset, not even by Dispose, so composition happens only once for
-			// the process.
+			// MEFParts is reset by Dispose, so the parts are gathered again for a new container.
 			if (MEFParts == null)
 			{
 				try
@@ -167,7 +168,7 @@ namespace Brimerel.QUASANIX.Framework.MEF
 										}
 									}
 
-									catalog.Catalogs.Add(assemblyCatalog);
+									catalog.Catalogs.Add(LoadableParts(assemblyCatalog));
 								}
 								// If every entry was skipped, this is an empty catalog. It still
 								// blocks the default directory scan below.
@@ -180,6 +181,23 @@ namespace Brimerel.QUASANIX.Framework.MEF
 				// Falls back to scanning the working directory when no config was given, the
 				// config has no usable section, or it lists no assemblies.
 				CreateDefaultContainer();
+			}
+		}
+
+		/// <summary>
+		/// An assembly that also holds types this process cannot load (WPF views where the desktop
+		/// runtime is absent) contributes the parts among the types it can load.
+		/// </summary>
+		private static ComposablePartCatalog LoadableParts(AssemblyCatalog assemblyCatalog)
+		{
+			try
+			{
+				assemblyCatalog.Assembly.GetTypes();
+				return assemblyCatalog;
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				return new TypeCatalog(e.Types.Where(o => o != null));
 			}
 		}
 
@@ -202,6 +220,7 @@ namespace Brimerel.QUASANIX.Framework.MEF
 				_container.Dispose();
 				_container = null;
 			}
+			MEFParts = null;
 		}
 		/// <summary>
 		/// Static state for the whole process. Every caller of MEFFactory shares this container.

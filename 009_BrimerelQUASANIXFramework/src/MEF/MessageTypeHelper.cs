@@ -22,6 +22,8 @@ namespace Brimerel.QUASANIX.Framework.MEF
 		FromServer = 40,
         //Event Service Messages, Consumed By TestInstrument.MainService.<Device>.InstrumentServer.
         EventService = 50,
+        //Client Commands Handled In The Server As They Arrive; Same Value As FromClient, So The From-Client Queue Reaches These Handlers.
+        Direct = FromClient,
 	}
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using Brimerel.QUASANIX.Framework.Common;
-using Brimerel.QUASANIX.Framework.Extensions;
 using Brimerel.QUASANIX.Framework.Log;
 
 namespace Brimerel.QUASANIX.Framework.Spectrum

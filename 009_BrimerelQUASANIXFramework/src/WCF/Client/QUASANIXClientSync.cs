@@ -51,6 +51,8 @@ namespace Brimerel.QUASANIX.Framework.WCF.Client
             _quasanixCommClient.SendCommand(command);
             if (!are.WaitOne(millisecondsTimeout))
             {
+                // Unregistered, so a late reply reaches the data store and queue like any event.
+                _cmdIDEvent.TryRemove(command.CommandID, out _);
                 Logger.LogError("ProcessCommandTimedOut", "Brimerel.QUASANIX.Framework.WCF.Client.QUASANIXClientSync", "ProcessCommand timed out for command '{0}'", null, command.GetType().Name);
             }
 

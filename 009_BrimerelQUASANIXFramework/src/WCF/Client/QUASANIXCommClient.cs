@@ -12,7 +12,6 @@ using Brimerel.QUASANIX.Framework.Log;
 using Brimerel.QUASANIX.Framework.MessageHandlers;
 using Brimerel.QUASANIX.Framework.MessageQueue;
 using Brimerel.QUASANIX.Framework.Spectrum;
-using Brimerel.QUASANIX.Framework.Extensions;
 
 namespace Brimerel.QUASANIX.Framework.WCF.Client
 {
@@ -65,7 +64,7 @@ namespace Brimerel.QUASANIX.Framework.WCF.Client
             _clientSync = new QUASANIXClientSync(this);
         }
 
-        public virtual void Connect(string quasanixServerEndpointConfigurationName, Configuration config, bool reconnect, DataContractResolver dataContractResolver, params string[] quasanixClientsEndpointConfigurationNames)
+        public virtual void Connect(string quasanixServerEndpointConfigurationName, System.Configuration.Configuration config, bool reconnect, DataContractResolver dataContractResolver, params string[] quasanixClientsEndpointConfigurationNames)
         {
             if (config == null)
                 throw new ArgumentNullException(nameof(config));

@@ -1,11 +1,5 @@
 using System;
-using Brimerel.QUASANIX.Common.Status;
-using Brimerel.QUASANIX.Common.Acquisition.LightGlobalData;
-using Brimerel.QUASANIX.Common.Instrument;
 using Brimerel.QUASANIX.Framework;
-using Brimerel.QUASANIX.Common.Acquisition;
-using Brimerel.QUASANIX.Common.Device.ConfigData;
-using Brimerel.QUASANIX.Framework.AcquisitionMethod;
 
 
 namespace Brimerel.QUASANIX.Framework
