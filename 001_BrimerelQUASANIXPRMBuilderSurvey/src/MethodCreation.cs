@@ -11,6 +11,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyCreator
     using Brimerel.QUASANIX.MethodXMLFactory;
     using Brimerel.QUASANIX.MethodXMLInterface;
     using System.Text;
+    using System.Globalization;
 
     /// <summary>
     /// Responsible for
@@ -18,7 +19,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyCreator
     /// </summary>
     internal class MethodCreation
     {
-        public static string Directory = AppDomain.CurrentDomain.BaseDirectory + "Resources\\";
+        public static string Directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources") + Path.DirectorySeparatorChar;
         public static string TemplateName = Directory + "dia_modification_template.xml";
 
         private bool _is_initialized = false;
@@ -157,15 +158,15 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyCreator
                         // fresh method context that reopens the template method file.
                         var document = GetTemplateMethodXML();
                         var lcNode = GetNode(document, "//GlobalMethodSettings/LCPeakWidth");
-                        lcNode.InnerText = string.Format("{0:F2}", _parameters.LCPeakWidthSec.Value);
+                        lcNode.InnerText = string.Format(CultureInfo.InvariantCulture, "{0:F2}", _parameters.LCPeakWidthSec.Value);
                         
                         var diaScanNode = GetDIAScanNode(document);
                         // These children are looked up without GetNode, so a missing one surfaces
                         // as an exception in the catch block below.
-                        diaScanNode.SelectSingleNode("IsolationWindow").InnerText = string.Format("{0:F4}", _parameters.IsolationWidth.Value);
-                        diaScanNode.SelectSingleNode("CycleTime").InnerText = string.Format("{0:F4}", _parameters.CycleTimeSec.Value);
-                        diaScanNode.SelectSingleNode("PrecursorFirstMass").InnerText = string.Format("{0:F4}", precursor_mz_first);
-                        diaScanNode.SelectSingleNode("PrecursorLastMass").InnerText = string.Format("{0:F4}", precursor_mz_last);
+                        diaScanNode.SelectSingleNode("IsolationWindow").InnerText = string.Format(CultureInfo.InvariantCulture, "{0:F4}", _parameters.IsolationWidth.Value);
+                        diaScanNode.SelectSingleNode("CycleTime").InnerText = string.Format(CultureInfo.InvariantCulture, "{0:F4}", _parameters.CycleTimeSec.Value);
+                        diaScanNode.SelectSingleNode("PrecursorFirstMass").InnerText = string.Format(CultureInfo.InvariantCulture, "{0:F4}", precursor_mz_first);
+                        diaScanNode.SelectSingleNode("PrecursorLastMass").InnerText = string.Format(CultureInfo.InvariantCulture, "{0:F4}", precursor_mz_last);
 
                         diaScanNode.SelectSingleNode("ScanRate").InnerText = InstTimeUtils.ConvertScanRateEnumToXMLModName((InstTimeUtils.ScanRate)_parameters.ScanRate.Value);
 

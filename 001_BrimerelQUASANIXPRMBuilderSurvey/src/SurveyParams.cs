@@ -73,19 +73,19 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyCreator
                 new Dictionary<InstTimeUtils.ScanRate, string>
                 {
                     {
-                        InstTimeUtils.ScanRate.Scan_33_Da_sec,
+                        InstTimeUtils.ScanRate.SR33KDaSec,
                         "33"
                     },
                     {
-                        InstTimeUtils.ScanRate.Scan_67_Da_sec,
+                        InstTimeUtils.ScanRate.SR67KDaSec,
                         "67"
                     },
                     {
-                        InstTimeUtils.ScanRate.Scan_125_Da_sec,
+                        InstTimeUtils.ScanRate.SR125KDaSec,
                         "125"
                     },
                     {
-                        InstTimeUtils.ScanRate.Scan_200_Da_sec,
+                        InstTimeUtils.ScanRate.SR200KDaSec,
                         "200"
                     }
                 });

@@ -46,11 +46,11 @@ namespace RetentionTimeAlignment
             {
                 switch (a)
                 {
-                    case eAnalyzer.TRAP:
+                    case eAnalyzer.eAnalyzer_LT:
                         return MZAnalyzer.Trap;
-                    case eAnalyzer.FTMS:
+                    case eAnalyzer.eAnalyzer_FT:
                         return MZAnalyzer.Orbitrap;
-                    case eAnalyzer.ASTMS:
+                    case eAnalyzer.eAnalyzer_TOF:
                         return MZAnalyzer.Astral;
                 }
             }
@@ -59,7 +59,7 @@ namespace RetentionTimeAlignment
         }
 
         /// <summary>
-        /// Throws ArgumentException for any byte that is not POSITIVE or NEGATIVE in ePolarity.
+        /// Throws ArgumentException for any byte that is not Positive or Negative in ePolarity.
         /// </summary>
         public static Polarity ConvertMethodToGlutamatePolarity(byte polarity_type)
         {
@@ -68,9 +68,9 @@ namespace RetentionTimeAlignment
             {
                 switch (p)
                 {
-                    case ePolarity.POSITIVE:
+                    case ePolarity.Positive:
                         return Polarity.Pos;
-                    case ePolarity.NEGATIVE:
+                    case ePolarity.Negative:
                         return Polarity.Neg;
                 }
             }

@@ -3,7 +3,7 @@ using System.Text;
 using BrimerelFisher.CommonCore.Data.Interfaces;
 using Brimerel.QUASANIX.Glutamate;  // MSOrderType, ActivationType, MZAnalyzer, Polarity
 using Brimerel.QUASANIX.Common.SignalProcessing;
-using FlatBuffers;
+using Google.FlatBuffers;
 using RTSerialization;
 using Brimerel.QUASANIX.Common.Config;
 
@@ -70,8 +70,8 @@ namespace RetentionTimeAlignment
         public float FAIMSCV { get; set; }
 
         /// <summary>
-        /// Text of the raw-file filter. Only the IScanFilter constructor and the copy constructor
-        /// set it, and Equals ignores it, so definitions with different filter text can still
+        /// Text of the raw-file filter. The IScanFilter, flatbuffer and copy constructors set it,
+        /// and Equals ignores it, so definitions with different filter text can still
         /// compare equal.
         /// </summary>
         public string ScanFilter { get; set; } = string.Empty;
@@ -232,8 +232,6 @@ namespace RetentionTimeAlignment
         // Flatbuffer reader
         public AlignmentScanDefinition(FBAlignmentScanDefinition scan_def, ControlParams control_params)
         {
-            // ScanFilter keeps its empty default, even though the flatbuffer contains a ScanFilter
-            // string.
             MSOrder = scan_def.MsOrder;
             Analyzer = scan_def.Analyzer;
             ActivationType = scan_def.ActivationType;
@@ -244,6 +242,7 @@ namespace RetentionTimeAlignment
             FirstMass = scan_def.FirstMass;
             LastMass = scan_def.LastMass;
             FAIMSCV = scan_def.FaimsCv;
+            ScanFilter = scan_def.ScanFilter ?? string.Empty;
             SetRegularizedMasses(control_params);
         }
 

@@ -5,7 +5,7 @@ using Brimerel.QUASANIX.Common.Config;
 using Brimerel.QUASANIX.Glutamate;
 using Brimerel.QUASANIX.Common.SignalProcessing;
 using Accord.Math;
-using FlatBuffers;
+using Google.FlatBuffers;
 using RTSerialization;
 
 namespace RetentionTimeAlignment

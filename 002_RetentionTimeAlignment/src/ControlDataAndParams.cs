@@ -1,4 +1,4 @@
-using FlatBuffers;
+using Google.FlatBuffers;
 using RTSerialization;
 using System;
 using System.Collections.Generic;
@@ -155,7 +155,7 @@ namespace RetentionTimeAlignment
                 {
                     // The simulation needs at least one evaluation chunk; data with too few time
                     // columns for one chunk keeps the existing or default thresholds.
-                    var real_time_params = new RealTimeParams(sep_type: Controller.SeparationType.None);
+                    var real_time_params = new RealTimeParams();
                     if (RealTimeUtilities.CalculateNumberOfEvaluations(Data.First().NumTimeCols, real_time_params.TestChunkSize) <= 0)
                         return GetDefaultValidationParams();
                     // Without a file name the simulation writes no named output.
@@ -228,12 +228,13 @@ namespace RetentionTimeAlignment
         // did not have validation params generated, if that is the case, then recompute and resave the file
         public void ComputeAndSaveValidationParamsIfNonExistant()
         {
-            // Recomputes the thresholds and saves them back to the file they were loaded from, so
-            // ControlFileName must be set.
+            // Recomputes the thresholds and saves them back to the file they were loaded from; data
+            // with no file name (e.g. after RemoveScanFromData) keeps them in memory only.
             if (ValidationParams == null)
             {
                 ValidationParams = GetValidationParams(true);
-                SerializeToBinary(ControlFileName);
+                if (ControlFileName != null)
+                    SerializeToBinary(ControlFileName);
             }
         }
 
@@ -299,8 +300,8 @@ namespace RetentionTimeAlignment
                 return false;
             }
             ControlDataAndParams other = (ControlDataAndParams)obj;
-            // Compares with ControlParams equality, which ignores MinimumIsolationWidth and allows
-            // SelectedScans to match any extraction type.
+            // Compares with ControlParams equality, which allows SelectedScans to match any
+            // extraction type.
             if (Params != other.Params)
                 return false;
             if (Data.Count != other.Data.Count)

@@ -99,9 +99,9 @@ namespace RetentionTimeAlignment
             int rows = first_data.Intensities.Rows();
             int cols = first_data.Intensities.Columns();
             var new_control_data = control_data.Data.Where(x => x.ScanDef.MSOrder == MSOrderType.MS1).ToList();
-            // Leaves out the last full group and any remainder; e.g. 10 windows combined in threes
-            // gives (3 - 1) * 3 = 6, so only two groups are built.
-            var scan_max = (ms2_scan_defs.Count / num_to_combine - 1) * num_to_combine;
+            // Every full group is built and a remainder is left out; e.g. 10 windows combined in
+            // threes gives 3 * 3 = 9, so three groups are built.
+            var scan_max = (ms2_scan_defs.Count / num_to_combine) * num_to_combine;
             for (int ii = 0; ii < scan_max; ii = ii + num_to_combine)
             {
                 // All windows must share the matrix shape of the first; intensities are summed.

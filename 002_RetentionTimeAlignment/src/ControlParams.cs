@@ -1,4 +1,4 @@
-using FlatBuffers;
+using Google.FlatBuffers;
 using RTSerialization;
 using System.Collections.Generic;
 using Brimerel.QUASANIX.Common.SignalProcessing;
@@ -107,9 +107,9 @@ namespace RetentionTimeAlignment
             var all_scan_params_match = (ExtractionType == other.ExtractionType ||
                                          ExtractionType == ExtractionType.SelectedScans ||
                                          other.ExtractionType == ExtractionType.SelectedScans);
-            // MinimumIsolationWidth is not compared, although it is included in GetHashCode.
             return (Utilities.NearlyEqual(ExtractStepSizeDa, other.ExtractStepSizeDa, 0.0001f) &&
                     Utilities.NearlyEqual(DeltaTimeSec, other.DeltaTimeSec, 0.0001f) &&
+                    Utilities.NearlyEqual(MinimumIsolationWidth, other.MinimumIsolationWidth, 0.0001f) &&
                     HaarLevel == other.HaarLevel &&
                     HaarType == other.HaarType &&
                     all_scan_params_match);
@@ -127,6 +127,7 @@ namespace RetentionTimeAlignment
             ControlParams other = (ControlParams)obj;
             // Despite its name, this compares the step size and leaves out DeltaTimeSec instead.
             return (Utilities.NearlyEqual(ExtractStepSizeDa, other.ExtractStepSizeDa, 0.0001f) &&
+                    Utilities.NearlyEqual(MinimumIsolationWidth, other.MinimumIsolationWidth, 0.0001f) &&
                     HaarLevel == other.HaarLevel &&
                     HaarType == other.HaarType &&
                     ExtractionType == other.ExtractionType);

@@ -87,8 +87,6 @@ namespace RetentionTimeAlignment
             public WidthEval(double[] widths)
             {
                 _widths = widths;
-                // The last element of the widths array is never used, since MaxIndex is Length -
-                // 2.
                 MaxIndex = _widths.Length - 2;
             }
             private int MaxIndex { get; }
@@ -102,7 +100,7 @@ namespace RetentionTimeAlignment
                 // The index is kept within range so the search cannot pass an invalid split point.
                 index = Math.Max(0, Math.Min(MaxIndex, index));
                 _front_values = _widths.Get<double>(0, index);
-                _back_values = _widths.Get<double>(index, MaxIndex);
+                _back_values = _widths.Get<double>(index, _widths.Length);
                 return new Tuple<double,double>(Accord.Statistics.Measures.Median(_front_values), Accord.Statistics.Measures.Median(_back_values));
             }
             public double Eval(int index)
@@ -121,8 +119,8 @@ namespace RetentionTimeAlignment
         public static readonly Dictionary<FBThresholdStatus, string> ThresholdStatusStrings = new Dictionary<FBThresholdStatus, string>()
         {
             { FBThresholdStatus.Ok,"Ok" },
-            { FBThresholdStatus.WidthNotLargerInMiddle, "Width is Larger in Middle Than Start" },
-            { FBThresholdStatus.WidthNoisyInMiddle, "Width is Noisy in Middle"},
+            { FBThresholdStatus.LargeWidthInMiddle, "Width is Larger in Middle Than Start" },
+            { FBThresholdStatus.NoisyWidthInMiddle, "Width is Noisy in Middle"},
         };
 
         // Computes the width threshold from the metrics

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Numerics;
+using Vector = Accord.Math.Vector;
 using Brimerel.QUASANIX.Common.SignalProcessing;
 using BrimerelFisher.CommonCore.Data.Business;
 
@@ -161,7 +162,7 @@ namespace RetentionTimeAlignment
             IProgressReporter progress_reporter = null
         )
         {
-            if (control_params.ExtractionType == ExtractionType.MS1)
+            if (control_params.ExtractionType == ExtractionType.MS1Only)
             {
                 return ExtractControlMS1Data(raw_file_name, control_params, conversion_params, progress_reporter);
             }
@@ -713,8 +714,7 @@ namespace RetentionTimeAlignment
             var nominal_upper_index = Math.Min(intensities.Length - 1, nominal_index_for_peak + NOMINAL_PEAK_SIZE_SAMPLES);
             double temp = 0;
             var nominal_local_max_index = nominal_lower_index;
-            // The upper bound is exclusive, so the last sample of the window is not examined.
-            for (var i = nominal_lower_index; i < nominal_upper_index; ++i)
+            for (var i = nominal_lower_index; i <= nominal_upper_index; ++i)
             {
                 var v = intensities[i];
                 if (v > temp)

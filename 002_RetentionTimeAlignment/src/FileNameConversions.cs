@@ -130,10 +130,10 @@ namespace RetentionTimeAlignment
         /// <returns></returns>
         public static string GetDirectory(string file_name)
         {
-            var directory = Path.GetDirectoryName(file_name);
+            // A bare file name is taken relative to the working directory, not the root.
+            var directory = Path.GetDirectoryName(Path.GetFullPath(file_name));
             char dir_sep = Path.DirectorySeparatorChar;
-            // A separator is always appended, so callers can join a bare name directly; a path
-            // with no directory part gives just the separator.
+            // A separator is always appended, so callers can join a bare name directly.
             return directory + dir_sep;
         }
         
@@ -238,8 +238,8 @@ namespace RetentionTimeAlignment
 
             var overlap = GetOverlapFromLeft(file_names[0], file_names[1]);
             // The first two names alone set the shared prefix, so a later name that differs
-            // earlier keeps its whole differing tail; an empty overlap makes Last() throw.
-            var final_string = overlap.Last() == '_' ? "combine" : "_combine";
+            // earlier keeps its whole differing tail.
+            var final_string = overlap.EndsWith("_") ? "combine" : "_combine";
 
             var combined_file_name = overlap + final_string;
             foreach (var file in file_names)

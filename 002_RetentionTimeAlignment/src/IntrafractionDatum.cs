@@ -58,7 +58,7 @@ namespace RetentionTimeAlignment
 
         #region METHODS - Flatbuffers
 
-        public FlatBuffers.Offset<RTSerialization.FBIntraFractionDatum> GetFlatBuffer(FlatBuffers.FlatBufferBuilder builder)
+        public Google.FlatBuffers.Offset<RTSerialization.FBIntraFractionDatum> GetFlatBuffer(Google.FlatBuffers.FlatBufferBuilder builder)
         {
             return RTSerialization.FBIntraFractionDatum.CreateFBIntraFractionDatum(builder,
                 FirstMass, LastMass,

@@ -36,9 +36,9 @@ namespace RetentionTimeAlignment
 
         public void SerializeToBinary(string file_name)
         {
-            FlatBuffers.FlatBufferBuilder builder = new FlatBuffers.FlatBufferBuilder(1024);
-            FlatBuffers.Offset<RTSerialization.FBIntraFractionDatum>[] shift_data =
-                new FlatBuffers.Offset<RTSerialization.FBIntraFractionDatum>[Data.Count];
+            Google.FlatBuffers.FlatBufferBuilder builder = new Google.FlatBuffers.FlatBufferBuilder(1024);
+            Google.FlatBuffers.Offset<RTSerialization.FBIntraFractionDatum>[] shift_data =
+                new Google.FlatBuffers.Offset<RTSerialization.FBIntraFractionDatum>[Data.Count];
 
             for (int i = 0; i < Data.Count; i++)
             {
@@ -72,7 +72,7 @@ namespace RetentionTimeAlignment
                     String.Format("File extension {0} is not valid, must be a {1} flatbuffer file", extension, ShiftSetExtension));
 
             var loc_root = RTSerialization.FBIntraFractionShiftSet.GetRootAsFBIntraFractionShiftSet(
-                new FlatBuffers.ByteBuffer(File.ReadAllBytes(file_name)));
+                new Google.FlatBuffers.ByteBuffer(File.ReadAllBytes(file_name)));
 
             Data = new List<IntrafractionDatum>();
             for (int i = 0; i < loc_root.ShiftSetLength; i++)

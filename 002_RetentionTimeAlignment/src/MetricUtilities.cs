@@ -1,5 +1,4 @@
 using Accord.Math;
-using Accord.Math.Comparers;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -73,7 +72,7 @@ namespace RetentionTimeAlignment
         {
             byte[] byte_array = File.ReadAllBytes(file_name);
 
-            FlatBuffers.ByteBuffer fb = new FlatBuffers.ByteBuffer(byte_array);
+            Google.FlatBuffers.ByteBuffer fb = new Google.FlatBuffers.ByteBuffer(byte_array);
 
             RTSerialization.FBSimulationResult sim_result = RTSerialization.FBSimulationResult.GetRootAsFBSimulationResult(fb);
 
@@ -87,7 +86,7 @@ namespace RetentionTimeAlignment
             // Read the byte array
             byte[] byte_array = File.ReadAllBytes(file_name);
 
-            FlatBuffers.ByteBuffer fb = new FlatBuffers.ByteBuffer(byte_array);
+            Google.FlatBuffers.ByteBuffer fb = new Google.FlatBuffers.ByteBuffer(byte_array);
 
             RTSerialization.FBSimulationResult sim_result = RTSerialization.FBSimulationResult.GetRootAsFBSimulationResult(fb);
 

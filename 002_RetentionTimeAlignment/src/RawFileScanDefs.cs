@@ -80,7 +80,7 @@ namespace RetentionTimeAlignment
          var scan_defs = new List<AlignmentScanDefinition>();
          foreach (var element in iso_map)
          {
-            if (comparer(element.Key) && element.Value.First().MSOrder == Brimerel.QUASANIX.Glutamate.MSOrderType.Ms2)
+            if (comparer(element.Key) && element.Value.First().MSOrder == Brimerel.QUASANIX.Glutamate.MSOrderType.MS2)
                scan_defs.AddRange(element.Value);
          }
          return scan_defs;

@@ -128,15 +128,15 @@ namespace RetentionTimeAlignment
             UserMinimumTimeSec = user_minimum_time_sec;
             UserMaximumTimeSec = user_maximum_time_sec;
             ApexWidthThreshold = apex_width_threshold;
-            // Mask width scales with method length, e.g. a 60 min method gives 60 * 0.25 = 15 s; a
-            // method time of 0 or less keeps the 600 s default.
-            MaskWidthSec = (method_time_min > 0) ? method_time_min * METHOD_TIME_TO_MASK_WIDTH : DEFAULT_MASK_WIDTH_SEC;
+            // Mask width scales with method length, e.g. a 60 min method gives 3600 s * 0.25 = 900 s;
+            // a method time of 0 or less keeps the 600 s default.
+            MaskWidthSec = (method_time_min > 0) ? method_time_min * 60 * METHOD_TIME_TO_MASK_WIDTH : DEFAULT_MASK_WIDTH_SEC;
         }
 
         /// <summary>
         /// Field order must match the FBRealTimeParams schema argument order.
         /// </summary>
-        public FlatBuffers.Offset<RTSerialization.FBRealTimeParams> GetFlatBuffer(FlatBuffers.FlatBufferBuilder builder)
+        public Google.FlatBuffers.Offset<RTSerialization.FBRealTimeParams> GetFlatBuffer(Google.FlatBuffers.FlatBufferBuilder builder)
         {
             return RTSerialization.FBRealTimeParams.CreateFBRealTimeParams(builder, TestChunkSize, BackgroundSubtractSize, BackgroundSkipSize,
                                                                            UserMinimumTimeSec, UserMaximumTimeSec, ApexWidthThreshold,
@@ -364,7 +364,7 @@ namespace RetentionTimeAlignment
             string message = GetMessageForProgress(is_auto_corr_simulation);
             Utilities.ReportProgressMessage(progress_reporter, message, true);
 
-            ProgressToConsole pc = new ProgressToConsole(run_header.LastSpectrum, message, reporting_fraction: 0.05);
+            ProgressToConsole pc = new ProgressToConsole(run_header.LastSpectrum, message, report_fraction: 0.05);
             for (int scan_number = run_header.FirstSpectrum; scan_number <= run_header.LastSpectrum; ++scan_number)
             {
                 // Percent is relative to LastSpectrum, not the scan count, so it does not start at
@@ -434,7 +434,7 @@ namespace RetentionTimeAlignment
 
             Utilities.ReportProgressMessage(progress_reporter, message, true);
 
-            ProgressToConsole progress = new ProgressToConsole(num_evaluations, message, reporting_fraction: 0.05);
+            ProgressToConsole progress = new ProgressToConsole(num_evaluations, message, report_fraction: 0.05);
 
             // Time is the outer loop so all scan definitions advance together, as they would in a
             // live run.

@@ -1,7 +1,7 @@
 using Brimerel.QUASANIX.Common.SignalProcessing;
 using Brimerel.QUASANIX.Glutamate;
 using BrimerelFisher.CommonCore.Data.FilterEnums;
-using FlatBuffers;
+using Google.FlatBuffers;
 using Accord.Math;
 using Accord.Statistics;
 using System.IO;

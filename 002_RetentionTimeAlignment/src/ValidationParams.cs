@@ -54,7 +54,7 @@ namespace RetentionTimeAlignment
             ThresholdStatus = fb_params.ThresholdStatus;
         }
 
-        public FlatBuffers.Offset<RTSerialization.FBValidationParams> GetFlatBuffer(FlatBuffers.FlatBufferBuilder builder)
+        public Google.FlatBuffers.Offset<RTSerialization.FBValidationParams> GetFlatBuffer(Google.FlatBuffers.FlatBufferBuilder builder)
         {
             return RTSerialization.FBValidationParams.CreateFBValidationParams(builder, MinStartTimeSec, MaxStartTimeSec,
                                                                                 WidthThresholdSec, ThresholdStatus);

@@ -22,8 +22,8 @@ namespace RTAlignConsoleApp
         private static void ValidateOptions(ConvertOptions options)
         {
             // The extension is checked before existence, so an empty or misnamed path fails here
-            // with the extension message. The comparison is case-sensitive, so ".RAW" is rejected.
-            if (Path.GetExtension(options.InputFile) != ".raw")
+            // with the extension message. The comparison ignores case, so ".RAW" is accepted.
+            if (!Path.GetExtension(options.InputFile).Equals(".raw", StringComparison.OrdinalIgnoreCase))
             {
                 throw new ArgumentException("Input file must have raw extension");
             }
@@ -33,9 +33,9 @@ namespace RTAlignConsoleApp
                 throw new ArgumentException($"Invalid file argument { options.InputFile }");
             }
 
-            // Path.GetInvalidFileNameChars includes the directory separators, so an output path
-            // containing a folder is rejected and only a bare file name is accepted.
-            if (options.OutputFile == string.Empty || options.OutputFile.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            // Only the file name part is checked against Path.GetInvalidFileNameChars, which
+            // include the directory separators, so an output path may contain a folder.
+            if (options.OutputFile == string.Empty || Path.GetFileName(options.OutputFile).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
             {
                 throw new ArgumentException($"Illegal output file name { options.OutputFile }");
             }
@@ -163,7 +163,7 @@ namespace RTAlignConsoleApp
                 if (options.IsolationWidth > 0)
                 {
                     cd_and_params = ControlDataConversion.CombineDIAAcquisitions(cd_and_params,
-                        (float) options.IsolationWidth, options.RoundPrecursorMz);
+                        (float) options.IsolationWidth, options.RoundPrecursorMz != false);
                 }
 
                 // Writing happens only after every step has succeeded, so a failure earlier leaves

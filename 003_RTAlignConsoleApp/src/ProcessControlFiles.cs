@@ -78,7 +78,7 @@ namespace RTAlignConsoleApp
         /// Processing interface to create a control file containing all ControlData and associated metadata
         /// </summary>
         /// <param name="options"></param>
-        public static void CreateCombinedControlFile(AlignmentOptions options)
+        public static bool CreateCombinedControlFile(AlignmentOptions options)
         {
             try
             {
@@ -124,10 +124,11 @@ namespace RTAlignConsoleApp
             }
             catch(Exception e)
             {
-                // Errors are only printed, without a newline. The method returns normally, so
-                // callers cannot tell that it failed.
+                // Errors are printed, without a newline, and reported as a failure.
                 Console.Write(e.Message);
+                return false;
             }
+            return true;
         }
 
 
@@ -135,7 +136,7 @@ namespace RTAlignConsoleApp
         /// Processing interface to create a control file containing all ControlData and associated metadata
         /// </summary>
         /// <param name="options"></param>
-        public static void CreateControlFile(AlignmentOptions options)
+        public static bool CreateControlFile(AlignmentOptions options)
         {
             // One control data set is produced for every combination of file, mass step, Haar
             // level, Haar type, period and extraction type. For example, 2 files with 3 step sizes
@@ -192,7 +193,9 @@ namespace RTAlignConsoleApp
             catch(Exception e)
             {
                 Console.Write(e.Message);
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -274,7 +277,7 @@ namespace RTAlignConsoleApp
         /// Processing interface to run the simulation to determine the time offsets between control and experiment data
         /// </summary>
         /// <param name="options"></param>
-        public static void PerformSimulation(AlignmentOptions options)
+        public static bool PerformSimulation(AlignmentOptions options)
         {
             try
             {
@@ -372,10 +375,12 @@ namespace RTAlignConsoleApp
             }
             catch (Exception e)
             {
-                // Any failure ends the whole sweep. Only the message is printed and the method
-                // returns normally.
+                // Any failure ends the whole sweep. The message is printed and the failure
+                // reported.
                 Console.Write(e.Message);
+                return false;
             }
+            return true;
         }
     }
 }

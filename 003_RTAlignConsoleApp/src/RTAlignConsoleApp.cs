@@ -102,7 +102,7 @@ namespace RTAlignConsoleApp
     [Verb("dir", HelpText = "Specify one directory with .raw files, and their processing options")]
     public class DirectoryOptions : Options
     {
-        [Option('d', "directory", Required = true, HelpText = "Path to a directory that have raw files")]
+        [Option('f', "directory", Required = true, HelpText = "Path to a directory that have raw files")]
         public string Directory { get; set; }
 
         [Usage(ApplicationAlias = "DataSystemRTAlignment")]
@@ -158,23 +158,24 @@ namespace RTAlignConsoleApp
         public static int ProcessFiles(AlignmentOptions options)
         {
             // Intra-fraction shift output applies only to control builds; in a simulation run it
-            // is ignored.
-            if (options.ProcessingType == ProcessingType.Control)
+            // is ignored. A failed run gives exit code 1.
+            bool succeeded;
+            if (options.ProcessingType == ProcessingType.CreateControlData)
             {
                 if (options.ComputeIntraFractionShift > 0)
                 {
-                    Processing.CreateCombinedControlFile(options);
+                    succeeded = Processing.CreateCombinedControlFile(options);
                 }
                 else
                 {
-                    Processing.CreateControlFile(options);
+                    succeeded = Processing.CreateControlFile(options);
                 }
             }
             else
             {
-                Processing.PerformSimulation(options);
+                succeeded = Processing.PerformSimulation(options);
             }
-            return 0;
+            return succeeded ? 0 : 1;
         }
 
         public static List<string> ValidateRawFilePaths(IEnumerable<string> fileNames)
@@ -207,7 +208,7 @@ namespace RTAlignConsoleApp
                 throw new ArgumentException($"File name has no extension {rawFilePath}");
             }
 
-            if (!extension.Equals(".raw") && !extension.Equals(".rtbin"))
+            if (!extension.Equals(".raw", StringComparison.OrdinalIgnoreCase) && !extension.Equals(".rtbin"))
             {
                 throw new ArgumentException($"Extension {extension} should be .raw or .rtbin");
             }
@@ -225,12 +226,13 @@ namespace RTAlignConsoleApp
             fileNames = ValidateRawFilePaths(fileNames);
             otherFiles = ValidateRawFilePaths(otherFiles);
 
-            // First() throws on an empty control list. The extension comparison is case-sensitive,
-            // like ValidateRawFilePath, so ".RAW" is rejected there before reaching this point.
+            // First() throws on an empty control list. The extension comparison ignores case, like
+            // ValidateRawFilePath, so ".RAW" and ".raw" count as one format.
             string extension = Path.GetExtension(fileNames.First());
             // Control and other files must share one format; raw and rtbin inputs cannot be mixed
             // in a single run.
-            if (fileNames.Any(x => Path.GetExtension(x) != extension) || otherFiles.Any(x => Path.GetExtension(x) != extension))
+            if (fileNames.Any(x => !Path.GetExtension(x).Equals(extension, StringComparison.OrdinalIgnoreCase)) ||
+                otherFiles.Any(x => !Path.GetExtension(x).Equals(extension, StringComparison.OrdinalIgnoreCase)))
             {
                 throw new System.ApplicationException($"All file names should have the same .rtbin or .raw extension");
             }
@@ -367,7 +369,7 @@ namespace RTAlignConsoleApp
             {
                 ControlFiles = fileNames.ToArray(),
                 OtherFiles = otherFiles.ToArray(),
-                ProcessingType = otherFiles.Count() > 0 ? ProcessingType.Simulation : ProcessingType.Control,
+                ProcessingType = otherFiles.Count() > 0 ? ProcessingType.PerformSimulation : ProcessingType.CreateControlData,
                 DeltaMZ = deltaMZ.ToArray(),
                 TestChunkSize = testChunkSize.ToArray(),
                 HaarCompression = haarCompression.ToArray(),
@@ -486,9 +488,12 @@ namespace RTAlignConsoleApp
             int nargs = args.Count;
             foreach (string line in lines)
             {
-                // Only the first character is tested, so an empty line in the list file throws
-                // here rather than being skipped; indented option lines are read as control file
-                // names.
+                // Blank lines are skipped. Only the first character is tested, so indented option
+                // lines are read as control file names.
+                if (string.IsNullOrWhiteSpace(line))
+                {
+                    continue;
+                }
                 if (line.ElementAt(0) == '-')
                 {
                     var sComment = line.IndexOf("//");
@@ -498,14 +503,12 @@ namespace RTAlignConsoleApp
                         lineTemp = line.Substring(0, sComment).TrimEnd();
                     }
 
-                    // Positions come from the untrimmed line but are applied to the
-                    // comment-stripped copy. If "-r" or "-o" appears only inside a trailing "//"
-                    // comment, Substring runs past the shortened line and throws.
-                    var indRF = line.IndexOf("-r"); // filter list
-                    var indOF = line.IndexOf("-o"); // other files
+                    // Positions come from the comment-stripped line, and "-r" or "-o" counts only
+                    // as a word of its own, so a value such as a path QC-run.raw is not taken for it.
+                    var indRF = OptionIndex(lineTemp, "-r"); // filter list
+                    var indOF = OptionIndex(lineTemp, "-o"); // other files
                     // "-r" is checked before "-o", so a line holding both is read as a filter list
-                    // and the "-o" text becomes part of a filter. Any option value containing "-r"
-                    // or "-o" (for example a path) is also diverted here.
+                    // and the "-o" text becomes part of a filter.
                     if (indRF >= 0)
                     {
                         foreach (string s in lineTemp.Substring(indRF + 2).Split(';'))
@@ -567,6 +570,15 @@ namespace RTAlignConsoleApp
             return CheckArguments(controlRawFiles, opts.DeltaMZ, opts.TestChunkSize, opts.HaarCompression, opts.HaarType, 
                 opts.PeriodSec, opts.ExtractionType, filters, otherFiles, opts.BackgroundSubtractSize, opts.BackgroundSkipSize, opts.MinimumStartTimeMin, 
                 opts.MaximumStartTimeMin, opts.MinimumIsolationWidth, opts.ComputeIntraFractionShift, opts.MethodTimeMin);
+        }
+
+        /// <summary>
+        /// Position of a short option standing as a word of its own in an option line, or -1.
+        /// </summary>
+        static int OptionIndex(string line, string option)
+        {
+            var match = System.Text.RegularExpressions.Regex.Match(line, @"(?<=^|\s)" + option + @"(?=\s|$)");
+            return match.Success ? match.Index : -1;
         }
 
         public static Tuple<int, AlignmentOptions> TestValidateInputOptions(InputOptions opts)
@@ -670,11 +682,10 @@ namespace RTAlignConsoleApp
         public double PeriodSec { get; set; }
 
         /// <summary>
-        /// With Default = true and the bool flag style of CommandLineParser, rounding cannot be
-        /// switched off from the command line.
+        /// Nullable so that CommandLineParser takes a value: "-r false" switches rounding off.
         /// </summary>
         [Option('r', "round_to_unit_precursor_mz", Required = false, Default = true, HelpText = "Whether to round the precursor widths if spectra are being combined")]
-        public bool RoundPrecursorMz { get; set; } = true;
+        public bool? RoundPrecursorMz { get; set; } = true;
 
         [Option('d', "delta_mz", Required = false, Default = 0.250125, HelpText = "Spectra bin size")]
         public double DeltaMZ { get; set; } = 0.2501250;

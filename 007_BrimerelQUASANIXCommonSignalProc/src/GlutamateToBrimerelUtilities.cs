@@ -19,7 +19,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             switch (order_type)
             {
                 case 1:
-                    return MSOrderType.MS;
+                    return MSOrderType.MS1;
                 case 2:
                     return MSOrderType.MS2;
                 case 3:
@@ -35,9 +35,9 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             switch (cc_act_type)
             {
                 case BrimerelFisher.CommonCore.Data.FilterEnums.ActivationType.CollisionInducedDissociation:
-                    return ActivationType.CID;
+                    return ActivationType.CAD_HCD;
                 case BrimerelFisher.CommonCore.Data.FilterEnums.ActivationType.HigherEnergyCollisionalDissociation:
-                    return ActivationType.HCD;
+                    return ActivationType.HCD_ETD;
                 default:
                     throw new ArgumentException(string.Format("Unknown activation type {0}, can't convert to Glutamate.ActType", cc_act_type));
             }
@@ -46,11 +46,10 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
         {
             switch (cc_analyzer_type)
             {
-                // The ion trap analyzer is mapped to the TOF value.
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MassAnalyzerType.MassAnalyzerITMS:
-                    return MZAnalyzer.TOF;
+                    return MZAnalyzer.Trap;
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MassAnalyzerType.MassAnalyzerFTMS:
-                    return MZAnalyzer.FT;
+                    return MZAnalyzer.Orbitrap;
                 default:
                     throw new ArgumentException(string.Format("Unknown analyzer type {0}, can't convert to Glutmate.MZAnalyzer", cc_analyzer_type));
             }
@@ -60,9 +59,9 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             switch (cc_polarity_type)
             {
                 case BrimerelFisher.CommonCore.Data.FilterEnums.PolarityType.Positive:
-                    return Polarity.POSITIVE;
+                    return Polarity.Pos;
                 case BrimerelFisher.CommonCore.Data.FilterEnums.PolarityType.Negative:
-                    return Polarity.NEGATIVE;
+                    return Polarity.Neg;
                 default:
                     throw new ArgumentException(string.Format("Unknown polarity type {0}, can't convert to Glutamate.Polarity", cc_polarity_type));
             }
@@ -72,7 +71,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             switch (cc_order_type)
             {
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MSOrderType.Ms:
-                    return MSOrderType.MS;
+                    return MSOrderType.MS1;
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MSOrderType.Ms2:
                     return MSOrderType.MS2;
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MSOrderType.Ms3:
@@ -80,7 +79,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MSOrderType.Ms4:
                     return MSOrderType.MS4;
                 case BrimerelFisher.CommonCore.Data.FilterEnums.MSOrderType.Any:
-                    return MSOrderType.ANY;
+                    return MSOrderType.Any;
                 default:
                     throw new ArgumentException(string.Format("Unknown MS Order type {0}, can't convert to Glutamate.MSOrderType", cc_order_type));
             }

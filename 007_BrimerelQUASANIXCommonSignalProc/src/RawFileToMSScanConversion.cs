@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
-using FlatBuffers;
+using Google.FlatBuffers;
 using BrimerelFisher.CommonCore.Data;
 using BrimerelFisher.CommonCore.Data.Business;
 using BrimerelFisher.CommonCore.Data.FilterEnums;
 using BrimerelFisher.CommonCore.Data.Interfaces;
 using Brimerel.QUASANIX.Glutamate;
+using ActivationType = Brimerel.QUASANIX.Glutamate.ActivationType;
+using MSOrderType = Brimerel.QUASANIX.Glutamate.MSOrderType;
+using Range = BrimerelFisher.CommonCore.Data.Business.Range;
 
 namespace Brimerel.QUASANIX.Common.SignalProcessing
 {    
@@ -58,11 +61,10 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             float[] mz = scan.Masses.Select(p => (float)p).ToArray();
             float[] intensities = scan.Intensities.Select(p => (float)p).ToArray();
 
-            // The converted resolutions are held only in a local and are never passed to the
-            // builder.
+            float[] resolutions = null;
             if (centroid_scans.Resolutions != null)
             {
-                float[] resolutions = centroid_scans.Resolutions.Select(r => (float)r).ToArray();
+                resolutions = centroid_scans.Resolutions.Select(r => (float)r).ToArray();
             }
 
             IScanEvent scan_event = reader.GetScanEventForScanNumber(scan_number);
@@ -79,11 +81,13 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
 
             VectorOffset intensity_offset = Spectrum.CreateIntensitiesVectorBlock(builder, intensities);
 
+            VectorOffset resolution_offset = resolutions == null ? new VectorOffset() : Spectrum.CreateResolutionsVectorBlock(builder, resolutions);
+
             // Only the first mass range of the filter is used, so the spectrum records a single
             // low and high bound.
             Range range = scan_filter.GetMassRange(0);
             Offset<Spectrum> spectrum_offsets = Spectrum.CreateSpectrum(builder, mz_offset, intensity_offset,
-                                                       new VectorOffset(), new VectorOffset(),
+                                                       resolution_offset, new VectorOffset(),
                                                        GlutamateToBrimerelUtilities.ConvertToGlutamatePolarity(scan_filter.Polarity),
                                                        (float)scan_stats.TIC,
                                                        (float)scan_stats.BasePeakIntensity,
@@ -103,9 +107,9 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
 
             float[] activation_value = new float[1] { 0 };
 
-            ActivationType type = ActivationType.Cid;
+            ActivationType type = ActivationType.CAD_HCD;
 
-            if (msorder != MSOrderType.Ms1)
+            if (msorder != MSOrderType.MS1)
             {
                 precursor = new float[1] { (float)scan_filter.GetMass(0) };
 

@@ -85,7 +85,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                 var mass = centroid_masses[i];
                 var intensity = centroid_intensities[i];
                 // Peaks outside the requested range are dropped. A peak between the last axis
-                // point and last_mass is still processed and snaps to the nearest index.
+                // point and last_mass is still processed and goes wholly to the last point.
                 if (mass < first_mass || mass > last_mass) continue;        
               
                 // The search assumes the axis is sorted ascending, which the constructor
@@ -103,8 +103,8 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                 int y = index + 1;                 
                 float frontdelta = (y <0 || y > row_max) ? float.MaxValue : Math.Abs(mass - out_spect_masses[y]);
                               
-                /// The front delta and the rear deltas are the same
-                if (backdelta == frontdelta)
+                /// The front delta and the rear deltas are the same, or the peak lies past the last point
+                if (backdelta == frontdelta || (y > row_max && mass > ref_m))
                 {                  
                     var answer = intensity;
                     output_spectrum.Intensities[index] += answer;

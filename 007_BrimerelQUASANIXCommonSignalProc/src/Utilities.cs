@@ -8,7 +8,7 @@ using Brimerel.QUASANIX.Common;
 using BrimerelFisher.CommonCore.Data;
 using BrimerelFisher.CommonCore.Data.Interfaces;
 using BrimerelFisher.CommonCore.Data.Business;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 
 namespace Brimerel.QUASANIX.Common.SignalProcessing
@@ -59,7 +59,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             return ret_array;
         }
 
-        public static double[] ConvertFloatToDouble(float[] flt_array)
+        public static double[] ConvertFloatToDouble(this float[] flt_array)
         {           
             return ConvertAToB<float, double>(flt_array, Convert.ToDouble);
         }
@@ -74,7 +74,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
         /// </summary>
         /// <param name="flt_array"></param>
         /// <returns></returns>
-        public static int[] ConvertFloatToInt(float[] flt_array)
+        public static int[] ConvertFloatToInt(this float[] flt_array)
         {
             // Convert.ToInt32 rounds half to even rather than truncating. For example, 2.5 becomes
             // 2 and 3.5 becomes 4.
@@ -82,7 +82,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
         }
         #endregion  
         #region Normalization
-        public static void NormalizeToMax(float[] vec)
+        public static void NormalizeToMax(this float[] vec)
         {
             // An all-zero vector is left as it is so that it is not divided by zero. If the
             // maximum is negative, the signs of the values are flipped.
@@ -277,8 +277,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                throw new Exception(String.Format("Couldn't open file {0}", raw_file_name));
             }
            
-            // The extension check is case-sensitive, so ".RAW" is rejected.
-            if (Path.GetExtension(raw_file_name) != ".raw")
+            if (!string.Equals(Path.GetExtension(raw_file_name), ".raw", StringComparison.OrdinalIgnoreCase))
             {
                throw new Exception(String.Format("File should have extension .raw, not {0}",Path.GetExtension(raw_file_name)));
             }

@@ -1,10 +1,10 @@
 using System;
+using System.IO;
 using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Brimerel.QUASANIX.Common.Log;
-using Brimerel.QUASANIX.Common.Log.Extensions;
 
 namespace Brimerel.QUASANIX.Glutamate.Core
 {
@@ -63,6 +63,19 @@ namespace Brimerel.QUASANIX.Glutamate.Core
           WebSocketReceiveResult receiveResult = await clientWS.ReceiveAsync(receiveBuffer, cts.Token);
 
           var message = new ArraySegment<byte>(receiveBuffer.Array, receiveBuffer.Offset, receiveResult.Count);
+
+          // A message longer than the buffer comes in chunks: gather them until its end.
+          if (receiveResult.EndOfMessage == false)
+          {
+            var ms = new MemoryStream();
+            ms.Write(message.Array, message.Offset, message.Count);
+            do
+            {
+              receiveResult = await clientWS.ReceiveAsync(receiveBuffer, cts.Token);
+              ms.Write(receiveBuffer.Array, receiveBuffer.Offset, receiveResult.Count);
+            } while (receiveResult.EndOfMessage == false);
+            ms.TryGetBuffer(out message);
+          }
 
           // Close
           if (receiveResult.MessageType == WebSocketMessageType.Close)

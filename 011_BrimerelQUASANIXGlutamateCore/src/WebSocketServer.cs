@@ -118,7 +118,7 @@ namespace Brimerel.QUASANIX.Glutamate.Core
     /// <summary>
     /// Start host of binds at listenerPrefix, with protocol.
     /// </summary>
-    public async void Start(string listenerPrefix, string subprotocol = "null")
+    public async void Start(string listenerPrefix, string subprotocol = null)
     {
       string msg = $"{listenerPrefix} on protocol {subprotocol}";
       bool stoppedOnError = false;

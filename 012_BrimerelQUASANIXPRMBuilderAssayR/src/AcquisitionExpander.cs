@@ -83,15 +83,16 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 // is checked.
                 if (acquisition.AcquisitionWindowExtent.Range + trial_width_increment_min < max_acq_width_min) {
                     double new_inst_time_msec = inst_time_helper.GetProspectiveInstTimeMSecExpandedAcqWidth(acquisition, refinement_params, trial_width_increment_min);
-                    if (new_inst_time_msec < cycle_time_msec) {
+                    // Each side grows by the full increment, clamped to 0 and the run end
+                    // time, so the window may grow by less than twice the step.
+                    var min_rt = Math.Max(0, acquisition.AcquisitionWindowExtent.Min - trial_width_increment_min);
+                    var max_rt = Math.Min(refinement_params.EndTimeMin, acquisition.AcquisitionWindowExtent.Max + trial_width_increment_min);
+                    // A window clamped at both ends can't grow, and counts as unchanged.
+                    if (new_inst_time_msec < cycle_time_msec && max_rt - min_rt > acquisition.AcquisitionWindowExtent.Range) {
                         any_width_changed = true;
                         // Instrument time is updated before the window so the helper sees the old
                         // extent when accounting for the increment.
                         inst_time_helper.UpdateInstTimeForIncrementedAcqWidth(acquisition, refinement_params, trial_width_increment_min);
-                        // Each side grows by the full increment, clamped to 0 and the run end
-                        // time, so the window may grow by less than twice the step.
-                        var min_rt = Math.Max(0, acquisition.AcquisitionWindowExtent.Min - trial_width_increment_min);
-                        var max_rt = Math.Min(refinement_params.EndTimeMin, acquisition.AcquisitionWindowExtent.Max + trial_width_increment_min);
                         acquisition.AcquisitionWindowExtent = new Extent(min_rt, max_rt);
                     }
                 }

@@ -28,9 +28,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             // Change to have absolute path, and remove comments
             foreach (string line in file_lines)
             {
-                // Only option lines starting with '-' are kept. An empty line would throw here,
-                // since ElementAt(0) needs at least one character.
-                if (line.ElementAt(0) != '-')
+                // Only option lines starting with '-' are kept; blank lines are skipped.
+                if (!line.StartsWith('-'))
                 {
                     continue;
                 }
@@ -47,7 +46,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 console_args.Add(new_line);
             }
 
-            Tuple<int, InputOptions> parsed_args = CommandLine.ParseInputOptions(console_args.ToArray());
+            Tuple<int, InputOptions> parsed_args = RTAlignConsoleApp.CommandLine.ParseInputOptions(console_args.ToArray());
             // A positive first item means the parser hit errors.
             if (parsed_args.Item1 > 0)
             {
@@ -130,7 +129,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 {
                     InputFile = first_raw,
                     OutputFile = first_rtbin,
-                    MassAnalyzer = (int)refinement_params.GetAnalyzerType(),
+                    MassAnalyzer = GetRawFileAnalyzer(refinement_params),
                     FirstMass = 200,
                     LastMass = 1000,
                     IsolationWidth = 50,
@@ -148,6 +147,18 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         }
 
         /// <summary>
+        /// The raw-file analyzer code of the chosen analyzer, as RTAlignConsoleApp's convert verb
+        /// takes it: 0 ITMS, 1 FTMS, 2 Astral.
+        /// </summary>
+        public static int GetRawFileAnalyzer(RefinementParams refinement_params) => refinement_params.GetAnalyzerType() switch
+        {
+            InstTimeUtils.AnalyzerType.LinearTrap => 0,
+            InstTimeUtils.AnalyzerType.Orbitrap => 1,
+            InstTimeUtils.AnalyzerType.Astral => 2,
+            var other => (int)other,
+        };
+
+        /// <summary>
         /// False when the file is missing. True only if every scan definition uses the refinement's
         /// analyzer.
         /// </summary>
@@ -161,7 +172,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             ControlDataAndParams first_data = new ControlDataAndParams(rtbin_file);
 
             // First, make sure that all the scan definitions are the same analyzer
-            return first_data.Data.All(x => (int)x.ScanDef.Analyzer == (int)refinement_params.GetAnalyzerType());
+            return first_data.Data.All(x => (int)x.ScanDef.Analyzer == GetRawFileAnalyzer(refinement_params));
         }
 
         /// <summary>
@@ -176,7 +187,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             }
 
             ControlDataAndParams rtbin = new ControlDataAndParams(rtbin_file);
-            ScanDefConversionParams analyzer = new ScanDefConversionParams((MZAnalyzer) refinement_params.GetAnalyzerType(), -1, -1, -1, -1);
+            ScanDefConversionParams analyzer = new ScanDefConversionParams((MZAnalyzer)GetRawFileAnalyzer(refinement_params), -1, -1, -1, -1);
             // Change just the analyzer, not wid, etc
             // Convert to this analyzer
             ControlDataAndParams new_rtbin = ControlDataConversion.ConvertScanDefinitions(rtbin, analyzer);
@@ -203,19 +214,19 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             }
 
             // reject if the analyzer differs
-            if (!first_data_list.All(x => (int)x.ScanDef.Analyzer == (int)refinement_params.GetAnalyzerType()))
+            if (!first_data_list.All(x => (int)x.ScanDef.Analyzer == GetRawFileAnalyzer(refinement_params)))
             {
                 return false;
             }
 
             // First and last mass must match almost exactly.
-            bool isOK = first_data_list.All(x => ((double)x.ScanDef.FirstMass).NearlyEqual(200.0, 0.000000000001));
+            bool isOK = first_data_list.All(x => Utilities.NearlyEqual((double)x.ScanDef.FirstMass, 200.0, 0.000000000001));
             if (!isOK)
             {
                 return false;
             }
 
-            isOK = first_data_list.All(x => ((double)x.ScanDef.LastMass).NearlyEqual(1000.0, 0.000000000001));
+            isOK = first_data_list.All(x => Utilities.NearlyEqual((double)x.ScanDef.LastMass, 1000.0, 0.000000000001));
             if (!isOK)
             {
                 return false;
@@ -223,7 +234,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
             // Isolation width only needs to fall within 10 of 50, so anything from 40 to 60
             // passes.
-            isOK = first_data_list.All(x => ((double)x.ScanDef.IsolationWidth).NearlyEqual(50.0, 10.0));
+            isOK = first_data_list.All(x => Utilities.NearlyEqual((double)x.ScanDef.IsolationWidth, 50.0, 10.0));
             return isOK;
         }
     }

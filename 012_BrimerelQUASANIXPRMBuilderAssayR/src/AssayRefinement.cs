@@ -13,12 +13,15 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
     #region Interfaces
 
-    public interface IPrecursorMod
+    public partial interface IPrecursorMod
     {
         string CompoundName { get; }
         bool IsHeavyIsotope { get; }
     }
 
+    /// <summary>
+    /// Accumulates values into fixed bins. Initialize must be called before data is added.
+    /// </summary>
     public interface IHistogram
     {
         double MinValue { get; set; }

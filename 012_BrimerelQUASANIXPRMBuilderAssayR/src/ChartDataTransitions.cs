@@ -48,15 +48,15 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 		public ChartDataTransitions(int num_hist_bins = NUM_HIST_BINS)
 		{
 			_num_hist_bins = num_hist_bins;
-			AbsAreaHist = new HistogramGeometric(num_hist_bins, 10.0, 100000000.0, reverse: false);
-			CorrelationHist = new HistogramLinear(num_hist_bins, 0.5, 1.0, reverse: false);
-			SignalToBackgroundHist = new HistogramLinear(num_hist_bins, 0.0, 100.0, reverse: false);
-			RelativeAreaHist = new HistogramLinear(num_hist_bins, 0.0, 1.0, reverse: false);
-			LCPeakWidthHist = new HistogramLinear(num_hist_bins, 0.0, 30.0, reverse: false);
-			RetentionTimeHist = new HistogramLinear(num_hist_bins, 0.0, 1.0, reverse: true);
+			AbsAreaHist = new HistogramGeometric(num_hist_bins, 10.0, 100000000.0, clamps: false);
+			CorrelationHist = new HistogramLinear(num_hist_bins, 0.5, 1.0, clamps: false);
+			SignalToBackgroundHist = new HistogramLinear(num_hist_bins, 0.0, 100.0, clamps: false);
+			RelativeAreaHist = new HistogramLinear(num_hist_bins, 0.0, 1.0, clamps: false);
+			LCPeakWidthHist = new HistogramLinear(num_hist_bins, 0.0, 30.0, clamps: false);
+			RetentionTimeHist = new HistogramLinear(num_hist_bins, 0.0, 1.0, clamps: true);
 			// Fifteen bins from 0.5 to 15.5 put each bin on one whole transition count from 1 to
 			// 15.
-			NumTransitionsHist = new HistogramLinear(15, 0.5, 15.5, reverse: true);
+			NumTransitionsHist = new HistogramLinear(15, 0.5, 15.5, clamps: true);
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Brimerel.QUASANIX.Common.SignalProcessing;
-using Histogram = Brimerel.QUASANIX.Common.SignalProcessing.Histogram;
+using Histogram = Brimerel.QUASANIX.PRMBuilder.AssayRefinement.Histogram;
 
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Brimerel.QUASANIX.Common.SignalProcessing;
-using Histogram = Brimerel.QUASANIX.Common.SignalProcessing.Histogram;
+using Histogram = Brimerel.QUASANIX.PRMBuilder.AssayRefinement.Histogram;
 
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 {

@@ -8,6 +8,7 @@ using System;
 using Accord.Math;
 using Brimerel.QUASANIX.Common.SignalProcessing;
 using System.Windows.Media;
+using Matrix = Accord.Math.Matrix;
 
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement {
     /// <summary>

@@ -1,6 +1,6 @@
 using Accord.Math;
 using Accord.Statistics;
-using LiveCharts.Defaults;
+using LiveCharts;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,33 +8,13 @@ using System.Linq;
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 {
     /// <summary>
-    /// Base for fixed-bin histograms: subclasses build XAxis in Initialize and map values to bins
-    /// in AddDatum. Counts stays null until Initialize runs, which AddDatum and ComputeMetrics
-    /// check for.
+    /// What this part adds to Histogram (Histogram.cs): percentiles and chart points read from the
+    /// bins. Counts stays null until Initialize runs, which ComputeMetrics checks for.
     /// </summary>
-    public abstract class Histogram
+    public abstract partial class Histogram
     {
-        public int NumSteps { get; protected set; } = 0;
-        public double[] XAxis { get; protected set; } = new double[0];
-        public int[] Counts { get; protected set; } = null;
-        public double MinValue { get; protected set; } = double.NaN;
-        public double MaxValue { get; protected set; } = double.NaN;
         public double Percentile95 { get; protected set; } = double.NaN;
         public double Percentlie99 { get; protected set; } = double.NaN;
-        public bool Clamps { get; protected set; } = false;
-
-        public Histogram(bool clamps)
-        {
-            Clamps = clamps;
-        }
-
-        public virtual void Initialize(int numSteps, double minValue, double maxValue)
-        {
-            NumSteps = numSteps;
-            MinValue = minValue;
-            MaxValue = maxValue;
-            Counts = new int[NumSteps];
-        }
 
         /// <summary>
         /// Percentiles are read from the bin counts, so each result is a bin's X value, not an
@@ -50,8 +30,6 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             Percentile95 = ComputePercentile(Counts, XAxis, 0.95);
             Percentlie99 = ComputePercentile(Counts, XAxis, 0.99);
         }
-
-        public abstract void AddDatum(double value);
 
         /// <summary>
         /// Builds a stepped outline: each bin gets a point at its X, then a point halfway to the
@@ -95,7 +73,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         /// Returns the X of the first bin whose running share of the total reaches the percentile.
         /// For counts [1, 1, 2] and 0.5, the shares are 0.25 and then 0.5, so the result is X[1].
         /// </summary>
-        protected double ComputePercentile(int[] counts, double[] X, double percentile)
+        protected double ComputePercentile(double[] counts, double[] X, double percentile)
         {
             if (counts.Length != X.Length)
             {
@@ -137,53 +115,6 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             return heights;
         }
         #endregion
-    }
-
-    public class HistogramLinear : Histogram
-    {
-        public double Delta { get; private set; } = double.NaN;
-        
-        public HistogramLinear(bool clamps) : base(clamps) { }
-
-        public override void Initialize(int numSteps, double minValue, double maxValue)
-        {
-            if (numSteps <= 1)
-            {
-                throw new System.ArgumentException("number of steps should be > 1");
-            }
-
-            NumSteps = numSteps;
-            MinValue = minValue;
-            MaxValue = maxValue;
-            // Bins sit at evenly spaced X values that include both ends. For example, with min 0,
-            // max 10 and 3 steps, Delta is 5 and X = [0, 5, 10].
-            Delta = (MaxValue - MinValue) / (NumSteps - 1);
-            Counts = new int[NumSteps];
-
-            XAxis = new double[NumSteps];
-            for (int i = 0; i < NumSteps; i++)
-            {
-                XAxis[i] = MinValue + (i * Delta);
-            }
-        }
-
-        public override void AddDatum(double value)
-        {
-            if (Counts == null)
-            {
-                throw new System.Exception("Histogram hasn't been initialized yet");
-            }
-
-            // The value is pinned into [MinValue, MaxValue] first, so index can only reach
-            // NumSteps - 1, which happens when value equals MaxValue.
-            value = Math.Min(MaxValue, Math.Max(MinValue, value));
-            int index = (int)Math.Floor((value - MinValue) / Delta);
-            index = Clamps ? Math.Max(0, Math.Min(NumSteps - 1, index)) : index;
-            if (index >= 0 && index < NumSteps)
-            {
-                Counts[index] += 1;
-            }
-        }
     }
 
     /// <summary>

@@ -4,18 +4,7 @@ using System.Collections.Generic;
 
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 {
-    /// <summary>
-    /// Accumulates values into fixed bins. Initialize must be called before data is added.
-    /// </summary>
-    public interface IHistogram
-    {
-        void AddDatum(double value);
-        void AddData(List<double> values);
-        void Clear();
-    }
-
-
-    public abstract class Histogram : IHistogram
+    public abstract partial class Histogram : IHistogram
     {
         public double MinValue { get; set; }
         public double MaxValue { get; set; }
@@ -96,9 +85,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 throw new Exception("Histogram hasn't been initialized yet");
             }
             // The cast truncates toward zero, so a value less than one step below MinValue still
-            // lands in bin 0. Without clamping, a value equal to MaxValue maps to NumSteps and is
-            // dropped.
-            int index = (int)((value - MinValue) / StepSize);
+            // lands in bin 0. A value equal to MaxValue closes the last bin.
+            int index = value == MaxValue ? NumSteps - 1 : (int)((value - MinValue) / StepSize);
             // With clamping, out-of-range values are counted in the first or last bin instead of
             // being discarded.
             index = Clamps ? Math.Max(0, Math.Min(NumSteps - 1, index)) : index;

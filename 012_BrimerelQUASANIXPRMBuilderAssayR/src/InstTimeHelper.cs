@@ -81,7 +81,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             var scan_range_min = !refinement_params.IsOptimizedScanRange.Value ? scan_range_extent.Min : acquisition.TransitionMzExtent.Min;
             var scan_range_max = !refinement_params.IsOptimizedScanRange.Value ? scan_range_extent.Max : acquisition.TransitionMzExtent.Max;
 
-            var activation_type = refinement_params.IsMS3 ? ActivationType.Hcd_EThcD_Hcd : ActivationType.Hcd_Hcd_EThcD;
+            var activation_type = refinement_params.IsMS3 ? ActivationType.HCDHCD : ActivationType.HCD;
 
             var args = new SpeedArgs()
             {
@@ -111,18 +111,19 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 InstrumentTimeMSec[i] = InstrumentTimeMSec[i] + precursor_acq_time;
         }
         /// <summary>
-        /// Commits the widened window's cost; nothing here removes the narrower window's earlier
-        /// booking, so calling this after UpdateInstTime for the same acquisition counts the
-        /// overlap twice.
+        /// Commits the widened window's cost on the slots the current (narrower) window doesn't
+        /// cover, since UpdateInstTime already booked those it does.
         /// </summary>
         public void UpdateInstTimeForIncrementedAcqWidth(Acquisition acquisition, RefinementParams refinement_params, double trial_acq_width_increment)
         {
             var start_and_stop_index = GetExpandedWidthStartStopIndices(acquisition, trial_acq_width_increment);
+            var booked = GetAcqisitionStartAndStopIndex(acquisition);
 
             var precursor_acq_time = GetPrecursorAcqTime(acquisition, refinement_params);
 
             for (int i = start_and_stop_index.Min; i <= start_and_stop_index.Max; ++i)
-                InstrumentTimeMSec[i] = InstrumentTimeMSec[i] + precursor_acq_time;
+                if (i < booked.Min || i > booked.Max)
+                    InstrumentTimeMSec[i] = InstrumentTimeMSec[i] + precursor_acq_time;
         }
         public void AddAcquisitionList(List<Acquisition> acquisitions, RefinementParams refinement_params)
         {
@@ -148,22 +149,24 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             return max_time + precursor_acq_time;
         }
         /// <summary>
-        /// Same estimate as GetProspectiveInstTimeMSec over the widened window; the array is left
-        /// unchanged.
+        /// The busiest slot of the widened window once this acquisition's cost is on it; slots of
+        /// the current window already hold that cost. The array is left unchanged.
         /// </summary>
         public double GetProspectiveInstTimeMSecExpandedAcqWidth(Acquisition acquisition, RefinementParams refinement_params, double trial_acq_width_increment)
         {
             var start_and_stop_index = GetExpandedWidthStartStopIndices(acquisition, trial_acq_width_increment);
+            var booked = GetAcqisitionStartAndStopIndex(acquisition);
 
             var precursor_acq_time = GetPrecursorAcqTime(acquisition, refinement_params);
 
             var max_time = 0.0;
             for (int i = start_and_stop_index.Min; i <= start_and_stop_index.Max; ++i)
             {
-                max_time = Math.Max(max_time, InstrumentTimeMSec[i]);
+                var own_time = (i < booked.Min || i > booked.Max) ? precursor_acq_time : 0.0;
+                max_time = Math.Max(max_time, InstrumentTimeMSec[i] + own_time);
             }
 
-            return max_time + precursor_acq_time;
+            return max_time;
         }
     }
 }

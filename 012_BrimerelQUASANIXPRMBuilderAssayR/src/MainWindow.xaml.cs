@@ -1,14 +1,12 @@
 using LiveCharts;
 using LiveCharts.Configurations;
 using LiveCharts.Defaults;
-using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 using LiveCharts.Wpf.Charts.Base;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using Brimerel.QUASANIX.Common.SignalProcessing;
-using Brimerel.QUASANIX.Common.SignalProcessing.CommonPRMBuilder;
 using Brimerel.QUASANIX.PRMBuilder.Common;
 
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
@@ -81,6 +79,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             // The Combine Small DIA Windows checkbox starts hidden.
             refinement_params.CombineSmallDIAWindows.IsVisible = false;
             method_template_file_name_text_box.DataContext = refinement_params.MethodTemplateName;
+            skylinerunner_text_box.DataContext = refinement_params.SkylineRunnerPath;
             output_base_name_text_box.DataContext = refinement_params.OutputBaseName;
             protein_priority_file_name_text_box.DataContext = refinement_params.ProteinPriorityFile;
             protein_priority_count_text_block.DataContext = refinement_params.SelectedPrioritizedProteins;
@@ -150,7 +149,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         {
             // Method files need both the installed software and the Ion_Trap analyzer. Otherwise
             // the template box is disabled and shows the reason instead.
-            if (refinement_params.CanExportMethods && refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.Ion_Trap)
+            if (refinement_params.CanExportMethods && refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.LinearTrap)
             {
                 // Re-enabling clears any earlier template, so the user must pick it again.
                 refinement_params.MethodTemplateName.EnableAndClear(); refinement_params.MethodTemplateName.IsEnabled = true;

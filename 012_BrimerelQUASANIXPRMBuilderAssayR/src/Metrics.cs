@@ -324,7 +324,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 var transition_quality_metrics = GetGoodPrecursorTransitions(current_new, refinement_params);
                 if (refinement_params.IsGoodPrecursor(transition_quality_metrics))
                 {
-                    if (refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.OrbitrapTMT || is_MS3)
+                    if (refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.Triple || is_MS3)
                     {
                         // The list keeps the order of TransitionMetrics, so the first
                         // MaxNumberTransitions in that order are kept, not the highest-scoring

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using BrimerelFisher.CommonCore.Data;
 using Brimerel.QUASANIX.Common.SignalProcessing;
-using Brimerel.QUASANIX.Common.SignalProcessing.InstTimeUtils;
+using static Brimerel.QUASANIX.Common.SignalProcessing.InstTimeUtils;
 
 #nullable enable
 
@@ -42,15 +42,15 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement {
             public bool IsTMTPro => ModType == ModType.TMTpro;
 
             /// <summary>
-            /// ModMass is parsed with the current culture, and the type is found by exact double
-            /// equality, so only masses written exactly as the keys below (e.g. "229.2") map to a
+            /// ModMass is parsed with a '.' decimal point on every system, and the type is found by
+            /// exact double equality, so only masses written exactly as the keys below (e.g. "229.2") map to a
             /// known type.
             /// </summary>
             public Modification(int b_index, int y_index, string mod_mass_str) {
                 BIndex = b_index;
                 YIndex = y_index;
                 ModMassStr = mod_mass_str;
-                ModMass = double.Parse(mod_mass_str);
+                ModMass = double.Parse(mod_mass_str, System.Globalization.CultureInfo.InvariantCulture);
                 if (ModificationUtils.ModMassToType.ContainsKey(ModMass)) {
                     ModType = ModificationUtils.ModMassToType[ModMass];
                 }
@@ -72,7 +72,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement {
             }
             var tmt_mod_type = refinement_params.TMTModType;
             var analyzer_type = refinement_params.GetAnalyzerType();
-            var reporter_ion_dict = (analyzer_type == AnalyzerType.OrbitrapLower || analyzer_type == AnalyzerType.ITMS) ? TMTModToLowResSkylineSpecialString : TMTModToHighResSkylineSpecialString;
+            var reporter_ion_dict = analyzer_type == AnalyzerType.LinearTrap ? TMTModToLowResSkylineSpecialString : TMTModToHighResSkylineSpecialString;
             // An unmapped TMT type is an error instead of an empty list, so it cannot silently
             // produce no reporter ions.
             if (!reporter_ion_dict.ContainsKey(tmt_mod_type)) {
@@ -152,7 +152,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement {
         /// </summary>
         public static FragmentType GetFragmentTypeFromString(string fragment_name) {
             var fragment_type = FragmentType.Unknown;
-            if (fragment_name.IsNullOrEmpty()) {
+            if (string.IsNullOrEmpty(fragment_name)) {
                 return fragment_type;
             }
             switch (fragment_name[0]) {

@@ -75,10 +75,10 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 bool isUnique = true;
                 for (int j = 0; j < ct; j++)
                 {
-                    double iPrecMz = acqs[i].PrecMzExtent.Center.RoundToNearest(PREC_TOL);
+                    double iPrecMz = Utilities.RoundToNearest(acqs[i].PrecMzExtent.Center, PREC_TOL);
                     // The rounded i center is compared with the unrounded j center. So whether two
                     // values group together can depend on which side gets rounded.
-                    if (i != j && iPrecMz.NearlyEqual(acqs[j].PrecMzExtent.Center, PREC_TOL))
+                    if (i != j && Utilities.NearlyEqual(iPrecMz, acqs[j].PrecMzExtent.Center, PREC_TOL))
                     {
                         if (!acqDict.ContainsKey(iPrecMz))
                         {

@@ -11,7 +11,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
     /// to allow heavy isotope m/z to be used to render traces for peaks
     /// that occur in scans with apexs in the TDIA window
     /// </summary>
-    public interface IPrecursorMod
+    public partial interface IPrecursorMod
     {
 
         /// <summary>

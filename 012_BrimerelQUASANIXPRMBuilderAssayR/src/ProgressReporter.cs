@@ -50,8 +50,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         }
 
         /// <summary>
-        /// Reads Worker, but only checks that ProgressDisplay is not null.
+        /// False when there is no worker to cancel.
         /// </summary>
-        public bool IsCanceled { get { return (ProgressDisplay == null) ? false : Worker.CancellationPending; } }
+        public bool IsCanceled { get { return (Worker == null) ? false : Worker.CancellationPending; } }
     }
 }

@@ -16,38 +16,38 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
     {
         /// <summary>
         /// Each field pairs a getter and setter over one user setting, so a change in the UI lands
-        /// in Properties.Settings.Default; it persists only when Save is called.
+        /// in Properties.Settings.Default and is saved at once.
         /// </summary>
-        public UIParameterWithUserSave<double> MinAbsArea = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.MinAbsArea, (x) => Properties.Settings.Default.MinAbsArea = x);
-        public UIParameterWithUserSave<double> MinSignalToBackground = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.MinSignalToBackground, (x) => Properties.Settings.Default.MinSignalToBackground = x);
-        public UIParameterWithUserSave<double> MinRelativeArea = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.MinRelativeArea, (x) => Properties.Settings.Default.MinRelativeArea = x);
-        public UIParameterWithUserSave<double> MinTimeCorrelation = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.MinTimeCorrelation, (x) => Properties.Settings.Default.MinTimeCorrelation = x);
-        public UIDoubleRangeWithUserSave RangeLCPeakWidthSec = new UIDoubleRangeWithUserSave(() => Properties.Settings.Default.RangeLCPeakWidthSec, (x) => Properties.Settings.Default.RangeLCPeakWidthSec = x);
-        public UIDoubleRangeWithUserSave RangeRetentionTimeMin = new UIDoubleRangeWithUserSave(() => Properties.Settings.Default.RangeRetentionTimeMin, (x) => Properties.Settings.Default.RangeRetentionTimeMin = x);
-        public UIParameterWithUserSave<int> MinGoodTransitions = new UIParameterWithUserSave<int>(() => Properties.Settings.Default.MinGoodTransitions, (x) => Properties.Settings.Default.MinGoodTransitions = x);
-        public UIParameterWithUserSave<double> LCPeakWidthSec = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.LCPeakWidthSec, (x) => Properties.Settings.Default.LCPeakWidthSec = x);
-        public UIEnumWithUserSave<InstTimeUtils.ScanRate> ScanRate = new UIEnumWithUserSave<InstTimeUtils.ScanRate>(() => Properties.Settings.Default.ScanRate, (x) => Properties.Settings.Default.ScanRate = x);
-        public UIEnumWithUserSave<InstTimeUtils.AnalyzerType> Analyzer = new UIEnumWithUserSave<InstTimeUtils.AnalyzerType>(() => Properties.Settings.Default.Analyzer, (x) => Properties.Settings.Default.Analyzer = x);
-        public UIEnumWithUserSave<InstTimeUtils.Resolution> Resolution = new UIEnumWithUserSave<InstTimeUtils.Resolution>(() => Properties.Settings.Default.Resolution, (x) => Properties.Settings.Default.Resolution = x);
-        public UIEnumWithUserSave<InstTimeUtils.AcquisitionType> AcquisitionType = new UIEnumWithUserSave<InstTimeUtils.AcquisitionType>(() => Properties.Settings.Default.AcquisitionType, (x) => Properties.Settings.Default.AcquisitionType = x);
-        public UIParameterWithUserSave<double> PointsPerPeak = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.PointsPerPeak, (x) => Properties.Settings.Default.PointsPerPeak = x);
-        public UIParameterWithUserSave<double> AcquisitionWindowMin = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.AcquisitionWindowMin, (x) => Properties.Settings.Default.AcquisitionWindowMin = x);
-        public UIDoubleRangeWithUserSave ScanRange = new UIDoubleRangeWithUserSave(() => Properties.Settings.Default.AnalysisScanRange, (x) => Properties.Settings.Default.AnalysisScanRange = x);
-        public UIParameterWithUserSave<int> MaxPeptidesPerProtein = new UIParameterWithUserSave<int>(() => Properties.Settings.Default.MaxPepsPerProt, (x) => Properties.Settings.Default.MaxPepsPerProt = x);
-        public UIParameterWithUserSave<bool> IsLoadBalanced = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.IsLoadBalanced, (x) => Properties.Settings.Default.IsLoadBalanced = x);
-        public UIParameterWithUserSave<bool> IsSingleChargePerPeptide = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.IsSingleChargePerPeptide, (x) => Properties.Settings.Default.IsSingleChargePerPeptide = x);
-        public UIParameterWithUserSave<bool> IsOptimizedScanRange = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.IsOptimizedScanRange, (x) => Properties.Settings.Default.IsOptimizedScanRange = x);
-        public UIParameterWithUserSave<double> MinDwellTimeMsec = new UIParameterWithUserSave<double>(() => Properties.Settings.Default.MinDwellTimeMsec, (x) => Properties.Settings.Default.MinDwellTimeMsec = x);
-        public UIParameterWithUserSave<int> MaxNumberTransitions = new UIParameterWithUserSave<int>(() => Properties.Settings.Default.MaxNumberOfTransitions, (x) => Properties.Settings.Default.MaxNumberOfTransitions = x);
-        public UIParameterWithUserSave<bool> CombineSmallDIAWindows = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.CombineSmallDIAWindows, (x) => Properties.Settings.Default.CombineSmallDIAWindows = x);
-        public UIParameterWithUserSave<bool> IsAcceptAllPrecursors = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.IsAcceptAllPrecursors, (x) => Properties.Settings.Default.IsAcceptAllPrecursors = x);
-        public UIParameterWithUserSave<bool> IsAbsoluteQuan = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.IsAbsoluteQuan, (x) => Properties.Settings.Default.IsAbsoluteQuan = x);
-        public UIParameterWithUserSave<bool> IsOptimizeAcquisitionWidths = new UIParameterWithUserSave<bool>(() => Properties.Settings.Default.IsOptimizeAcquisitionWidths, (x) => Properties.Settings.Default.IsOptimizeAcquisitionWidths = x);
-        public UIFileName ReportFileName = new UIFileName(() => Properties.Settings.Default.ReportName, (x) => Properties.Settings.Default.ReportName = x);
-        public UIFileName MethodTemplateName = new UIFileName(() => Properties.Settings.Default.MethodTemplateName, (x) => Properties.Settings.Default.MethodTemplateName = x);
+        public UIParameterWithUserSave<double> MinAbsArea = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.MinAbsArea, (x) => Properties.Settings.Default.MinAbsArea = x);
+        public UIParameterWithUserSave<double> MinSignalToBackground = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.MinSignalToBackground, (x) => Properties.Settings.Default.MinSignalToBackground = x);
+        public UIParameterWithUserSave<double> MinRelativeArea = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.MinRelativeArea, (x) => Properties.Settings.Default.MinRelativeArea = x);
+        public UIParameterWithUserSave<double> MinTimeCorrelation = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.MinTimeCorrelation, (x) => Properties.Settings.Default.MinTimeCorrelation = x);
+        public UIDoubleRangeWithUserSave RangeLCPeakWidthSec = new UIDoubleRangeWithUserSave(SaveSettings, () => Properties.Settings.Default.RangeLCPeakWidthSec, (x) => Properties.Settings.Default.RangeLCPeakWidthSec = x);
+        public UIDoubleRangeWithUserSave RangeRetentionTimeMin = new UIDoubleRangeWithUserSave(SaveSettings, () => Properties.Settings.Default.RangeRetentionTimeMin, (x) => Properties.Settings.Default.RangeRetentionTimeMin = x);
+        public UIParameterWithUserSave<int> MinGoodTransitions = new UIParameterWithUserSave<int>(SaveSettings, () => Properties.Settings.Default.MinGoodTransitions, (x) => Properties.Settings.Default.MinGoodTransitions = x);
+        public UIParameterWithUserSave<double> LCPeakWidthSec = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.LCPeakWidthSec, (x) => Properties.Settings.Default.LCPeakWidthSec = x);
+        public UIEnumWithUserSave<InstTimeUtils.ScanRate> ScanRate = new UIEnumWithUserSave<InstTimeUtils.ScanRate>(SaveSettings, () => Properties.Settings.Default.ScanRate, (x) => Properties.Settings.Default.ScanRate = x, Enum.GetNames(typeof(InstTimeUtils.ScanRate)));
+        public UIEnumWithUserSave<InstTimeUtils.AnalyzerType> Analyzer = new UIEnumWithUserSave<InstTimeUtils.AnalyzerType>(SaveSettings, () => Properties.Settings.Default.Analyzer, (x) => Properties.Settings.Default.Analyzer = x, Enum.GetNames(typeof(InstTimeUtils.AnalyzerType)));
+        public UIEnumWithUserSave<InstTimeUtils.Resolution> Resolution = new UIEnumWithUserSave<InstTimeUtils.Resolution>(SaveSettings, () => Properties.Settings.Default.Resolution, (x) => Properties.Settings.Default.Resolution = x, Enum.GetNames(typeof(InstTimeUtils.Resolution)));
+        public UIEnumWithUserSave<InstTimeUtils.AcquisitionType> AcquisitionType = new UIEnumWithUserSave<InstTimeUtils.AcquisitionType>(SaveSettings, () => Properties.Settings.Default.AcquisitionType, (x) => Properties.Settings.Default.AcquisitionType = x, Enum.GetNames(typeof(InstTimeUtils.AcquisitionType)));
+        public UIParameterWithUserSave<double> PointsPerPeak = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.PointsPerPeak, (x) => Properties.Settings.Default.PointsPerPeak = x);
+        public UIParameterWithUserSave<double> AcquisitionWindowMin = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.AcquisitionWindowMin, (x) => Properties.Settings.Default.AcquisitionWindowMin = x);
+        public UIDoubleRangeWithUserSave ScanRange = new UIDoubleRangeWithUserSave(SaveSettings, () => Properties.Settings.Default.AnalysisScanRange, (x) => Properties.Settings.Default.AnalysisScanRange = x);
+        public UIParameterWithUserSave<int> MaxPeptidesPerProtein = new UIParameterWithUserSave<int>(SaveSettings, () => Properties.Settings.Default.MaxPepsPerProt, (x) => Properties.Settings.Default.MaxPepsPerProt = x);
+        public UIParameterWithUserSave<bool> IsLoadBalanced = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.IsLoadBalanced, (x) => Properties.Settings.Default.IsLoadBalanced = x);
+        public UIParameterWithUserSave<bool> IsSingleChargePerPeptide = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.IsSingleChargePerPeptide, (x) => Properties.Settings.Default.IsSingleChargePerPeptide = x);
+        public UIParameterWithUserSave<bool> IsOptimizedScanRange = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.IsOptimizedScanRange, (x) => Properties.Settings.Default.IsOptimizedScanRange = x);
+        public UIParameterWithUserSave<double> MinDwellTimeMsec = new UIParameterWithUserSave<double>(SaveSettings, () => Properties.Settings.Default.MinDwellTimeMsec, (x) => Properties.Settings.Default.MinDwellTimeMsec = x);
+        public UIParameterWithUserSave<int> MaxNumberTransitions = new UIParameterWithUserSave<int>(SaveSettings, () => Properties.Settings.Default.MaxNumberOfTransitions, (x) => Properties.Settings.Default.MaxNumberOfTransitions = x);
+        public UIParameterWithUserSave<bool> CombineSmallDIAWindows = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.CombineSmallDIAWindows, (x) => Properties.Settings.Default.CombineSmallDIAWindows = x);
+        public UIParameterWithUserSave<bool> IsAcceptAllPrecursors = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.IsAcceptAllPrecursors, (x) => Properties.Settings.Default.IsAcceptAllPrecursors = x);
+        public UIParameterWithUserSave<bool> IsAbsoluteQuan = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.IsAbsoluteQuan, (x) => Properties.Settings.Default.IsAbsoluteQuan = x);
+        public UIParameterWithUserSave<bool> IsOptimizeAcquisitionWidths = new UIParameterWithUserSave<bool>(SaveSettings, () => Properties.Settings.Default.IsOptimizeAcquisitionWidths, (x) => Properties.Settings.Default.IsOptimizeAcquisitionWidths = x);
+        public UIFileName ReportFileName = new UIFileName("Skyline Report (.csv)|*.csv", SaveSettings, () => Properties.Settings.Default.ReportName, (x) => Properties.Settings.Default.ReportName = x);
+        public UIFileName MethodTemplateName = new UIFileName("Method Template (.meth)|*.meth*", SaveSettings, () => Properties.Settings.Default.MethodTemplateName, (x) => Properties.Settings.Default.MethodTemplateName = x);
         public SkylineRunnerPath SkylineRunnerPath = new SkylineRunnerPath();
-        public UIParameterWithUserSave<string> OutputBaseName = new UIParameterWithUserSave<string>(() => Properties.Settings.Default.OutputName, (x) => Properties.Settings.Default.OutputName = x);
-        public ProteinPriorityFile ProteinPriorityFile = new ProteinPriorityFile(() => Properties.Settings.Default.ProteinPriorityFile, (x) => Properties.Settings.Default.ProteinPriorityFile = x);
+        public UIParameterWithUserSave<string> OutputBaseName = new UIParameterWithUserSave<string>(SaveSettings, () => Properties.Settings.Default.OutputName, (x) => Properties.Settings.Default.OutputName = x);
+        public ProteinPriorityFile ProteinPriorityFile = new ProteinPriorityFile("Protein Priority File (.csv)|*.csv", SaveSettings, () => Properties.Settings.Default.ProteinPriorityFile, (x) => Properties.Settings.Default.ProteinPriorityFile = x);
         /// <summary>
         /// Not tied to a user setting, so it is not persisted between sessions.
         /// </summary>
@@ -311,7 +311,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         public bool DisplayMaxTransitions()
         {
             // The max-transitions option is shown for MS3 runs and for QQQ analyzers.
-            return this.IsMS3 || GetAnalyzerType() == InstTimeUtils.AnalyzerType.QQQ;
+            return this.IsMS3 || GetAnalyzerType() == InstTimeUtils.AnalyzerType.Triple;
         }
 
 
@@ -327,7 +327,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             var analyzer_type    = this.GetAnalyzerType();
             var resolution_normal = analyzer_type == InstTimeUtils.AnalyzerType.Orbitrap;
             var double_scan_speed = analyzer_type == InstTimeUtils.AnalyzerType.Astral;
-            var rate_normal       = analyzer_type == InstTimeUtils.AnalyzerType.Octopole;
+            var rate_normal       = analyzer_type == InstTimeUtils.AnalyzerType.LinearTrap;
 
             MaxNumberTransitions.IsVisible = DisplayMaxTransitions();
             Resolution.IsVisible           = resolution_normal;
@@ -340,7 +340,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             // Scan range is shown only for protein documents, even when the analyzer would need a
             // wide range.
             this.ScanRange.IsVisible = IsWideScanRangeNecessary && (DocumentMode == DocumentMode.Protein);
-            // Only the Octopole analyzer keeps a non-MS2 acquisition type; every other analyzer is
+            // Only the linear trap analyzer keeps a non-MS2 acquisition type; every other analyzer is
             // forced back to MS2.
             if (!rate_normal)
             {

@@ -216,8 +216,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 			try
 			{
 				var bb = sender as BackgroundWorker;
-				// On Orbitrap, alignment data is written before any method file is exported.
-				if (_refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.stOrbitrap)
+				// On the linear trap, alignment data is written before any method file is exported.
+				if (_refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.LinearTrap)
 				{
 					AlignmentManagement.CreateAlignmentData(_refinement_params, _progress_reporter);
 				}
@@ -347,7 +347,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 			foreach (var precursor in precursors)
 			{
 				var transitions = precursor.Transitions;
-				if (transitions != null && transitions.Count > 0 && transitions.First().IsotopeLabelType == IsotopeLabelTypes.Heavy)
+				if (transitions != null && transitions.Count > 0 && transitions.First().IsotopeLabelType == IsotopeLabelType.Heavy)
 				{
 					prec_heavy.Add(precursor);
 				}

@@ -9,13 +9,13 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         /// <summary>
         /// Resolved against the application base directory.
         /// </summary>
-        public static string Directory = AppDomain.CurrentDomain.BaseDirectory + @"\Resources\";
+        public static string Directory = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources") + System.IO.Path.DirectorySeparatorChar;
         private static Dictionary<InstTimeUtils.AnalyzerType, String> _analyzer_to_sky_export_params = new Dictionary<InstTimeUtils.AnalyzerType, String>
             {
-                { InstTimeUtils.AnalyzerType.Octopole, Directory + "skyline_default_params_th.json"      },
+                { InstTimeUtils.AnalyzerType.LinearTrap, Directory + "skyline_default_params_th.json"      },
                 { InstTimeUtils.AnalyzerType.Astral,   Directory + "skyline_default_params_astral.json"  },
                 { InstTimeUtils.AnalyzerType.Orbitrap, Directory + "skyline_default_params_ot.json"      },
-                { InstTimeUtils.AnalyzerType.QQQ,      Directory + "skyline_default_params_qqq.json"     },
+                { InstTimeUtils.AnalyzerType.Triple,   Directory + "skyline_default_params_qqq.json"     },
             };
 
         public static string GetSkylineExportParams(RefinementParams refinement_params)

@@ -34,7 +34,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         public SkylineCmdArgs Parse(string[] args)
         {
             int ct_args = args.Length;
-            SkylinePluginResult r = report_extract.ParseArgs(args);
+            SkylinePluginResult r = report_extract.ParseArgs(args, 0);
             // The connection string comes right after the last token of the report path.
             int idx = r.LastIndex + 1;
             if (idx >= ct_args)

@@ -1,5 +1,5 @@
 using FBTDIA;
-using FlatBuffers;
+using Google.FlatBuffers;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
 using System.IO;
-using FlatBuffers;
+using Google.FlatBuffers;
 using Accord.Math;
 
 using Brimerel.QUASANIX.Common.SignalProcessing;
@@ -332,12 +332,12 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
             // Floats are compared with a 1e-4 tolerance, so values that differ only by rounding in
             // storage still count as equal.
-            return this.Correlations.Flatten().NearlyEqual(other.Correlations.Flatten(), 1e-4f) &&
-                this.Areas.Flatten().NearlyEqual(other.Areas.Flatten(), 1e-4f) &&
-                this.TransitionsMZ.NearlyEqual(other.TransitionsMZ, 1e-4f) &&
+            return Utilities.NearlyEqual(this.Correlations.Flatten(), other.Correlations.Flatten(), 1e-4f) &&
+                Utilities.NearlyEqual(this.Areas.Flatten(), other.Areas.Flatten(), 1e-4f) &&
+                Utilities.NearlyEqual(this.TransitionsMZ, other.TransitionsMZ, 1e-4f) &&
                 this.NumTransitions == other.NumTransitions &&
                 this.NumNeighbors == other.NumNeighbors &&
-                this.IsolationWidth.NearlyEqual(other.IsolationWidth, 1e-4f) &&
+                Utilities.NearlyEqual(this.IsolationWidth, other.IsolationWidth, 1e-4f) &&
                 this.Name == other.Name;
         }
 

@@ -250,7 +250,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 int scan_2 = rf.ScanNumberFromRetentionTime(last_scan_time) + 1;
 
                 string scan_filter = GetScanFilterForPrec(prec, dia_info);
-                if (scan_filter.IsNullOrEmpty() == false)
+                if (string.IsNullOrEmpty(scan_filter) == false)
                 {
                     ret.Add(new Tuple<Precursor, PrecExtractInfo>(prec, new PrecExtractInfo(scan_filter, scan_1, scan_2)));
                 }
@@ -615,13 +615,13 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                             {
                                 float peak_value = Math.Max(1f, tdia_prec.Areas[idx, TargetedDIA.CENTER_BIN_IDX]);
 
-                                if (tdia_prec.Areas[idx, step] / peak_value < refinement_params.MinSignalToBackground.Value)
+                                if (tdia_prec.Areas[idx, idx1] / peak_value < refinement_params.MinSignalToBackground.Value)
                                 {
                                     goods.Add(idx);
                                     continue;
                                 }
 
-                                var correlation = tdia_prec.Correlations[idx, step];
+                                var correlation = tdia_prec.Correlations[idx, idx1];
 
                                 if ((idx1 > TargetedDIA.CENTER_BIN_IDX) && (correlation > refinement_params.MinTimeCorrelation.Value))
                                 {

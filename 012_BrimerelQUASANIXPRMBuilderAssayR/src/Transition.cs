@@ -255,22 +255,22 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             // equal transitions can hash differently.
             return FileName == other.FileName &&
                 CompoundName == other.CompoundName &&
-                PrecursorMz.NearlyEqual(other.PrecursorMz, 1e-12) &&
+                Utilities.NearlyEqual(PrecursorMz, other.PrecursorMz, 1e-12) &&
                 PrecursorZ == other.PrecursorZ &&
-                ProductMz.NearlyEqual(other.ProductMz, 1e-12) &&
+                Utilities.NearlyEqual(ProductMz, other.ProductMz, 1e-12) &&
                 FragmentIon == other.FragmentIon &&
                 ProductZ == other.ProductZ &&
-                RetentionTimeMin.NearlyEqual(other.RetentionTimeMin, 1e-12) &&
-                Area.NearlyEqual(other.Area, 1e-12) &&
-                Height.NearlyEqual(other.Height, 1e-12) &&
-                Background.NearlyEqual(other.Background, 1e-12) &&
-                ShapeCorr.NearlyEqual(other.ShapeCorr, 1e-12) &&
+                Utilities.NearlyEqual(RetentionTimeMin, other.RetentionTimeMin, 1e-12) &&
+                Utilities.NearlyEqual(Area, other.Area, 1e-12) &&
+                Utilities.NearlyEqual(Height, other.Height, 1e-12) &&
+                Utilities.NearlyEqual(Background, other.Background, 1e-12) &&
+                Utilities.NearlyEqual(ShapeCorr, other.ShapeCorr, 1e-12) &&
                 RawTimesMin.Length == other.RawTimesMin.Length &&
                 RawIntensities.Length == other.RawIntensities.Length &&
-                FWHMSec.NearlyEqual(other.FWHMSec, 1e-12) &&
+                Utilities.NearlyEqual(FWHMSec, other.FWHMSec, 1e-12) &&
                 HasTMT == other.HasTMT &&
                 TMTModType == other.TMTModType &&
-                FAIMSCV.NearlyEqual(other.FAIMSCV, 1e-12);
+                Utilities.NearlyEqual(FAIMSCV, other.FAIMSCV, 1e-12);
         }
 
         public override int GetHashCode()

@@ -185,7 +185,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.Common
                         GetRawFilesInDirectory( grand_parent.FullName, parent.FullName, ref raw_files, DIRECTORY_SEARCH_DEPTH ); //only check 4 since to avoid search time
                     }
 
-                    DirectoryInfo great_grand_parent = Directory.GetParent( grand_parent.FullName ); // great grand parent
+                    DirectoryInfo great_grand_parent = grand_parent == null ? null : Directory.GetParent( grand_parent.FullName ); // great grand parent
                     if( great_grand_parent != null ) {
                         GetRawFilesInDirectory( great_grand_parent.FullName, grand_parent.FullName, ref raw_files, DIRECTORY_SEARCH_DEPTH );
                     }

@@ -46,9 +46,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.Common
                     writer.Flush();
                 }
             } catch( Exception ) {
-                // A write failure is only shown to the user, and Run goes on to start the tool
-                // with whatever file exists.
-                MessageBox.Show( string.Format( "A previous process was probably exited early.\nWait for it to finish, or find it in the Task Manager and kill it." ) );
+                // A write failure stops Run, so an older batch file is never run in its place.
+                throw new ApplicationException( string.Format( "A previous process was probably exited early.\nWait for it to finish, or find it in the Task Manager and kill it." ) );
             }
         }
 

@@ -19,7 +19,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.Common
         /// Path under the application folder, ending in a separator, where a bundled runner is
         /// looked for.
         /// </summary>
-        public static string Directory = System.AppDomain.CurrentDomain.BaseDirectory + $@"\Resources\";
+        public static string Directory = Path.Combine( System.AppDomain.CurrentDomain.BaseDirectory, "Resources" ) + Path.DirectorySeparatorChar;
         string[] AcceptabledFileNames = { "SkylineDailyRunner", "SkylineRunner" };
 
         //the constructors allow you to let your paths persist

@@ -1,14 +1,14 @@
 using System;
+using System.IO;
 
 namespace Brimerel.QUASANIX.PRMBuilder.SurveyResultsImporter
 {
     public static class Constants
     {
         /// <summary>
-        /// BaseDirectory normally ends with a separator, so the leading backslash doubles it, which
-        /// Windows path handling tolerates.
+        /// The Resources folder beside the program, joined with the system's separator.
         /// </summary>
-        public static string ResourcePath { get; } = AppDomain.CurrentDomain.BaseDirectory + @"\Resources";
+        public static string ResourcePath { get; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
 
     }
 }

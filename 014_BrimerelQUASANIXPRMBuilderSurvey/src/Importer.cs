@@ -5,6 +5,7 @@ using System.Windows;
 using System.ComponentModel;
 using System.IO;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using Brimerel.QUASANIX.PRMBuilder.Common;
 using Brimerel.QUASANIX.PRMBuilder.AssayRefinement;
 using Brimerel.QUASANIX.Common.SignalProcessing;
@@ -57,6 +58,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyResultsImporter
         private void InitializeWorkers()
         {
             _process_queue.Clear();
+            _was_killed = false;
             _worker.WorkerReportsProgress = true;
             _worker.DoWork -= new DoWorkEventHandler(worker_DoWorkLoadReport);
             _worker.ProgressChanged -= new ProgressChangedEventHandler(worker_ProgressChanged);
@@ -96,16 +98,16 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyResultsImporter
                 $"--full-scan-acquisition-method={p.FullScanAcquisitionMethod}",
                 $"--full-scan-isolation-scheme=\"{args.DIASchemeFileName}\"",
                 $"--full-scan-product-analyzer={p.FullScanProductAnalyzer}",
-                $"--full-scan-product-res={p.FullScanProductRes}",
+                $"--full-scan-product-res={p.FullScanProductRes.ToString(CultureInfo.InvariantCulture)}",
                 $"--full-scan-rt-filter={p.FullScanRTFilter}",
-                $"--full-scan-rt-filter-tolerance={p.FullScanRTFilterTolerance}",
-                $"--instrument-min-mz={p.InstrumentMinMZ}",
-                $"--instrument-max-mz={p.InstrumentMaxMZ}",
-                $"--instrument-method-mz-tolerance={p.InstrumentMethodMZTolerance}",
+                $"--full-scan-rt-filter-tolerance={p.FullScanRTFilterTolerance.ToString(CultureInfo.InvariantCulture)}",
+                $"--instrument-min-mz={p.InstrumentMinMZ.ToString(CultureInfo.InvariantCulture)}",
+                $"--instrument-max-mz={p.InstrumentMaxMZ.ToString(CultureInfo.InvariantCulture)}",
+                $"--instrument-method-mz-tolerance={p.InstrumentMethodMZTolerance.ToString(CultureInfo.InvariantCulture)}",
                 $"--import-fasta=\"{args.FASTAFile.FullPath}\"",
                 $"--import-search-add-mods",
                 $"--import-search-exclude-library-sources",
-                $"--import-search-cutoff-score={p.ImportSearchCutoffScore}",
+                $"--import-search-cutoff-score={p.ImportSearchCutoffScore.ToString(CultureInfo.InvariantCulture)}",
                 $"--import-search-file=\"{args.PDResultFile.FullPath}\"",
                 $"--associate-proteins-minimal-protein-list",
                 $"--associate-proteins-remove-subsets",
@@ -196,14 +198,19 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyResultsImporter
             _tools_enabled.Value = true;
 
             var output_path = _skyline_args.SkylineOutputPath.Value;
+            // A failed run is shown, and no file is opened: one at the output path is from an earlier run.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
             // Skipped after a kill because the file may be partial or from an earlier run.
-            if (!_was_killed && File.Exists(output_path))
+            else if (!_was_killed && File.Exists(output_path))
             {
                 try
                 {
-                    // Opening by path relies on a program being registered for the .sky extension;
-                    // without one, Start throws and the message is shown.
-                    Process.Start(output_path);
+                    // Opening by path goes through the shell, which relies on a program being
+                    // registered for the .sky extension; without one, Start throws and the message is shown.
+                    Process.Start(new ProcessStartInfo(output_path) { UseShellExecute = true });
                 }
                 catch (Exception)
                 {

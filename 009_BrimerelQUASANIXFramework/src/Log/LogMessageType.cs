@@ -18,10 +18,6 @@ namespace Brimerel.QUASANIX.Framework.Log
         /// </summary>
         Information,
         /// <summary>
-        /// Same severity as Information, under the short name the suite's loggers map.
-        /// </summary>
-        Info = Information,
-        /// <summary>
         /// Identifies detailed informational messages for software development use.
         /// </summary>
         Debug,

@@ -1,4 +1,4 @@
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace FBTDIA
 {
@@ -16,7 +16,7 @@ namespace FBTDIA
     /// that position.
     /// </summary>
     public static FBTDIAFile GetRootAsFBTDIAFile(ByteBuffer _bb, FBTDIAFile obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-    public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+    public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
     public FBTDIAFile __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
     /// <summary>
@@ -31,12 +31,12 @@ namespace FBTDIA
 
     public static Offset<FBTDIAFile> CreateFBTDIAFile(FlatBufferBuilder builder,
         VectorOffset precursorsOffset = default(VectorOffset)) {
-      builder.StartObject(1);
+      builder.StartTable(1);
       FBTDIAFile.AddPrecursors(builder, precursorsOffset);
       return FBTDIAFile.EndFBTDIAFile(builder);
     }
 
-    public static void StartFBTDIAFile(FlatBufferBuilder builder) { builder.StartObject(1); }
+    public static void StartFBTDIAFile(FlatBufferBuilder builder) { builder.StartTable(1); }
     public static void AddPrecursors(FlatBufferBuilder builder, VectorOffset precursorsOffset) { builder.AddOffset(0, precursorsOffset.Value, 0); }
     /// <summary>
     /// FlatBuffers builds back to front, so elements are added in reverse to read back in original
@@ -46,7 +46,7 @@ namespace FBTDIA
     public static VectorOffset CreatePrecursorsVectorBlock(FlatBufferBuilder builder, Offset<FBTDIAPrecursor>[] data) { builder.StartVector(4, data.Length, 4); builder.Add(data); return builder.EndVector(); }
     public static void StartPrecursorsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
     public static Offset<FBTDIAFile> EndFBTDIAFile(FlatBufferBuilder builder) {
-      int o = builder.EndObject();
+      int o = builder.EndTable();
       return new Offset<FBTDIAFile>(o);
     }
     /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace FBTDIA
 {
@@ -9,7 +9,7 @@ namespace FBTDIA
     public ByteBuffer ByteBuffer { get { return __p.bb; } }
     public static FBTDIAPrecursor GetRootAsFBTDIAPrecursor(ByteBuffer _bb) { return GetRootAsFBTDIAPrecursor(_bb, new FBTDIAPrecursor()); }
     public static FBTDIAPrecursor GetRootAsFBTDIAPrecursor(ByteBuffer _bb, FBTDIAPrecursor obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-    public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+    public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
     public FBTDIAPrecursor __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
     public float Correlations(int j) { int o = __p.__offset(4); return o != 0 ? __p.bb.GetFloat(__p.__vector(o) + j * 4) : (float)0; }
@@ -55,7 +55,7 @@ namespace FBTDIA
         int num_neighbors = 0,
         float isolation_width = 0.0f,
         StringOffset nameOffset = default(StringOffset)) {
-      builder.StartObject(7);
+      builder.StartTable(7);
       FBTDIAPrecursor.AddName(builder, nameOffset);
       FBTDIAPrecursor.AddIsolationWidth(builder, isolation_width);
       FBTDIAPrecursor.AddNumNeighbors(builder, num_neighbors);
@@ -66,7 +66,7 @@ namespace FBTDIA
       return FBTDIAPrecursor.EndFBTDIAPrecursor(builder);
     }
 
-    public static void StartFBTDIAPrecursor(FlatBufferBuilder builder) { builder.StartObject(7); }
+    public static void StartFBTDIAPrecursor(FlatBufferBuilder builder) { builder.StartTable(7); }
     public static void AddCorrelations(FlatBufferBuilder builder, VectorOffset correlationsOffset) { builder.AddOffset(0, correlationsOffset.Value, 0); }
     public static VectorOffset CreateCorrelationsVector(FlatBufferBuilder builder, float[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddFloat(data[i]); return builder.EndVector(); }
     public static VectorOffset CreateCorrelationsVectorBlock(FlatBufferBuilder builder, float[] data) { builder.StartVector(4, data.Length, 4); builder.Add(data); return builder.EndVector(); }
@@ -84,7 +84,7 @@ namespace FBTDIA
     public static void AddIsolationWidth(FlatBufferBuilder builder, float isolationWidth) { builder.AddFloat(5, isolationWidth, 0.0); }
     public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(6, nameOffset.Value, 0); }
     public static Offset<FBTDIAPrecursor> EndFBTDIAPrecursor(FlatBufferBuilder builder) {
-      int o = builder.EndObject();
+      int o = builder.EndTable();
       return new Offset<FBTDIAPrecursor>(o);
     }
   };

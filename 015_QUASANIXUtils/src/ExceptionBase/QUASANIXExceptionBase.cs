@@ -14,13 +14,9 @@ namespace QUASANIXUtils.ExceptionBase
     public abstract class QUASANIXExceptionBase : ApplicationException
     {
         /// <summary>
-        /// Only the serialization constructor changes this; every other instance keeps Verbose.
+        /// Only the serialization constructor changes this; every other instance keeps Trace.
         /// </summary>
-        private readonly FilterLevels logLevel = FilterLevels.Verbose;
-        /// <summary>
-        /// Stays empty on every path shown, so ToString's third part is always empty.
-        /// </summary>
-        private readonly string message = string.Empty;
+        private readonly FilterLevels logLevel = FilterLevels.Trace;
 
         protected QUASANIXExceptionBase()
         {
@@ -85,8 +81,8 @@ namespace QUASANIXUtils.ExceptionBase
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            // The base already writes "Source" (and the message and stack trace).
             base.GetObjectData(info, context);
-            info.AddValue("Source", Source);
             // Stored as int and cast back on read, so the enum values must stay stable across
             // serialization.
             info.AddValue("LogLevel", (int)logLevel);
@@ -101,7 +97,7 @@ namespace QUASANIXUtils.ExceptionBase
         /// 
         public override string ToString()
         {
-            return string.Format("{0},{1},{2}", Source, logLevel, message);
+            return string.Format("{0},{1},{2}", Source, logLevel, base.ToString());
         }
     }
 }
