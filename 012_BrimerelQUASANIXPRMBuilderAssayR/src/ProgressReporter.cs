@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using Brimerel.QUASANIX.Common.SignalProcessing;
 
 namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
@@ -26,7 +27,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         {
             if (ProgressDisplay != null)
             {
-                ProgressDisplay.ProgressText.Value = message;
+                SetDisplayText(message, false);
             }
         }
 
@@ -34,11 +35,21 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         {
             if (ProgressDisplay != null)
             {
-                // Joins messages with ": ", for example "Loading" followed by "Aligning" gives
-                // "Loading: Aligning".
-                string prev = string.IsNullOrEmpty(ProgressDisplay.ProgressText.Value) ? "" : ProgressDisplay.ProgressText.Value + ": ";
-                ProgressDisplay.ProgressText.Value = prev + message;
+                SetDisplayText(message, true);
             }
+        }
+
+        /// <summary>
+        /// The display's members are reached only here, so that a caller without a display runs
+        /// where WPF's control types can't be loaded (the tests).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetDisplayText(string message, bool append)
+        {
+            // Appending joins messages with ": ", for example "Loading" followed by "Aligning"
+            // gives "Loading: Aligning".
+            string prev = !append || string.IsNullOrEmpty(ProgressDisplay.ProgressText.Value) ? "" : ProgressDisplay.ProgressText.Value + ": ";
+            ProgressDisplay.ProgressText.Value = prev + message;
         }
 
         public void SetProgressAmount(int progress_percentage)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Xml.Linq;
 using Brimerel.QUASANIX.Common.SignalProcessing;
@@ -15,16 +14,23 @@ using Xunit;
 namespace QUASANIX.Tests.AssayRefinement
 {
     /// <summary>
-    /// The jobs of 012's main window, each through the classes its handler reaches. The window,
-    /// the report's message boxes and ReportManagement's constructor take WPF types that do not
-    /// run here, so each test takes the steps the handler's worker takes, in its order.
+    /// The jobs of 012's main window through ReportManagement as MainWindow builds it, with null for
+    /// its window, charts, checkbox and progress display. A method that touches one of those, or
+    /// WPF's application, can't run here (PresentationCore won't load), so the test makes that
+    /// method's calls itself, in its order.
     /// </summary>
     [Collection("User settings")]
     public class AssayRefinementJobsTests : IDisposable
     {
         private readonly AssayData _data = new AssayData();
+        private readonly ChartTitles _titles = new ChartTitles();
 
         public void Dispose() => _data.Dispose();
+
+        private ReportManagement NewReportManagement(RefinementParams p)
+        {
+            return new ReportManagement(null, p, new UIParameter<bool>(), null, null, _titles, null, null);
+        }
 
         private static readonly string[] HEADER =
         {
@@ -79,10 +85,11 @@ namespace QUASANIX.Tests.AssayRefinement
             p.ReportFileName.SetPath(report);
             p.ApexLCPeakWidthSec = 20;
 
-            // Report.OpenReport's steps, the raw files found without the dialog.
+            // worker_DoWorkLoadReport runs Report.OpenReport, whose raw-file search goes through
+            // Application.Current's dispatcher and a WPF window, which can't run here: OpenReport's
+            // steps follow, the raw files found without the dialog.
             var transitions = Report.LoadTransitions(report, new ProgressReporter(), out DocumentMode document_mode);
-            var raw_names = Report.ReduceRawFiles(transitions);
-            var found_all = FindRawFiles.WereAllRawFilesFound(raw_names,
+            var found_all = FindRawFiles.WereAllRawFilesFound(Report.ReduceRawFiles(transitions),
                 FindRawFiles.FindRawFilesInObviousLocations(new List<string> { report, p.SkylineDocName }), out var raw_paths, out var not_found);
             var packaged = Report.PackageTransitionsByPrecAndFile(transitions);
             p.RawFiles.Files = FindRawFiles.OrderFilesByDescendingDate(raw_paths);
@@ -109,33 +116,40 @@ namespace QUASANIX.Tests.AssayRefinement
 
         /// <summary>
         /// Refining: B has one transition above the 1000 area threshold and needs two, so it goes;
-        /// A keeps its two large transitions and C all three. In a 3 s cycle both fit one assay.
+        /// A keeps its two large transitions and C all three. In a 3 s cycle both fit one assay,
+        /// and the titles count them.
         /// </summary>
         [Fact]
         public void Refine_KeepsPrecursorsWithEnoughGoodTransitionsAndSplitsThemIntoAssays()
         {
             var p = AssayData.MakeParams();
             p.MinAbsArea.Value = 1000;
-            var all = new List<Precursor>
+            var management = NewReportManagement(p);
+            management.AllPrecursors = new List<Precursor>
             {
-                AssayData.MakePrecursor("AAAK", 400, "P1", 10, 5000, 4000, 500),
-                AssayData.MakePrecursor("BBBK", 410, "P2", 10, 800, 900, 2000),
-                AssayData.MakePrecursor("CCCK", 420, "P3", 12, 3000, 3000, 3000),
+                AssayData.WithMetrics(AssayData.MakePrecursor("AAAK", 400, "P1", 10, 5000, 4000, 500), p),
+                AssayData.WithMetrics(AssayData.MakePrecursor("BBBK", 410, "P2", 10, 800, 900, 2000), p),
+                AssayData.WithMetrics(AssayData.MakePrecursor("CCCK", 420, "P3", 12, 3000, 3000, 3000), p),
             };
 
-            // ReportManagement.UpdateUserMetricsCharts, then UpdateAssayCharts unbalanced.
+            // UpdateUserMetricsCharts and UpdateAssayCharts (not load balanced) draw on the charts
+            // and read the checkbox between these calls.
             p.UpdateVariableParams();
-            var refined = Metrics.RefinePrecursorsByUserParams(all, p);
-            var assays = Metrics.SplitPrecursorsIntoAssays(refined, all, p);
+            management.RefinedPrecursors = Metrics.RefinePrecursorsByUserParams(management.AllPrecursors, p);
+            management.OptimizedAcquisitions = Metrics.SplitPrecursorsIntoAssays(management.RefinedPrecursors, management.AllPrecursors, p);
+            management.UpdateChartTitles();
 
-            Assert.Equal(new[] { "AAAK", "CCCK" }, refined.Select(x => x.CompoundName));
-            Assert.Equal(new[] { 5000.0, 4000.0 }, refined[0].Transitions.Select(x => x.Area));
-            Assert.Equal(3, refined[1].Transitions.Count);
+            Assert.Equal(new[] { "AAAK", "CCCK" }, management.RefinedPrecursors.Select(x => x.CompoundName));
+            Assert.Equal(new[] { 5000.0, 4000.0 }, management.RefinedPrecursors[0].Transitions.Select(x => x.Area));
+            Assert.Equal(3, management.RefinedPrecursors[1].Transitions.Count);
             Assert.Equal(3.0, p.CycleTimeSec.Value);
-            var assay = Assert.Single(assays);
+            var assay = Assert.Single(management.OptimizedAcquisitions);
             Assert.Equal(new[] { "AAAK", "CCCK" }, assay.Select(x => x.Name));
             Assert.Equal(9.0, assay[0].AcquisitionWindowExtent.Min, 9);
             Assert.Equal(11.0, assay[0].AcquisitionWindowExtent.Max, 9);
+            Assert.Equal("Abs. Area 6 / 9: 66.7%", _titles.AbsAreaTitle.Value);
+            Assert.Equal("Total Good Precursors 2 / 3: 66.7%", _titles.NumPrecursorsTitle.Value);
+            Assert.Equal("Minimum Instrument Time for 1 Refined List of 2 Precursors, 2 of 3 Proteins", _titles.InstTimeTitle.Value);
         }
 
         /// <summary>
@@ -188,14 +202,13 @@ namespace QUASANIX.Tests.AssayRefinement
             var dropped = AssayData.WithMetrics(AssayData.MakePrecursor("DDDK", 430, "P1", 10, 5000, 5000), p);
             var other = AssayData.WithMetrics(AssayData.MakePrecursor("EEEK", 440, "P2", 10, 5000, 5000), p);
             var client = new SkylineToolClient("connection", "PRM Refiner");
-
-            // ReportManagement as loading and refining left it; its constructor takes WPF controls.
-            var management = (ReportManagement)RuntimeHelpers.GetUninitializedObject(typeof(ReportManagement));
-            typeof(ReportManagement).GetField("_refinement_params", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(management, p);
+            var management = NewReportManagement(p);
             management.SetSkylineToolClient(client);
             management.AllPrecursors = new List<Precursor> { kept, dropped, other };
             management.OptimizedAcquisitions = new List<List<Acquisition>> { new List<Acquisition> { new Acquisition(kept, p) } };
 
+            // worker_DoWorkSyncWithSkyline's call between writing to the progress display and
+            // bringing Skyline to the front through user32.
             Assert.Equal(client.GetProcessId(), management.SendSkylineFilteredLocators());
             Assert.Equal(new[] { "AAAK/y5", "P1/DDDK", "P2" }, client.DeletedElements);
         }
@@ -210,24 +223,38 @@ namespace QUASANIX.Tests.AssayRefinement
             var p = AssayData.MakeParams();
             p.ReportFileName.SetPath(_data.Write("report.csv", ""));
             p.OutputBaseName.Value = "assay";
-            p.MethodTemplateName.SetPath(_data.Write("template.meth",
-                "<Method><GlobalMethodSettings><LCPeakWidth>10</LCPeakWidth></GlobalMethodSettings><Experiment><tMSnScan /></Experiment></Method>"));
+            var template = _data.Write("template.meth",
+                "<Method><GlobalMethodSettings><LCPeakWidth>10</LCPeakWidth></GlobalMethodSettings><Experiment><tMSnScan /></Experiment></Method>");
             p.SkylineDocName = _data.Write("doc.sky", "<skyline_document><setting name=\"targets\" value=\"2\" /></skyline_document>");
-            p.SkylineRunnerPath.CheckForProgramAndSet();
             p.RawFiles.Files = new List<string>();
-            var a = new Acquisition(AssayData.MakePrecursor("AAAK", 400.25, "P1", 10, 5000, 4000), p);
-            var b = new Acquisition(AssayData.MakePrecursor("BBBK", 410.5, "P2", 20, 5000, 4000), p);
-            var assays = new List<List<Acquisition>> { new List<Acquisition> { a }, new List<Acquisition> { b } };
-            var create_methods = new CreateMethods();
+            var management = NewReportManagement(p);
+            management.OptimizedAcquisitions = new List<List<Acquisition>>
+            {
+                new List<Acquisition> { new Acquisition(AssayData.MakePrecursor("AAAK", 400.25, "P1", 10, 5000, 4000), p) },
+                new List<Acquisition> { new Acquisition(AssayData.MakePrecursor("BBBK", 410.5, "P2", 20, 5000, 4000), p) },
+            };
+            // MainWindow's start looks for the method writer and enables the template box; the
+            // template and the Skyline runner (the stand-in under Resources) are then chosen.
+            p.SetAnalyzerVisibiltyState();
+            Assert.True(management.IsThoriumSWInstalled());
+            p.MethodTemplateName.EnableAndClear();
+            p.MethodTemplateName.SetPath(template);
+            p.SkylineRunnerPath.CheckForProgramAndSet();
 
-            // ReportManagement.worker_DoWorkExportMethod for the linear trap.
-            AlignmentManagement.CreateAlignmentData(p);
-            var method_path = create_methods.ExportPrecursorFiles(assays, p, null);
-            create_methods.ExportMethodFiles(assays, p, null);
-            Assert.True(create_methods.CanExportSkylineFile(p));
+            // worker_DoWorkExportMethod's calls for the linear trap, in its order, on the
+            // management's own CreateMethods: the worker sets the window's progress bar, a WPF
+            // control, so it can't be compiled here.
+            var create_methods = (CreateMethods)typeof(ReportManagement).GetField("_create_methods", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(management);
+            Assert.True(management.IsOptimized);
+            AlignmentManagement.CreateAlignmentData(p, null);
+            var method_path = create_methods.ExportPrecursorFiles(management.OptimizedAcquisitions, p, null);
+            create_methods.ExportMethodFiles(management.OptimizedAcquisitions, p, null);
+            Assert.True(management.CanExportToSkyline);
             create_methods.ExportSkylineFile(method_path, p, null);
 
             Assert.Equal(_data.Path("assay"), method_path);
+            Assert.Equal(new[] { "assay.sky", "assay_1.csv", "assay_1.meth", "assay_2.csv", "assay_2.meth", "assay_bat.txt", "assay_log.txt" },
+                Directory.GetFiles(_data.Dir, "assay*").Select(Path.GetFileName).OrderBy(x => x, StringComparer.Ordinal));
             Assert.Equal(new[] { "Compound,m/z,z,t start (min),t stop (min),Polarity,First Mass,Last Mass,FAIMS CV",
                 "AAAK,400.2500,2,9.0000,11.0000,Positive,200.0,1500.0," }, File.ReadAllLines(method_path + "_1.csv"));
             Assert.Equal("BBBK,410.5000,2,19.0000,21.0000,Positive,200.0,1500.0,", File.ReadAllLines(method_path + "_2.csv")[1]);
