@@ -174,7 +174,7 @@ namespace RetentionTimeAlignment
             // Bins outside the source spectrum stay zero.
             spectrum_conv.Intensities = Accord.Math.Vector.Create<float>(spectrum_conv.Masses.Length);
             var current_intensities = spectrum.Intensities.Get<float>(beg_index, end_index);
-            for (var ii = 0; ii < current_intensities.Length; ii++)
+            for (var ii = 0; ii < current_intensities.Length && ii + extra_masses < spectrum_conv.Intensities.Length; ii++)
                 spectrum_conv.Intensities[ii + extra_masses] = current_intensities[ii];
             return spectrum_conv;
         }

@@ -124,6 +124,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                 _fullpath = value;
                if (Setter != null) Setter(_fullpath);
                if (SettingsSaver != null) SettingsSaver();
+                OnPropertyChanged("FullPath");
             }
         }
         /// <summary>

@@ -90,8 +90,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
         /// <summary>
         /// One row per acquisition, with its compound name. Under absolute quantitation a heavy
-        /// precursor also gets the row of its light form, whose m/z is lower by the label mass over
-        /// the charge.
+        /// precursor with a single K or R also gets the row of its light form, whose m/z is lower
+        /// by the label mass over the charge.
         /// </summary>
         public List<KeyValuePair<string, RowArgs>> GetRows(List<Acquisition> acquisitions, RefinementParams refinement_params, ShiftRetentionTimes shift)
         {
@@ -99,7 +99,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             foreach (var acquisition in acquisitions)
             {
                 var precursor = acquisition.Precursors.First();
-                var heavy_mod = (refinement_params.IsAbsoluteQuan.Value && acquisition.Precursors.Count == 1) ? _abs_quan_modifier.GetHeavyMod(precursor) : null;
+                var heavy_mod = (refinement_params.IsAbsoluteQuan.Value && acquisition.Precursors.Count == 1 && !_abs_quan_modifier.HasMultipleMods(precursor)) ? _abs_quan_modifier.GetHeavyMod(precursor) : null;
                 if (heavy_mod == null)
                 {
                     rows.Add(CreateRow(acquisition, acquisition.Name, acquisition.IsolationCenter, refinement_params, shift));

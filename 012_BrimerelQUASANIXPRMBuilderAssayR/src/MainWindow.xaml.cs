@@ -181,7 +181,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         {
             if (e.Key == System.Windows.Input.Key.Return)
             {
-                // Invalid entries return without redrawing. The binding already pushes each
+                // Invalid entries return without redrawing. The binding already pushes each valid
                 // keystroke, but the charts redraw only on Return with a valid value.
                 if (!ControlCheck.IsValid((DependencyObject)sender)) return;
                 report_management.UpdateUserMetricsCharts();

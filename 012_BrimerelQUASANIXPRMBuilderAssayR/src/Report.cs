@@ -235,8 +235,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                             GetDoubleHandleNA(items[(int)TransCol.Height]),
                             GetDoubleHandleNA(items[(int)TransCol.Background], 1.0),
                             GetDoubleHandleNA(items[(int)TransCol.ShapeCorr]),
-                            items[(int)TransCol.RawTimesMin].Trim().Split(',').Select(x => double.Parse(x)).ToArray(),
-                            items[(int)TransCol.RawIntensities].Trim().Split(',').Select(x => double.Parse(x)).ToArray(),
+                            items[(int)TransCol.RawTimesMin].Trim().Split(',', StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x)).ToArray(),
+                            items[(int)TransCol.RawIntensities].Trim().Split(',', StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x)).ToArray(),
                             GetDoubleHandleNA(items[(int)TransCol.FWHMSec]) * 60.0,
                             tt_checker.TransitionContainsTMT(fragment_ion), // Add TMT
                             GetFAIMSCV(items[(int)TransCol.FAIMSCV]),

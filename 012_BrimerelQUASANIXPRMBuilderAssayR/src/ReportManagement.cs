@@ -216,8 +216,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 			try
 			{
 				var bb = sender as BackgroundWorker;
-				// On the linear trap, alignment data is written before any method file is exported.
-				if (_refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.LinearTrap)
+				// On Orbitrap, alignment data is written before any method file is exported.
+				if (_refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.Orbitrap)
 				{
 					AlignmentManagement.CreateAlignmentData(_refinement_params, _progress_reporter);
 				}

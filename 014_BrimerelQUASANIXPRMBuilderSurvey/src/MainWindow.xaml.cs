@@ -71,6 +71,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyResultsImporter
 
         private void import_button_Click(object sender, RoutedEventArgs e)
         {
+            // The output box's rule: a full path to a .sky in an existing folder.
+            if (!ControlCheck.IsValid(tool_grid)) return;
             // With "Add..." chosen this asks for the scheme file; a cancelled dialog stops the import.
             skyline_runner_args.DIASchemeFileName = dia_scheme_manager.GetPathForDIAScheme();
             if (!dia_scheme_manager.IsSchemeConfigured())

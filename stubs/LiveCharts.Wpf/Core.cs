@@ -22,17 +22,14 @@ namespace LiveCharts
         IChartValues Values { get; set; }
     }
 
-    /// <summary>The series of one chart, with the point mapper given to all of them.</summary>
+    /// <summary>The series of one chart; the point mapper it is made with is not kept.</summary>
     public class SeriesCollection : List<ISeriesView>
     {
         public SeriesCollection() { }
 
         public SeriesCollection(object configuration)
         {
-            Configuration = configuration;
         }
-
-        public object Configuration { get; }
 
         public int CurrentSeriesIndex { get; set; }
     }
@@ -46,12 +43,10 @@ namespace LiveCharts
         {
             X = x;
             Y = y;
-            Weight = weight;
         }
 
         public double X { get; set; }
         public double Y { get; set; }
-        public double Weight { get; set; }
     }
 
     public delegate void DataClickHandler(object sender, ChartPoint chartPoint);

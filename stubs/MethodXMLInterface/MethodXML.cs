@@ -20,13 +20,8 @@ namespace Brimerel.QUASANIX.MethodXMLFactory
 {
     public class MethodXMLContext
     {
-        public string InstrumentModel { get; }
-        public string Version { get; }
-
         public MethodXMLContext(string instrument_model, string version)
         {
-            InstrumentModel = instrument_model;
-            Version = version;
         }
 
         public IMethodXML Create()

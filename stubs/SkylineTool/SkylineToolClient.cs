@@ -11,12 +11,7 @@ namespace SkylineTool
     {
         public SkylineToolClient(string connection_name, string tool_name)
         {
-            ConnectionName = connection_name;
-            ToolName = tool_name;
         }
-
-        public string ConnectionName { get; }
-        public string ToolName { get; }
 
         /// <summary>Locators of every DeleteElements call, in order.</summary>
         public List<string> DeletedElements { get; } = new List<string>();

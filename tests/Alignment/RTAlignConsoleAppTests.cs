@@ -130,6 +130,19 @@ namespace QUASANIX.Tests.Alignment
             Assert.All(converted.Data, d => Assert.Equal(MZAnalyzer.Trap, d.ScanDef.Analyzer));
         }
 
+        /// <summary>The spectra are cut to the new mass range; the copied block stays inside it.</summary>
+        [Fact]
+        public void Convert_CutsTheSpectraToANewMassRange()
+        {
+            using var dir = new TempFolder();
+            var raw = RunFiles.Write(dir["runA.raw"]);
+
+            Assert.Equal(0, Run("convert", "-i", raw, "-o", dir["conv.rtbin"], "-f", "500", "-l", "800"));
+
+            var converted = new ControlDataAndParams(dir["conv.rtbin"]);
+            Assert.All(converted.Data, d => Assert.Equal((500f, 800f), (d.ScanDef.FirstMass, d.ScanDef.LastMass)));
+        }
+
         [Fact]
         public void RTBinSimulate_AlignsOneControlFileAgainstAnother()
         {

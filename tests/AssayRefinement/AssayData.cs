@@ -64,6 +64,24 @@ namespace QUASANIX.Tests.AssayRefinement
             return p;
         }
 
+        public static readonly string[] HEADER =
+        {
+            "File Name", "Peptide Modified Sequence", "Molecule", "Precursor Mz", "Precursor Charge", "Isotope Label Type",
+            "Molecule List", "Product Mz", "Fragment Ion", "Product Charge", "Retention Time", "Area", "Height", "Background",
+            "Shape Correlation", "Raw Times", "Raw Intensities", "Fwhm", "Library Ion Mobility Value", "Molecule List Locator",
+            "Precursor Locator", "Transition Locator",
+        };
+
+        /// <summary>
+        /// A report row under HEADER.
+        /// </summary>
+        public static string ReportRow(string file, string peptide, double mz, string protein, double product_mz, string ion, double area)
+        {
+            // Five points around 10.2 min; Fwhm is in minutes.
+            return string.Join(",", file, peptide, "", mz, 2, "light", protein, product_mz, ion, 1, 10.2, area, area / 2, 10, 0.9,
+                "\"10,10.1,10.2,10.3,10.4\"", $"\"0,{area / 4},{area / 2},{area / 4},0\"", 0.1, "#N/A", protein, $"{protein}/{peptide}", $"{peptide}/{ion}");
+        }
+
         /// <summary>
         /// A transition whose chromatogram is five points around rt_min.
         /// </summary>

@@ -32,21 +32,6 @@ namespace QUASANIX.Tests.AssayRefinement
             return new ReportManagement(null, p, new UIParameter<bool>(), null, null, _titles, null, null);
         }
 
-        private static readonly string[] HEADER =
-        {
-            "File Name", "Peptide Modified Sequence", "Molecule", "Precursor Mz", "Precursor Charge", "Isotope Label Type",
-            "Molecule List", "Product Mz", "Fragment Ion", "Product Charge", "Retention Time", "Area", "Height", "Background",
-            "Shape Correlation", "Raw Times", "Raw Intensities", "Fwhm", "Library Ion Mobility Value", "Molecule List Locator",
-            "Precursor Locator", "Transition Locator",
-        };
-
-        private static string ReportRow(string file, string peptide, double mz, string protein, double product_mz, string ion, double area)
-        {
-            // Five points around 10.2 min; Fwhm is in minutes.
-            return string.Join(",", file, peptide, "", mz, 2, "light", protein, product_mz, ion, 1, 10.2, area, area / 2, 10, 0.9,
-                "\"10,10.1,10.2,10.3,10.4\"", $"\"0,{area / 4},{area / 2},{area / 4},0\"", 0.1, "#N/A", protein, $"{protein}/{peptide}", $"{peptide}/{ion}");
-        }
-
         private string WriteRawFile(string name)
         {
             var raw = new StringBuilder();
@@ -68,13 +53,13 @@ namespace QUASANIX.Tests.AssayRefinement
         public void LoadReport_KeepsTheBestRunOfEachPrecursorAndReadsTheRawFiles()
         {
             var p = AssayData.MakeParams();
-            var rows = new List<string> { string.Join(",", HEADER) };
+            var rows = new List<string> { string.Join(",", AssayData.HEADER) };
             foreach (var (file, scale_a, scale_b) in new[] { ("run1.raw", 1.0, 3.0), ("run2.raw", 2.0, 1.0) })
             {
-                rows.Add(ReportRow(file, "PEPTIDEK", 450.25, "P1", 500.3, "y4", 1000 * scale_a));
-                rows.Add(ReportRow(file, "PEPTIDEK", 450.25, "P1", 600.3, "y5", 2000 * scale_a));
-                rows.Add(ReportRow(file, "ELVISR", 350.7, "P2", 400.2, "y3", 3000 * scale_b));
-                rows.Add(ReportRow(file, "ELVISR", 350.7, "P2", 500.3, "y4", 1000 * scale_b));
+                rows.Add(AssayData.ReportRow(file, "PEPTIDEK", 450.25, "P1", 500.3, "y4", 1000 * scale_a));
+                rows.Add(AssayData.ReportRow(file, "PEPTIDEK", 450.25, "P1", 600.3, "y5", 2000 * scale_a));
+                rows.Add(AssayData.ReportRow(file, "ELVISR", 350.7, "P2", 400.2, "y3", 3000 * scale_b));
+                rows.Add(AssayData.ReportRow(file, "ELVISR", 350.7, "P2", 500.3, "y4", 1000 * scale_b));
             }
             // Deep enough that the search of the report's ancestors stays in the test's folder.
             Directory.CreateDirectory(_data.Path("a/b"));
@@ -246,7 +231,6 @@ namespace QUASANIX.Tests.AssayRefinement
             // control, so it can't be compiled here.
             var create_methods = (CreateMethods)typeof(ReportManagement).GetField("_create_methods", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(management);
             Assert.True(management.IsOptimized);
-            AlignmentManagement.CreateAlignmentData(p, null);
             var method_path = create_methods.ExportPrecursorFiles(management.OptimizedAcquisitions, p, null);
             create_methods.ExportMethodFiles(management.OptimizedAcquisitions, p, null);
             Assert.True(management.CanExportToSkyline);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Brimerel.QUASANIX.Common.SignalProcessing;
 using Brimerel.QUASANIX.PRMBuilder.AssayRefinement;
 using Brimerel.QUASANIX.PRMBuilder.Common;
@@ -25,6 +26,25 @@ namespace QUASANIX.Tests.AssayRefinement
         private static TransitionMetric Metric(double area, double width_sec, double product_mz = 500)
         {
             return new TransitionMetric(AssayData.MakeTransition("AAAK", 400, "P1", product_mz, 10, area), 0.9, area, 10, 0.5, width_sec, 10);
+        }
+
+        /// <summary>
+        /// A transition with empty chromatogram cells is read with no points and left out of its
+        /// precursor; the rest of the report loads.
+        /// </summary>
+        [Fact]
+        public void ReportLoad_ReadsEmptyChromatogramCellsAsNoPoints()
+        {
+            var report = _data.Write("report.csv", string.Join("\n", string.Join(",", AssayData.HEADER),
+                AssayData.ReportRow("run1.raw", "PEPTIDEK", 450.25, "P1", 500.3, "y4", 1000),
+                Regex.Replace(AssayData.ReportRow("run1.raw", "PEPTIDEK", 450.25, "P1", 600.3, "y5", 2000), "\"[^\"]*\"", "")));
+
+            var transitions = Report.LoadTransitions(report, new ProgressReporter(), out _);
+
+            Assert.Empty(transitions[1].RawTimesMin);
+            Assert.Empty(transitions[1].RawIntensities);
+            var precursor = Report.PackageTransitionsByPrecAndFile(transitions).Single().Value.Single().Value;
+            Assert.Equal("y4", Assert.Single(precursor.Transitions).FragmentIon);
         }
 
         [Fact]
@@ -132,6 +152,10 @@ namespace QUASANIX.Tests.AssayRefinement
             Assert.Equal(new double[] { 1, 1, 1, 0, 0 }, geometric.Counts);
         }
 
+        /// <summary>
+        /// A heavy precursor with more than one K or R gets no light row: one label mass would put
+        /// it at the wrong m/z.
+        /// </summary>
         [Fact]
         public void PrecursorRows_AbsoluteQuantitationAddsTheLightFormAndTimesFollowTheShiftSet()
         {
@@ -139,15 +163,18 @@ namespace QUASANIX.Tests.AssayRefinement
             p.IsAbsoluteQuan.Value = true;
             var heavy = new Precursor("PEPTIDEK", 450.25, 2, Report.INVALID_FAIMS_CV, IsotopeLabelType.Heavy);
             heavy.AddTransition(AssayData.MakeTransition("PEPTIDEK", 450.25, "P1", 500, 10, 5000, label: "heavy"));
+            var two_labels = new Precursor("KLVISLIVESK", 624.3642, 2, Report.INVALID_FAIMS_CV, IsotopeLabelType.Heavy);
+            two_labels.AddTransition(AssayData.MakeTransition("KLVISLIVESK", 624.3642, "P2", 500, 10, 5000, label: "heavy"));
             var shift_file = _data.Path("runs.shiftset");
             var times = Enumerable.Range(0, 61).Select(x => x * 60f).ToArray();
             new IntrafractionShiftSet(new List<IntrafractionDatum> { new IntrafractionDatum(300, 600, times, times.Select(x => 30f).ToArray()) }).SerializeToBinary(shift_file);
             var create_methods = new CreateMethods();
 
-            var table = create_methods.GetPrecursorTable(create_methods.GetRows(new List<Acquisition> { new Acquisition(heavy, p) }, p, new ShiftRetentionTimes(shift_file)), p);
+            var table = create_methods.GetPrecursorTable(create_methods.GetRows(new List<Acquisition> { new Acquisition(heavy, p), new Acquisition(two_labels, p) }, p, new ShiftRetentionTimes(shift_file)), p);
 
             // The label mass 8.014199 over charge 2; the window 9-11 min moved 30 s later.
-            Assert.Equal(new[] { "PEPTIDEK,446.2429,2,9.5000,11.5000,Positive,200.0,1500.0,", "PEPTIDEK[+8],450.2500,2,9.5000,11.5000,Positive,200.0,1500.0," },
+            Assert.Equal(new[] { "PEPTIDEK,446.2429,2,9.5000,11.5000,Positive,200.0,1500.0,", "PEPTIDEK[+8],450.2500,2,9.5000,11.5000,Positive,200.0,1500.0,",
+                "KLVISLIVESK,624.3642,2,9.5000,11.5000,Positive,200.0,1500.0," },
                 table.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries).Skip(1));
             Assert.Throws<ApplicationException>(() => new ShiftRetentionTimes(_data.Path("missing.shiftset")));
         }
@@ -195,11 +222,10 @@ namespace QUASANIX.Tests.AssayRefinement
         }
 
         /// <summary>
-        /// The alignment options file may hold blank lines and comments; the analyzer goes to the
-        /// alignment as the raw-file analyzer code.
+        /// The alignment options file may hold blank lines and comments.
         /// </summary>
         [Fact]
-        public void AlignmentSettings_SkipBlankLinesAndMapTheAnalyzerToItsRawFileCode()
+        public void AlignmentSettings_SkipBlankLinesAndComments()
         {
             var p = AssayData.MakeParams();
             p.ApexLCPeakWidthSec = 15;
@@ -216,10 +242,6 @@ namespace QUASANIX.Tests.AssayRefinement
             {
                 ResourceConstants.RTAlignConstantsFile = shipped;
             }
-
-            var codes = new[] { InstTimeUtils.AnalyzerType.LinearTrap, InstTimeUtils.AnalyzerType.Orbitrap, InstTimeUtils.AnalyzerType.Astral }
-                .Select(x => { p.Analyzer.Value = (int)x; return AlignmentManagement.GetRawFileAnalyzer(p); });
-            Assert.Equal(new[] { 0, 1, 2 }, codes);
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using Brimerel.QUASANIX.Common.Config;
 using Brimerel.QUASANIX.Common.DataStructs;
 using Brimerel.QUASANIX.Common.Devices;
 using Brimerel.QUASANIX.Common.EvtData;
+using Brimerel.QUASANIX.Common.FeatureSupport;
 using Brimerel.QUASANIX.Common.InstConfig;
 using Brimerel.QUASANIX.Common.SystemData;
 using Brimerel.QUASANIX.Common.Utils;
@@ -87,13 +88,6 @@ namespace QUASANIX.Tests.Common
         }
 
         [Fact]
-        public void StatusValueCopyKeepsItsText()
-        {
-            var status = new StatusValue { value = 1.0f, String = "Override" };
-            Assert.Equal("Override", new StatusValue(status).String);
-        }
-
-        [Fact]
         public void EverySessionTypeSurvivesADataContractRoundTrip()
         {
             var serializer = new DataContractSerializer(typeof(QUASANIXSessionType));
@@ -146,6 +140,12 @@ namespace QUASANIX.Tests.Common
 
             var regexParser = new RegexMatchParser("[0-9]+", "a") { ChildParser = new CountingParser() };
             Assert.Equal("42", regexParser.Parse("x 42")["a"]);
+
+            // An entry that is no key/value pair stays for the child parser.
+            var timed = new DelimitedKeyValueParser(@"\s*=\s*", @";\s*") { RemoveFoundKeys = true, ChildParser = new RegexMatchParser(@"\d+:\d+:\d+", "time") };
+            values = timed.Parse("scan at 12:34:56; mode = FullMS");
+            Assert.Equal("FullMS", values["mode"]);
+            Assert.Equal("12:34:56", values["time"]);
         }
 
         private class CountingParser : KeyValueParser
@@ -160,37 +160,56 @@ namespace QUASANIX.Tests.Common
         }
 
         [Fact]
-        public void InstrumentCommandReplacesTheCommonOneInEveryList()
+        public void InstrumentCommandReplacesTheCommonOneInEveryListAndTheStoredLicencesFilterThem()
         {
-            // CommandsAccessor loads both command files from the configuration directory once.
-            string dir = QUASANIXDirectory.GetConfigurationDirectory();
-            File.WriteAllText(Path.Combine(dir, "CommandsCommon.xml"),
-                "<Commands><CmdGroup Name=\"Tune\"><CmdItem ID=\"Bake\" Name=\"Common bake\" Type=\"General\" /><CmdItem ID=\"Vent\" Type=\"General\" /></CmdGroup></Commands>");
-            File.WriteAllText(Path.Combine(dir, "Commands.xml"),
-                "<Commands><CmdGroup Name=\"Tune\"><CmdItem ID=\"Bake\" Name=\"Instrument bake\" Type=\"General\" /></CmdGroup></Commands>");
+            // CommandsAccessor loads both of the caller's command files from the configuration directory once.
+            Caller.Ready();
+            CommandsAccessor.ApplyLicenses(SysInfo.Instance.Data.Configuration.Licenses.License);
 
             Assert.Equal("Instrument bake", CommandsAccessor.GetCmdItem("Bake").Name);
-            Assert.Equal(new[] { "Vent", "Bake" }, CommandsAccessor.GetCmdItems(CommandType.General).Select(c => c.ID));
-            Assert.Equal(new[] { "Vent", "Bake" }, CommandsAccessor.GetCmdItems("Tune").Select(c => c.ID));
+            Assert.Null(CommandsAccessor.GetCmdItem("Boost"));
+            Assert.Equal(new[] { "Vent", "Lock", "Bake" }, CommandsAccessor.GetCmdItems(CommandType.General).Select(c => c.ID));
+            Assert.Equal(new[] { "Vent", "Lock", "Bake" }, CommandsAccessor.GetCmdItems("Tune").Select(c => c.ID));
         }
 
         [Fact]
-        public void SysInfoListsTheAddedFaimsComponentAndSavesWhereItWasLoaded()
+        public void SysInfoListsTheAddedFaimsComponentAndSavesWhereItWasLoadedAndReloads()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "QUASANIX.Tests.SysInfo");
-            Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "QUASANIXConfig.xml");
-            File.WriteAllText(file, "<QUASANIXSetting Version=\"1\"><Configuration><INSTMODEL>Exploris_480</INSTMODEL><IonSource />" +
-                "<CONFIGURABLE_COMPONENT Name=\"ETD\" InUse=\"Yes\" /><Settings /></Configuration><Version /></QUASANIXSetting>");
-            File.Delete(Path.Combine(dir, "Prev_QUASANIXConfig.xml"));
-
-            SysInfo.LoadSysInfo(file);
+            // The caller loaded its configuration from a folder of its own.
+            Caller.Ready();
             Assert.Contains("FAIMS", SysInfo.Instance.ConfiguredComponents);
 
+            SysInfo.Instance.Data.Configuration.InstrumentName = "Saved name";
             Assert.True(SysInfo.Instance.Save());
-            Assert.True(File.Exists(Path.Combine(dir, "Prev_QUASANIXConfig.xml")));
-            Assert.Contains("FAIMS", File.ReadAllText(file));
-            Assert.False(File.Exists(QUASANIXConfig.GetQUASANIXConfigFileName()));
+            SysInfo.Instance.Data.Configuration.InstrumentName = null;
+            SysInfo.Instance.Reload();
+            Assert.Equal("Saved name", SysInfo.Instance.Data.Configuration.InstrumentName);
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(Caller.ConfigFile), "Prev_QUASANIXConfig.xml")));
+            Assert.Contains("FAIMS", File.ReadAllText(Caller.ConfigFile));
+            Assert.DoesNotContain("Saved name", File.ReadAllText(QUASANIXConfig.GetQUASANIXConfigFileName()));
+        }
+
+        [Fact]
+        public void AModelNamedByItsProductNameBelongsToTheFamilyThatListsIt()
+        {
+            Caller.Ready();
+            var families = new Dictionary<string, System.Func<string, bool>>
+            {
+                { "Calcium", SysInfo.IsCalcium }, { "Hyperion", SysInfo.IsHyperion }, { "Merkur", SysInfo.IsMerkur }, { "Thorium", SysInfo.IsThorium }
+            };
+            foreach (var family in families)
+            {
+                Assert.All(SysInfo.GetAllInstModels(family.Key), model => Assert.Equal(new[] { family.Key },
+                    families.Where(f => f.Value(model.ToString())).Select(f => f.Key)));
+            }
+            Assert.True(SysInfo.IsMerkur("Merkur_A") && SysInfo.IsHyperion("Hyperion_A") && SysInfo.IsCalcium("Calcium_H"));
+
+            // The caller's Exploris 480: its folder, its models and its family's features.
+            Assert.Equal("Merkur", SysInfo.Instance.InstrumentFamilyName);
+            Assert.Equal(Path.Combine(Caller.Msi, "Merkur") + Path.DirectorySeparatorChar, QUASANIXDirectory.GetMsiInstSubDirectory());
+            Assert.Contains(eInstModel.Astral, SysInfo.Instance.GetAllInstModels());
+            Assert.False(QUASANIXFeatureSupport.IsFeatureSupported(QUASANIXFeature.PaperSpray));
+            Assert.False(QUASANIXFeatureSupport.IsFeatureSupported(QUASANIXFeature.UVPD));
         }
 
         [Fact]

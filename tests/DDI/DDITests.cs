@@ -1,11 +1,19 @@
 using System;
+using System.Buffers.Text;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Brimerel.DDI.Data;
 using Brimerel.DDI.Data.CustomSampleParameters;
 using Brimerel.DDI.Data.JsonConverters;
 using Brimerel.DDI.Data.Tags;
 using Brimerel.DDI.Exceptions;
+using Brimerel.DDI.IdentityModel;
 using Brimerel.DDI.Utils;
 using Xunit;
 
@@ -108,6 +116,56 @@ namespace QUASANIX.Tests.DDI
             Assert.Equal(new[] { "pump.detail", "valve.detail" }, message.InnerMessages.ConvertAll(m => m.MessageId));
             Assert.Equal(new[] { "pump failed", "valve failed", "plain" }, message.MessageTranslations.ConvertAll(t => t.Message));
             Assert.Equal(EventSeverity.Error, message.Severity);
+        }
+
+        [Fact]
+        public void TokenProvider_GetsItsTokenThroughTheDiscoveryDocumentAndNoneForAWrongSecret()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string authority = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var rsa = RSA.Create(2048);
+            RSAParameters key = rsa.ExportParameters(false);
+            int tokenRequests = 0;
+            using var listener = new HttpListener();
+            listener.Prefixes.Add(authority + "/");
+            listener.Start();
+            // The identity server: discovery document, its key set and the client-credentials token endpoint.
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var context = await listener.GetContextAsync();
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd(), answer;
+                    switch (context.Request.Url.AbsolutePath)
+                    {
+                        case "/.well-known/openid-configuration":
+                            answer = $"{{\"issuer\":\"{authority}\",\"jwks_uri\":\"{authority}/keys\",\"token_endpoint\":\"{authority}/token\"}}";
+                            break;
+                        case "/keys":
+                            answer = $"{{\"keys\":[{{\"kty\":\"RSA\",\"use\":\"sig\",\"kid\":\"k1\",\"n\":\"{Base64Url.EncodeToString(key.Modulus)}\",\"e\":\"{Base64Url.EncodeToString(key.Exponent)}\"}}]}}";
+                            break;
+                        default:
+                            tokenRequests++;
+                            bool known = context.Request.Headers["Authorization"] == "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("instrument:s3cret"))
+                                && body == "grant_type=client_credentials&scope=ddi";
+                            context.Response.StatusCode = known ? 200 : 401;
+                            answer = known ? "{\"access_token\":\"token-1\",\"token_type\":\"Bearer\",\"expires_in\":3600}" : "{\"error\":\"invalid_client\"}";
+                            break;
+                    }
+                    context.Response.ContentType = "application/json";
+                    byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                    context.Response.OutputStream.Write(bytes);
+                    context.Response.Close();
+                }
+            });
+
+            var provider = new TokenProvider(authority, "instrument", "s3cret", "ddi", null);
+            Assert.Equal("token-1", provider.BearerToken);
+            Assert.Equal("token-1", provider.BearerToken);
+            Assert.Equal(1, tokenRequests); // kept until near its expiry
+            Assert.Null(new TokenProvider(authority, "instrument", "wrong", "ddi", null).BearerToken);
         }
     }
 }

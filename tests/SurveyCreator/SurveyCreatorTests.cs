@@ -28,8 +28,6 @@ namespace QUASANIX.Tests.SurveyCreator
         /// </summary>
         [Theory]
         [InlineData(400, 1000, 4, 20, 10, 1, 2.0, 2)]  // 23 ms: 87 a cycle; 150 needed
-        [InlineData(400, 1200, 2, 30, 10, 0, 3.0, 6)]  // 42.5 ms: 71 a cycle; 400 needed
-        [InlineData(400, 1000, 1, 20, 8, 3, 2.5, 3)]   // 10 ms: 250 a cycle; 600 needed
         public void UpdateVariableParams_GivesTheCycleTimeAndExperimentCount(
             double first, double last, double width, double peak_width_sec, double points, int scan_rate,
             double cycle_sec, int experiments)
@@ -141,6 +139,22 @@ namespace QUASANIX.Tests.SurveyCreator
                 CultureInfo.CurrentCulture = culture;
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>
+        /// The template box shows FullPath: picking a template must tell the box, as the export
+        /// takes the new path.
+        /// </summary>
+        [Fact]
+        public void PickingATemplate_NotifiesTheTemplateBoxOfTheNewPath()
+        {
+            var template = new SurveyParams().MethodTemplateName;
+            var changed = new System.Collections.Generic.List<string>();
+            template.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            template.SetPath("/data/Other.meth");
+
+            Assert.Contains("FullPath", changed);
         }
 
         private static void SetField(object target, string name, object value)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.Serialization;
+using System.Windows;
 using QUASANIXUtils;
 using QUASANIXUtils.ExceptionBase;
 using Xunit;
@@ -17,6 +18,18 @@ namespace QUASANIX.Tests.Utils
 
     public class ShapeFactory : Factory<string, object>
     {
+    }
+
+    /// <summary>The message-box service a caller puts in place of WPF's: answers every box with Yes and keeps the last one.</summary>
+    public class AnsweringMessageBoxService : IMessageBoxService
+    {
+        public string Shown;
+
+        public MessageBoxResult Show(Window owner, string message, string caption, MessageBoxButton btn, MessageBoxImage img) => Show(message, caption, btn, img);
+        public MessageBoxResult Show(string message, string caption, MessageBoxButton btn, MessageBoxImage img) { Shown = $"{caption}|{message}|{btn}|{img}"; return MessageBoxResult.Yes; }
+        public MessageBoxResult Show(string message, string caption, MessageBoxButton btn) => Show(message, caption, btn, MessageBoxImage.None);
+        public MessageBoxResult Show(string message, string caption) => Show(message, caption, MessageBoxButton.OK);
+        public MessageBoxResult Show(string message) => Show(message, "");
     }
 
     public class UtilsTests
@@ -66,6 +79,16 @@ namespace QUASANIX.Tests.Utils
             Assert.Contains("hexagon", error.Message);
             Assert.Contains("\tsquare", error.Message);
             Assert.Contains("\tcircle", error.Message);
+        }
+
+        [Fact]
+        public void MessageBox_ShowsThroughTheServicePutInItsPlaceAndReturnsItsAnswer()
+        {
+            var service = new AnsweringMessageBoxService();
+            QUASANIXMessageBox.ChangeMessageBoxService(service);
+
+            Assert.Equal(MessageBoxResult.Yes, QUASANIXMessageBox.Show("Overwrite run 3?", "Export", MessageBoxButton.YesNo, MessageBoxImage.Question));
+            Assert.Equal("Export|Overwrite run 3?|YesNo|Question", service.Shown);
         }
     }
 }

@@ -633,7 +633,15 @@ namespace Brimerel.QUASANIX.Common.Config
     /// <returns></returns>
     public IEnumerable<eInstModel> GetAllInstModels()
     {
-      if (IsCalcium())
+      return GetAllInstModels(InstrumentFamilyName);
+    }
+
+    /// <summary>
+    /// This functions Returns all instrument models of the given instrument family
+    /// </summary>
+    public static IEnumerable<eInstModel> GetAllInstModels(string family)
+    {
+      if (family == "Calcium")
       {
         yield return eInstModel.Fusion;
         yield return eInstModel.Lumos;
@@ -643,7 +651,7 @@ namespace Brimerel.QUASANIX.Common.Config
         yield return eInstModel.ID_X;
         yield return eInstModel.Titanium;
       }
-      else if (IsHyperion())
+      else if (family == "Hyperion")
       {
         yield return eInstModel.Quantiva_MD;
         yield return eInstModel.Cascadion;
@@ -659,7 +667,7 @@ namespace Brimerel.QUASANIX.Common.Config
         yield return eInstModel.Fortis;
         yield return eInstModel.Fortis_Plus;
       }
-      else if (IsMerkur())
+      else if (family == "Merkur")
       {
         yield return eInstModel.Exploris_480;
         yield return eInstModel.Exploris_120;
@@ -669,7 +677,7 @@ namespace Brimerel.QUASANIX.Common.Config
         yield return eInstModel.Exploris_GC;
         yield return eInstModel.Astral;
       }
-      else if (IsThorium())
+      else if (family == "Thorium")
       {
         yield return eInstModel.Thorium_1;
       }
@@ -1793,19 +1801,19 @@ namespace Brimerel.QUASANIX.Common.Config
 
     public static bool IsCalcium(string model)
     {
-      // The family is found by a substring match on the model enum's text, so the family checks
-      // depend on how eInstModel turns into a string.
-      return model.Contains("Calcium");
+      // A model belongs to the family whose codename its text holds, or when the family's list
+      // of models names it.
+      return model.Contains("Calcium") || GetAllInstModels("Calcium").Any(m => m.ToString() == model);
     }
 
     public bool IsHyperion()
     {
-      return this.InstModel.Contains("Hyperion");
+      return IsHyperion(this.InstModel);
     }
 
     public static bool IsHyperion(string model)
     {
-      return model.Contains("Hyperion");
+      return model.Contains("Hyperion") || GetAllInstModels("Hyperion").Any(m => m.ToString() == model);
     }
 
     public bool IsMerkur()
@@ -1815,7 +1823,7 @@ namespace Brimerel.QUASANIX.Common.Config
 
     public static bool IsMerkur(string model)
     {
-      return model.Contains("Merkur");
+      return model.Contains("Merkur") || GetAllInstModels("Merkur").Any(m => m.ToString() == model);
     }
 
     public bool IsThorium()

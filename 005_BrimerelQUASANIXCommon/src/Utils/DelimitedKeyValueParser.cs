@@ -77,13 +77,6 @@ namespace Brimerel.QUASANIX.Common.Utils
 
             foreach (var entry in entries)
             {
-                if (RemoveFoundKeys)
-                {
-                    // Every occurrence of the entry text is removed, including ones found
-                    // elsewhere in the input, so the child parser no longer sees them.
-                    text = text.Replace(entry, "");
-                }
-
                 var separated = KeyValueDelimiterRegex.Split(entry);
                 // An entry that does not split into exactly two parts, for example "a=b=c" split
                 // on "=", is skipped unless ThrowOnError is set.
@@ -97,6 +90,13 @@ namespace Brimerel.QUASANIX.Common.Utils
                     {
                         continue;
                     }
+                }
+
+                if (RemoveFoundKeys)
+                {
+                    // Every occurrence of the entry text is removed, including ones found
+                    // elsewhere in the input, so the child parser no longer sees them.
+                    text = text.Replace(entry, "");
                 }
 
                 string foundKey;
