@@ -4,8 +4,11 @@ using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Runtime.Serialization;
 using System.Threading;
+using Brimerel.QUASANIX.Common;
 using Brimerel.QUASANIX.Framework;
 using Brimerel.QUASANIX.Framework.Common;
 using Brimerel.QUASANIX.Framework.DataStore;
@@ -13,7 +16,6 @@ using Brimerel.QUASANIX.Framework.EventService;
 using Brimerel.QUASANIX.Framework.MEF;
 using Brimerel.QUASANIX.Framework.MessageHandlers;
 using Brimerel.QUASANIX.Framework.MessageQueue;
-using Brimerel.QUASANIX.Framework.SessionAccess;
 using Xunit;
 
 namespace QUASANIX.Tests.Framework
@@ -27,12 +29,6 @@ namespace QUASANIX.Tests.Framework
     {
         public const string Name = "QUASANIXServer";
     }
-
-    [DataContract]
-    public class TestClientType : ClientType { }
-
-    [DataContract]
-    public class TestSessionType : SessionType { }
 
     /// <summary>A reading the data store keeps; equal when the value is.</summary>
     [DataContract]
@@ -56,8 +52,8 @@ namespace QUASANIX.Tests.Framework
     }
 
     /// <summary>
-    /// The server initialised once for the test run, with services joined as Initialize joins
-    /// its defaults and handed in, and a FrameworkSettings configuration whose WebSocket listener
+    /// The server initialised once for the test run, with a FrameworkSettings configuration whose
+    /// message handlers are the framework's and the Common part's, and whose WebSocket listener
     /// is on 127.0.0.1 at a free port.
     /// </summary>
     internal static class FrameworkServer
@@ -67,9 +63,6 @@ namespace QUASANIX.Tests.Framework
 
         public static readonly Configuration Config;
         public static readonly string ServerUri;
-        public static readonly IDataStore DataStore;
-        public static readonly IAccessManager AccessManager;
-        public static readonly ISessionManager SessionManager;
 
         static FrameworkServer()
         {
@@ -82,17 +75,13 @@ namespace QUASANIX.Tests.Framework
             string file = Path.Combine(Path.GetTempPath(), "QUASANIX.Tests.Framework." + port + ".config");
             File.WriteAllText(file,
                 "<configuration><configSections><section name=\"FrameworkSettings\" type=\"Brimerel.QUASANIX.Framework.Configuration.FrameworkConfigurationSection, Brimerel.QUASANIX.Framework\" /></configSections>" +
-                "<FrameworkSettings><messageHandlers isEnabled=\"true\"><add assemblyName=\"Brimerel.QUASANIX.Framework.dll\" /></messageHandlers>" +
+                "<FrameworkSettings><messageHandlers isEnabled=\"true\"><add assemblyName=\"Brimerel.QUASANIX.Framework.dll\" /><add assemblyName=\"Brimerel.QUASANIX.Common.dll\" /></messageHandlers>" +
                 "<server serverListenerPrefix=\"http://127.0.0.1:" + port + "/quasanix/\" instServer=\"true\" />" +
                 "<client><add serverUri=\"" + ServerUri + "\" /></client></FrameworkSettings></configuration>");
             Config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = file }, ConfigurationUserLevel.None);
-
-            MEFFactory.Initialize("Test", Config);
-            var eventService = NewEventService();
-            DataStore = new Brimerel.QUASANIX.Framework.DataStore.DataStore(eventService);
-            AccessManager = new AccessManager(eventService);
-            SessionManager = new SessionManager(AccessManager, eventService, DataStore);
-            Server.Initialize("Test", eventService, DataStore, AccessManager, SessionManager, null, null, Config);
+            // MEF's container is one per process: one the parallel tests made gives way to the server's.
+            MEFFactory.Dispose();
+            Server.Initialize("Test", null, null, null, null, null, null, null, null, Config);
         }
 
         public static QUASANIXServer Server => QUASANIXServer.Instance;
@@ -143,7 +132,7 @@ namespace QUASANIX.Tests.Framework
             var eventService = FrameworkServer.NewEventService();
             _queue = new MessageQueue<EventData>(MessageType.FromServer, new MessageProcessor<EventData>(new MessageHandlerAccess<EventData>()), eventService, true);
             _queue.PostProcessMessage += (type, data) => Received.Enqueue(data);
-            Comm = new Brimerel.QUASANIX.Framework.WS.Client.QUASANIXCommClient(new TestClientType(), eventService, _queue, DataStore);
+            Comm = new Brimerel.QUASANIX.Framework.WS.Client.QUASANIXCommClient(new ClientTypeAutomation(), eventService, _queue, DataStore);
             Comm.Connect(FrameworkServer.ServerUri, FrameworkServer.Config, reconnect, null);
         }
 
@@ -151,6 +140,19 @@ namespace QUASANIX.Tests.Framework
         {
             Comm.Disconnect();
             _queue.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Client and server are refused in one app domain, so a program's client runs in a load
+    /// context of its own that loads the suite's assemblies anew, as in a process of its own.
+    /// </summary>
+    internal sealed class ClientDomain : AssemblyLoadContext
+    {
+        protected override Assembly Load(AssemblyName name)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return File.Exists(file) ? LoadFromAssemblyPath(file) : null;
         }
     }
 }

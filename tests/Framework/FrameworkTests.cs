@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Brimerel.QUASANIX.Common;
 using Brimerel.QUASANIX.Framework;
 using Brimerel.QUASANIX.Framework.Common;
 using Brimerel.QUASANIX.Framework.DataStore;
@@ -75,15 +76,6 @@ namespace QUASANIX.Tests.Framework
         }
 
         [Fact]
-        public void InitializeKeepsTheServicesItIsHandedIn()
-        {
-            var server = FrameworkServer.Server;
-            Assert.Same(FrameworkServer.DataStore, server.DataStore);
-            Assert.Same(FrameworkServer.AccessManager, server.AccessManager);
-            Assert.Same(FrameworkServer.SessionManager, server.SessionManager);
-        }
-
-        [Fact]
         public void StopServiceLetsTheServiceStartAgainAndTellsTheClients()
         {
             var server = FrameworkServer.Listening();
@@ -120,7 +112,7 @@ namespace QUASANIX.Tests.Framework
             public EventData Answer;
 
             public AnsweringClient(IMessageQueue<EventData> queue, IClientDataStore store)
-                : base(new TestClientType(), FrameworkServer.NewEventService(), queue, store)
+                : base(new ClientTypeAutomation(), FrameworkServer.NewEventService(), queue, store)
             {
             }
 

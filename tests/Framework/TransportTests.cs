@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
+using Brimerel.QUASANIX.Common;
+using Brimerel.QUASANIX.Common.CmdData;
+using Brimerel.QUASANIX.Common.Commands;
+using Brimerel.QUASANIX.Common.EvtData;
+using Brimerel.QUASANIX.Framework;
 using Brimerel.QUASANIX.Framework.Common;
 using Brimerel.QUASANIX.Framework.DataStore;
 using Brimerel.QUASANIX.Framework.Exceptions;
@@ -18,31 +24,49 @@ namespace QUASANIX.Tests.Framework
     public class TransportTests
     {
         [Fact]
-        public void ACommandSentByAClientReachesTheServersMessageProcessor()
+        public void AProgramsClientHasItsCommandAnsweredFromTheServersCommandCatalogue()
         {
             var server = FrameworkServer.Listening();
-            var processed = new List<CommandData>();
-            ProcessMessageEventHandler<CommandData> onProcessed = (type, data) => { lock (processed) processed.Add(data); };
-            server.FromClientMessageQueue.PostProcessMessage += onProcessed;
+            // The catalogue is read once, from the command files that the caller writes to msi/.
+            QUASANIX.Tests.Common.Caller.Ready();
+            ClientIdentifier sender = null;
+            ProcessMessageEventHandler<CommandData> onArrival = (type, data) => sender = data.ClientID;
+            server.FromClientMessageQueue.PreProcessMessage += onArrival;
             try
             {
-                using (var client = new TestClient())
-                {
-                    var command = new PingCmdData();
-                    client.Comm.SendCommand(command);
+                var (client, ids) = ((Guid, string[]))new ClientDomain().LoadFromAssemblyPath(typeof(TransportTests).Assembly.Location)
+                    .GetType(typeof(TransportTests).FullName).GetMethod(nameof(GetCommandItems))
+                    .Invoke(null, new object[] { FrameworkServer.Config.FilePath, FrameworkServer.ServerUri });
 
-                    FrameworkServer.WaitFor(() => { lock (processed) return processed.Any(o => o.CommandID == command.CommandID); });
-                    lock (processed)
-                    {
-                        var arrived = processed.Single(o => o.CommandID == command.CommandID);
-                        Assert.IsType<PingCmdData>(arrived);
-                        Assert.Equal(client.Comm.ClientID, arrived.ClientID);
-                    }
-                }
+                Assert.Equal(client, sender.ID);
+                Assert.NotEmpty(ids);
+                Assert.Equal(CommandsAccessor.GetCmdItemsInfo().Select(o => o.ID), ids);
             }
             finally
             {
-                server.FromClientMessageQueue.PostProcessMessage -= onProcessed;
+                server.FromClientMessageQueue.PreProcessMessage -= onArrival;
+            }
+        }
+
+        /// <summary>
+        /// A program's client, as the example's: QUASANIXClient with a FrameworkSettings client
+        /// entry, whose ConnectToServer loads the transport by name. It runs in a ClientDomain.
+        /// </summary>
+        public static (Guid client, string[] ids) GetCommandItems(string configFile, string serverUri)
+        {
+            var client = QUASANIXClient.Instance;
+            client.Initialize(new ClientTypeAutomation(), "Test", null, null, null, null, null, null,
+                ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = configFile }, ConfigurationUserLevel.None));
+            try
+            {
+                client.ConnectToServer(serverUri, false);
+                var comm = client.QUASANIXCommClient;
+                comm.Subscribe(new List<DataType> { DataType.GetDataType<GetCommandItemsEventData>() });
+                return (comm.ClientID.ID, comm.ProcessCommand<GetCommandItemsEventData>(new GetCommandItemsCmdData(), 10000)?.CommandItems.Select(o => o.ID).ToArray());
+            }
+            finally
+            {
+                client.Dispose();
             }
         }
 
@@ -123,17 +147,17 @@ namespace QUASANIX.Tests.Framework
                 {
                     Assert.False(other.Comm.GetExclusiveAccess());
                     Assert.False(other.Comm.IsAccessOwner());
-                    Assert.Null(other.Comm.StartSession(new TestSessionType()));
+                    Assert.Null(other.Comm.StartSession(new SessionTypeAutomation()));
 
-                    var session = owner.Comm.StartSession(new TestSessionType());
+                    var session = owner.Comm.StartSession(new SessionTypeAutomation());
                     Assert.NotNull(session);
-                    Assert.False(other.Comm.EndSession(new TestSessionType(), session));
-                    Assert.True(other.Comm.IsSessionInProgress(new TestSessionType()));
+                    Assert.False(other.Comm.EndSession(new SessionTypeAutomation(), session));
+                    Assert.True(other.Comm.IsSessionInProgress(new SessionTypeAutomation()));
 
                     Assert.Throws<QUASANIXFrameworkException>(() => other.Comm.SendCommand(new ExclusivePingCmdData()));
                     owner.Comm.SendCommand(new ExclusivePingCmdData());
 
-                    Assert.True(owner.Comm.EndSession(new TestSessionType(), session));
+                    Assert.True(owner.Comm.EndSession(new SessionTypeAutomation(), session));
                 }
                 finally
                 {
@@ -151,7 +175,7 @@ namespace QUASANIX.Tests.Framework
                 var owner = new TestClient();
                 Assert.True(owner.Comm.GetExclusiveAccess());
                 Assert.True(owner.Comm.GetExclusiveAccess());
-                Assert.NotNull(owner.Comm.StartSession(new TestSessionType()));
+                Assert.NotNull(owner.Comm.StartSession(new SessionTypeAutomation()));
 
                 owner.Dispose();
 

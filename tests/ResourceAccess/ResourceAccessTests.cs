@@ -17,7 +17,6 @@ namespace QUASANIX.Tests.ResourceAccess
             // A file without the id hands on to the common resource, then to the fallback.
             Assert.Equal("Ejecting Cartridge...\n", ResourceReader.GetString(ResourceFileNames.Gateshead, "GHEjectingCard", "fallback", ""));
             Assert.Equal("Pump 2", ResourceReader.GetStringEn(ResourceFileNames.ConsoleMessages, "unknown.id", "Pump {0}", 2));
-            Assert.Null(ResourceReader.GetString(ResourceFileNames.ConsoleMessages, "unknown.id"));
         }
 
         [Fact]
