@@ -3,7 +3,6 @@ using System.Buffers.Text;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -121,10 +120,7 @@ namespace QUASANIX.Tests.DDI
         [Fact]
         public void TokenProvider_GetsItsTokenThroughTheDiscoveryDocumentAndNoneForAWrongSecret()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string authority = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            string authority = "http://127.0.0.1:" + Loopback.FreePort();
             using var rsa = RSA.Create(2048);
             RSAParameters key = rsa.ExportParameters(false);
             int tokenRequests = 0;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Configuration;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Runtime.Serialization;
@@ -66,10 +64,7 @@ namespace QUASANIX.Tests.Framework
 
         static FrameworkServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = Loopback.FreePort();
 
             ServerUri = "ws://127.0.0.1:" + port + "/quasanix/";
             string file = Path.Combine(Path.GetTempPath(), "QUASANIX.Tests.Framework." + port + ".config");

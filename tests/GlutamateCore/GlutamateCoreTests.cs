@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
@@ -16,19 +15,10 @@ namespace QUASANIX.Tests.GlutamateCore
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         /// <summary>Starts a server on a free 127.0.0.1 port that answers each message with reply(text).</summary>
         private static WebSocketServer StartServer(out int port, Func<string, string> reply, string subprotocol = null)
         {
-            port = FreePort();
+            port = Loopback.FreePort();
             var server = new WebSocketServer();
             server.MessageReceived += (request, e) =>
             {

@@ -1799,11 +1799,18 @@ namespace Brimerel.QUASANIX.Common.Config
       return IsCalcium(this.InstModel);
     }
 
+    /// <summary>
+    /// A model belongs to the family whose codename its text holds, or when the family's list of
+    /// models names it.
+    /// </summary>
+    private static bool IsOfFamily(string model, string family)
+    {
+      return model.Contains(family) || GetAllInstModels(family).Any(m => m.ToString() == model);
+    }
+
     public static bool IsCalcium(string model)
     {
-      // A model belongs to the family whose codename its text holds, or when the family's list
-      // of models names it.
-      return model.Contains("Calcium") || GetAllInstModels("Calcium").Any(m => m.ToString() == model);
+      return IsOfFamily(model, "Calcium");
     }
 
     public bool IsHyperion()
@@ -1813,7 +1820,7 @@ namespace Brimerel.QUASANIX.Common.Config
 
     public static bool IsHyperion(string model)
     {
-      return model.Contains("Hyperion") || GetAllInstModels("Hyperion").Any(m => m.ToString() == model);
+      return IsOfFamily(model, "Hyperion");
     }
 
     public bool IsMerkur()
@@ -1823,7 +1830,7 @@ namespace Brimerel.QUASANIX.Common.Config
 
     public static bool IsMerkur(string model)
     {
-      return model.Contains("Merkur") || GetAllInstModels("Merkur").Any(m => m.ToString() == model);
+      return IsOfFamily(model, "Merkur");
     }
 
     public bool IsThorium()

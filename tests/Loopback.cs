@@ -1,0 +1,18 @@
+using System.Net;
+using System.Net.Sockets;
+
+namespace QUASANIX.Tests
+{
+    internal static class Loopback
+    {
+        /// <summary>A port on 127.0.0.1 that is free now.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+    }
+}
