@@ -108,7 +108,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyCreator
         private void TextBoxKeyUpEvent(object sender, KeyEventArgs e)
         {
             survey_params.UpdateVariableParams();
-            survey_params.IsEnabled.Value = UIIsValid();
+            IsEnabledExport();
         }
     }
 }
