@@ -2,6 +2,7 @@ using Google.FlatBuffers;
 using RTSerialization;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Brimerel.QUASANIX;
@@ -249,11 +250,11 @@ namespace RetentionTimeAlignment
                     writer.WriteLine("m/z,Scan Range (m/z),Isolation Window (m/z)");
                     foreach (var data in Data)
                     {
-                        // Only MS2 entries are listed; the masses are written without any culture
-                        // setting, so the column format follows the current culture.
+                        // Only MS2 entries are listed; the masses are written with the invariant
+                        // culture, so the column format does not depend on the current culture.
                         if (data.ScanDef.MSOrder == MSOrderType.MS2)
                         {
-                            writer.WriteLine(string.Format("{0:F4},{1}-{2},{3:F4}",
+                            writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F4},{1}-{2},{3:F4}",
                                 data.ScanDef.PrecursorMz, data.ScanDef.FirstMass,
                                 data.ScanDef.LastMass, data.ScanDef.IsolationWidth));
                         }
