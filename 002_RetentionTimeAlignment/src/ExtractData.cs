@@ -781,7 +781,7 @@ namespace RetentionTimeAlignment
                 return -1.0f;
             }
 
-            return (float)(Utilities.ConvertFloatToDouble(peak_width_estimates_sec.ToArray()).Median()) * SQRT_ONE_OVER_TWO_LN_HALF * 2 / NOMINAL_POINTS_ACROSS_LC_PEAK;
+            return (float)(Utilities.ConvertFloatToDouble(peak_width_estimates_sec.ToArray()).Median()) * SQRT_ONE_OVER_TWO_LN_HALF / NOMINAL_POINTS_ACROSS_LC_PEAK;
         }
 
         /// <summary>
