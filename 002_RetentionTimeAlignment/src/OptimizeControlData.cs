@@ -43,8 +43,8 @@ namespace RetentionTimeAlignment
                 }
 
                 // interpolate the output IntensitiesAndTime
-                var interp_intensities_a = Matrix.Create(num_mz, num_input_cols, 0.0f);
-                var interp_intensities_b = Matrix.Create(num_mz, num_input_cols, 0.0f);
+                var interp_intensities_a = Matrix.Create(num_mz, num_output_cols * 2, 0.0f);
+                var interp_intensities_b = Matrix.Create(num_mz, num_output_cols * 2, 0.0f);
                 for (int k = 0; k < num_output_cols; k++)
                 {
                     var first = k * 2;
@@ -54,7 +54,7 @@ namespace RetentionTimeAlignment
                     interp_intensities_b.SetColumn(second, partition_b_data.GetColumn(k));
 
                     // Each partition's missing columns are filled by interpolating it at the other
-                    // partition's times, so both outputs keep the full input width.
+                    // partition's times, so both outputs keep the full partitioned width.
                     var interp = new Interpolate1D(partition_a_tx, partition_b_tx[k]);
                     var interp_other = new Interpolate1D(partition_b_tx, partition_a_tx[k]);
 
@@ -65,10 +65,11 @@ namespace RetentionTimeAlignment
                     }
                 }
 
-                // Both outputs reuse the input's full time axis, which matches the interleaved
-                // layout built above.
-                output_data_a.Add(new ControlData(datum.MZAxis, datum.TimeAxisSec, interp_intensities_a, datum.ScanDef));
-                output_data_b.Add(new ControlData(datum.MZAxis, datum.TimeAxisSec, interp_intensities_b, datum.ScanDef));
+                // Both outputs reuse the input's time axis up to the partitioned width, which
+                // matches the interleaved layout built above.
+                var output_tx = datum.TimeAxisSec.Take(num_output_cols * 2).ToArray();
+                output_data_a.Add(new ControlData(datum.MZAxis, output_tx, interp_intensities_a, datum.ScanDef));
+                output_data_b.Add(new ControlData(datum.MZAxis, output_tx, interp_intensities_b, datum.ScanDef));
             }
 
             output_a = new ControlDataAndParams(input.Params, output_data_a);
