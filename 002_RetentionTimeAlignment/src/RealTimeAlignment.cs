@@ -177,7 +177,7 @@ namespace RetentionTimeAlignment
 
                // Calculate a center index of the cross-correlation mask that is adjusted for the test chunk size
                // when this value is 0, the center of the mask is at rts
-               var nominal_center_index = rt_sec / ControlParams.DeltaTimeSec - _center_offset_idx;
+               var nominal_center_index = (rt_sec - _time_zero_sec) / ControlParams.DeltaTimeSec - _center_offset_idx;
                SetMask(nominal_center_index, ControlParams.DeltaTimeSec);
                Elementwise.Multiply(_accumulated_cross_correlation, _cross_correlation_mask, _accumulated_cross_correlation);
 
