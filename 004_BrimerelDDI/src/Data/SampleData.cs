@@ -41,7 +41,7 @@ namespace Brimerel.DDI.Data
         /// Is the sample locked for preparation?
         /// </summary>
         [DataMember]
-        public bool LockedForPreparation { get; }
+        public bool LockedForPreparation { get; set; }
 
         /// <summary>
         /// The method for the sample.
