@@ -161,8 +161,8 @@ namespace Brimerel.DDI.IdentityModel
                 throw new InvalidOperationException("TokenProvider is not initialized");
                 
             // Blocks on the async call because BearerToken is a synchronous property.
-            // ConfigureAwait(false) keeps the continuation off the caller's context.
-            return IdentityTokenGenerator.GetClientCredentialsTokenAsync(IdentityServerAddress, ClientId, ClientSecret, Scope, Logger).ConfigureAwait(false).GetAwaiter().GetResult();
+            // Task.Run starts the call on the thread pool, so its inner awaits do not need the caller's context.
+            return System.Threading.Tasks.Task.Run(() => IdentityTokenGenerator.GetClientCredentialsTokenAsync(IdentityServerAddress, ClientId, ClientSecret, Scope, Logger)).GetAwaiter().GetResult();
         }
     }
 }
