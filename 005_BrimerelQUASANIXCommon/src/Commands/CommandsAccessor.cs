@@ -285,6 +285,19 @@ namespace Brimerel.QUASANIX.Common.Commands
                 _cmdTypeItems[cmd.Type] = new List<CmdItem>();
             }
             _cmdTypeItems[cmd.Type].Add(cmd);
+            // A command of several types is also filed under each of its single types.
+            foreach (CommandType flag in Enum.GetValues(typeof(CommandType)))
+            {
+                if (flag == cmd.Type || !cmd.Type.HasFlag(flag))
+                {
+                    continue;
+                }
+                if (!_cmdTypeItems.ContainsKey(flag))
+                {
+                    _cmdTypeItems[flag] = new List<CmdItem>();
+                }
+                _cmdTypeItems[flag].Add(cmd);
+            }
         }
         /// <summary>
         /// Adds the command to the command group dictionary.
