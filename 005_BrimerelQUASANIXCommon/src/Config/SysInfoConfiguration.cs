@@ -383,6 +383,9 @@ namespace Brimerel.QUASANIX.Common.Config
         /// <param name="isConfigured">The configuration state of the component.</param>
         public void SetConfigurableComponent(string componentName, bool isConfigured)
         {
+            if (CONFIGURABLE_COMPONENT == null)
+                CONFIGURABLE_COMPONENT = new List<SysInfoCONFIGURABLE_COMPONENT>();
+
             // Find matches the first entry whose name equals componentName ignoring case; if
             // duplicates exist, only the first one is updated.
             SysInfoCONFIGURABLE_COMPONENT component = CONFIGURABLE_COMPONENT.Find(x => x.Name.ToUpper() == componentName.ToUpper());
@@ -452,6 +455,8 @@ namespace Brimerel.QUASANIX.Common.Config
         {
             // This is the same logic as SetConfigurableComponent("PTR", isConfigured), written out
             // inline; it stores "Yes" or "No" in the same way.
+            if (CONFIGURABLE_COMPONENT == null)
+                CONFIGURABLE_COMPONENT = new List<SysInfoCONFIGURABLE_COMPONENT>();
             SysInfoCONFIGURABLE_COMPONENT config = CONFIGURABLE_COMPONENT.Find(x => x.Name.ToUpper() == "PTR");
             string value = isConfigured ? "Yes" : "No";
 
