@@ -297,6 +297,7 @@ namespace Brimerel.QUASANIX.Common.DataParams
                 // A null value leaves an empty list rather than a null ValueList, so readers of
                 // ValueList.Values do not need a null check.
                 this.ValueList = new ValueList();
+                lock (this._modelValueList) { this._modelValueList.Clear(); }
                 if(value != null)
                 {
                     this.ValueList = new ValueList();
@@ -540,6 +541,7 @@ namespace Brimerel.QUASANIX.Common.DataParams
                             // UpdateValueList must run after this step to stamp the parameter name
                             // and numeric flag onto its values.
                             this.ValueList = o.ValueList ?? this.ValueList;
+                            lock (this._modelValueList) { this._modelValueList.Clear(); }
                         }
                     });
 
