@@ -26,7 +26,7 @@ namespace Brimerel.QUASANIX.Common.DataParams
 
         // The FileStream is opened outside the try, so a missing file throws directly, without the
         // wrapping message.
-        using ( Stream stream = new FileStream(fileName, FileMode.Open) )
+        using ( Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read) )
         {
           try
           {
