@@ -56,6 +56,7 @@ namespace Brimerel.QUASANIX.Common.EvtData
         /// <summary>
         /// The list of Components.
         /// </summary>
+        [DataMember]
         public IEnumerable<ComponentInfo> Components { get; set; }
     }
 }
