@@ -149,21 +149,15 @@ namespace Brimerel.QUASANIX.Common.EvtData
         }
 
         /// <summary>
-        /// Hashes the exact float values, while Equals allows a tolerance; two equal-by-tolerance
-        /// entries can hash differently and both stay in a HashSet.
+        /// Hashes only the exactly compared fields, since Equals allows a tolerance on the float
+        /// values; equal-by-tolerance entries therefore always hash the same.
         /// </summary>
         public override int GetHashCode()
         {
             return MSOrder.GetHashCode() ^
                    Analyzer.GetHashCode() ^
                    ActivationType.GetHashCode() ^
-                   Polarity.GetHashCode() ^
-                   CollisionEnergy.GetHashCode() ^
-                   PrecursorMz.GetHashCode() ^
-                   FirstMass.GetHashCode() ^
-                   LastMass.GetHashCode() ^
-                   IsolationWidth.GetHashCode() ^
-                   FAIMSCV.GetHashCode();
+                   Polarity.GetHashCode();
         }
     }
 
@@ -184,8 +178,7 @@ namespace Brimerel.QUASANIX.Common.EvtData
         public bool LogResults { get; set; }
 
         /// <summary>
-        /// Duplicate detection in this set relies on the tolerant Equals above, subject to the hash
-        /// mismatch noted there.
+        /// Duplicate detection in this set relies on the tolerant Equals above.
         /// </summary>
         [DataMember]
         public HashSet<MethodParamsForAlignmentParams> ScanParams { get; set; }
