@@ -84,19 +84,19 @@ namespace Brimerel.QUASANIX.Common.EvtData
         areEqual = false;
       }
 
-      // A null energy array on the other instance always makes the result unequal.
-      if ( ( areEqual && this.ActivationEnergy == null ) || other.ActivationEnergy == null )
+      // A null energy array on only one side makes the result unequal; two null arrays match.
+      if ( areEqual && ( this.ActivationEnergy == null ) != ( other.ActivationEnergy == null ) )
       {
         areEqual = false;
       }
 
-      if ( areEqual && this.ActivationEnergy.Length != other.ActivationEnergy.Length )
+      if ( areEqual && this.ActivationEnergy != null && this.ActivationEnergy.Length != other.ActivationEnergy.Length )
       {
         areEqual = false;
       }
 
       // Element order matters and doubles are compared exactly.
-      if ( areEqual && !this.ActivationEnergy.SequenceEqual( other.ActivationEnergy ) )
+      if ( areEqual && this.ActivationEnergy != null && !this.ActivationEnergy.SequenceEqual( other.ActivationEnergy ) )
       {
         areEqual = false;
       }
