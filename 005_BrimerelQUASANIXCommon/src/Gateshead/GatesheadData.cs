@@ -202,16 +202,19 @@ namespace Brimerel.QUASANIX.Common.Gateshead
     /// <summary>
     /// Control Signal 
     /// </summary>
+    [DataMember]
     public Boolean ControlSignal { get; set; }
 
     /// <summary>
     /// Left Card Signal 
     /// </summary>
+    [DataMember]
     public Boolean LeftCardSignal { get; set; }
 
     /// <summary>
     /// Right Card Signal 
     /// </summary>
+    [DataMember]
     public Boolean RightCardSignal { get; set; }
 
     public GatesheadLCRelaySignals()
