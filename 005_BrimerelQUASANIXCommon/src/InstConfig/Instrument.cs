@@ -208,8 +208,8 @@ namespace Brimerel.QUASANIX.Common.InstConfig
 
             // Load Trailer Extra Header Definitions. either from a config file or from an instrument specific INST_CONF.xml
             XElement trailerHeaderElem = xInstrument.Element("TrailerExtraHeaderDef");
-            // The header list stays null when this element is absent. loadInstComponent reads its
-            // Count to number component headers.
+            // The header list stays null when this element is absent. loadInstComponent then numbers
+            // component headers from 0.
             if (trailerHeaderElem != null)
             {
                 m_TrailerExtraHeaders = TrailerExtraDef.LoadTrailerExtraHeaders(trailerHeaderElem, 0);
@@ -807,12 +807,15 @@ namespace Brimerel.QUASANIX.Common.InstConfig
             var trailerHeaderElem = xcc.Element("TrailerExtraHeaderDef");
             // New headers are numbered from the current count. If the list holds 3 headers, this
             // component's headers start at index 3.
-            int index = m_TrailerExtraHeaders.Count;
+            int index = (m_TrailerExtraHeaders == null) ? 0 : m_TrailerExtraHeaders.Count;
 
             if (trailerHeaderElem != null)
             {
                 List<TrailerExtraHeader> newTEHeaders = TrailerExtraDef.LoadTrailerExtraHeaders(trailerHeaderElem, index);
-                m_TrailerExtraHeaders.AddRange(newTEHeaders);
+                if (m_TrailerExtraHeaders == null)
+                    m_TrailerExtraHeaders = newTEHeaders;
+                else
+                    m_TrailerExtraHeaders.AddRange(newTEHeaders);
             }
 
 
