@@ -35,24 +35,24 @@ namespace Brimerel.QUASANIX.Common.Log.LoggerFacade
 
     public void LogFatal(int? errorId, Exception ex, string fmt, params object[] args)
     {
-      // string.Format throws on null fmt or on braces in fmt that do not match args, and errorId
-      // is not logged.
-      LogEntry(FilterLevels.Fatal, ex, string.Format(fmt, args));
+      // Formatting throws on null fmt or, when args are given, on braces in fmt that do not match
+      // them, and errorId is not logged.
+      LogEntry(FilterLevels.Fatal, ex, FormatMessage(fmt, args));
     }
 
     public void LogError(int? errorId, Exception ex, string fmt, params object[] args)
     {
-      LogEntry(FilterLevels.Error, ex, string.Format(fmt, args));
+      LogEntry(FilterLevels.Error, ex, FormatMessage(fmt, args));
     }
 
     public void LogWarning(int? errorId, Exception ex, string fmt, params object[] args)
     {
-      LogEntry(FilterLevels.Warn, ex, string.Format(fmt, args));
+      LogEntry(FilterLevels.Warn, ex, FormatMessage(fmt, args));
     }
 
     public void LogInformation(string fmt, params object[] args)
     {
-      LogEntry(FilterLevels.Info, null, string.Format(fmt, args));
+      LogEntry(FilterLevels.Info, null, FormatMessage(fmt, args));
     }
 
     public void LogStackTrace(string fmt, params object[] args)
@@ -60,12 +60,12 @@ namespace Brimerel.QUASANIX.Common.Log.LoggerFacade
       var test = new StackTrace(true);
       // A stack trace with file and line info is attached as the "trace" property; capturing it
       // costs time on every call that passes the filter.
-      LogEntry(FilterLevels.Trace, null, string.Format(fmt, args), new Dictionary<object, object>() { { "trace", test } });
+      LogEntry(FilterLevels.Trace, null, FormatMessage(fmt, args), new Dictionary<object, object>() { { "trace", test } });
     }
 
     public void LogDebug(string fmt, params object[] args)
     {
-      LogEntry(FilterLevels.Debug, null, string.Format(fmt, args));
+      LogEntry(FilterLevels.Debug, null, FormatMessage(fmt, args));
     }
 
 
@@ -95,6 +95,18 @@ namespace Brimerel.QUASANIX.Common.Log.LoggerFacade
       properties["proc-category"] = ProcessCategory;
 
       Logger.LogMessage(type, ex, format, properties);
+    }
+
+    internal static string FormatMessage(string fmt, object[] args)
+    {
+      try
+      {
+        return string.Format(fmt, args);
+      }
+      catch (FormatException) when (args == null || args.Length == 0)
+      {
+        return fmt;
+      }
     }
 
     private bool IsLevelEnabled(FilterLevels level)
