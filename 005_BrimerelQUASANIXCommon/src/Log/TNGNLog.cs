@@ -158,9 +158,9 @@ namespace Brimerel.QUASANIX.Common.Log
 
         public void LogError(System.Exception ex, string fmt, params object[] args)
         {
-            // Arguments are formatted with string.Format here rather than by NLog, so a brace in
-            // fmt with no matching argument throws.
-            _logger.Error(ex, string.Format(fmt, args));
+            // Arguments are formatted with string.Format here rather than by NLog; a plain message
+            // with braces and no arguments is logged as it is.
+            _logger.Error(ex, LoggerFacade.ModuleLogger.FormatMessage(fmt, args));
         }
 
         public void LogEvent(string msg)
@@ -221,7 +221,7 @@ namespace Brimerel.QUASANIX.Common.Log
 
         public void LogWarning(System.Exception ex, string fmt, params object[] args)
         {
-            _logger.Warn(ex, string.Format(fmt, args));
+            _logger.Warn(ex, LoggerFacade.ModuleLogger.FormatMessage(fmt, args));
         }
 
         /// <summary>
@@ -322,8 +322,9 @@ namespace Brimerel.QUASANIX.Common.Log
 
         public void LogTrace(IDictionary<object, object> properties, string fmt, params object[] args)
         {
-            // string.Format is used, so a null fmt throws and stray braces throw FormatException.
-            var info = buildLogEventInfo(string.Format(fmt, args), LogLevel.Trace, properties);
+            // string.Format is used, so a null fmt throws, and so do stray braces when args are
+            // given.
+            var info = buildLogEventInfo(LoggerFacade.ModuleLogger.FormatMessage(fmt, args), LogLevel.Trace, properties);
             _logger.Log(info);
         }
 
@@ -369,10 +370,12 @@ namespace Brimerel.QUASANIX.Common.Log
             var info = buildLogEventInfo(msg, nlogLevel, properties);
 
 
-            // The exception is stored as a property named "Exception", not in info.Exception, so
-            // layouts that use ${exception} will not show it.
+            // The exception is stored in info.Exception and also as a property named "Exception".
             if (ex != null)
+            {
+                info.Exception = ex;
                 info.Properties["Exception"] = ex;
+            }
             
             _logger.Log(info);
         }
