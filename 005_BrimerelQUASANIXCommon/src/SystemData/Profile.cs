@@ -134,7 +134,7 @@ namespace Brimerel.QUASANIX.Common.SystemData
 
         public const string MK_ION_SRC_TEMP_R = "eMK_ION_SRC_TEMP_R";
         public const string MK_CI_GAS_FLOW_R = "eMK_CI_GAS_FLOW_R";
-        public const string MK_ION_OPTICS_TEMP_R = "eMK_ION_OPTICS_TEMP_R ";
+        public const string MK_ION_OPTICS_TEMP_R = "eMK_ION_OPTICS_TEMP_R";
         public const string MK_FILAMENT_POWER_R = "eMK_FILAMENT_POWER_R";
         public const string MK_FILAMENT_SELECTION_R = "eMK_FILAMENT_SELECTION_R";
         public const string MK_EMISSION_CURRENT_R = "eMK_EMISSION_CURRENT_R";
