@@ -39,7 +39,7 @@ namespace Brimerel.QUASANIX.Common.Utils
 
             // The loop body is guarded by the count check, so the list ends at exactly
             // expectedSize; a longer list is left untouched.
-            for(int i = 0; i <= System.Math.Max(0, expectedSize - list.Count); i++)
+            for(int i = 0, missing = System.Math.Max(0, expectedSize - list.Count); i < missing; i++)
             {
                 if(list.Count < expectedSize)
                        list.Add(new T()); 
