@@ -94,6 +94,7 @@ namespace Brimerel.QUASANIX.Common.Utils
                 Debug.Write("ERROR: Cannot marshal structure of type " + o.GetType().FullName + " " +
                     string.Format("of size {0} into array. Probably because ", Marshal.SizeOf(o.GetType())) +
                     "member of of structure arrays marked with MarshalAs doesn't match declared size.");
+                throw;
             }
         }
 
