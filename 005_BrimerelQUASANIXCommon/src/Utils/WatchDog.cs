@@ -39,6 +39,8 @@ namespace Brimerel.QUASANIX.Common.Utils
         /// <param name="startingTimeout">startingTimeout</param>
         public WatchDog(int startingTimeout = -1)
         {
+            if (startingTimeout >= 0)
+                CurrentTimeout = startingTimeout;
             timer = new Timer(timerExpired, null, startingTimeout, -1);
         }
 
