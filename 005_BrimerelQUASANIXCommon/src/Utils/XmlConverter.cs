@@ -21,7 +21,7 @@ namespace Brimerel.QUASANIX.Common.Utils
             {
                 var memoryStream = new MemoryStream();
                 var serializer = new XmlSerializer(typeof(T));
-                var xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
+                var xmlTextWriter = new XmlTextWriter(memoryStream, new UTF8Encoding(false));
 
                 serializer.Serialize(xmlTextWriter, o);
                 memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
