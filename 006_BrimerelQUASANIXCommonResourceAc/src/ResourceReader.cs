@@ -149,20 +149,23 @@ namespace Brimerel.QUASANIX.Common.ResourceAccess
         }
 
         /// <summary>
-        /// The plain Dictionary is not synchronized, so concurrent first calls may race; creating a
-        /// second manager for the same name only costs a duplicate.
+        /// The plain Dictionary is not synchronized itself, so every access to it is made under a
+        /// lock on the map.
         /// </summary>
         private static ResourceManager GetResourceManager(ResourceFileNames resourceFileName)
         {
             string resourceFilename = resourceFileName.ToString();
-            if (_resourceManagerMap.ContainsKey(resourceFilename))
+            lock (_resourceManagerMap)
             {
-                return _resourceManagerMap[resourceFilename];
-            }
+                if (_resourceManagerMap.ContainsKey(resourceFilename))
+                {
+                    return _resourceManagerMap[resourceFilename];
+                }
 
-            var rm = new ResourceManager(_namespaceName + "." + resourceFileName.ToString(), Assembly.GetExecutingAssembly());
-            _resourceManagerMap[resourceFilename] = rm; 
-            return rm;
+                var rm = new ResourceManager(_namespaceName + "." + resourceFileName.ToString(), Assembly.GetExecutingAssembly());
+                _resourceManagerMap[resourceFilename] = rm; 
+                return rm;
+            }
         }
     }
 }
