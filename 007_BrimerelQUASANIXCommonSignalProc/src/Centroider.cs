@@ -379,9 +379,9 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
         {
             // Trailer Extra is field 2, Prescan
             string prescan_val_not_na_string = Convert.ToString(reader.GetTrailerExtraValue(scan_number, 2));
-            // Returns true when the trailer value contains "Off"; the value is read from trailer
+            // Returns true when the trailer value does not contain "Off"; the value is read from trailer
             // extra field 2.
-            bool prescan = prescan_val_not_na_string.Contains("Off");
+            bool prescan = !prescan_val_not_na_string.Contains("Off");
             return prescan;
         }
         /// <summary>

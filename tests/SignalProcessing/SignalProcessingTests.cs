@@ -61,10 +61,10 @@ namespace QUASANIX.Tests.SignalProcessing
             using var dir = new TempFolder();
             var inv = CultureInfo.InvariantCulture;
             // Two Gaussian peaks (sigma 0.02) at 400.5 and 401.5, farther apart than the 0.6 m/z merge
-            // distance, sampled every 0.01 m/z.
+            // distance, sampled every 0.01 m/z. A prescan ("On"), so its threshold is not scaled by injection time.
             var points = Enumerable.Range(0, 201).Select(i => 400 + i * 0.01).Select(m =>
                 string.Format(inv, "{0:F2}:{1:F3}", m, 1000 * Math.Exp(-0.5 * Math.Pow((m - 400.5) / 0.02, 2)) + 500 * Math.Exp(-0.5 * Math.Pow((m - 401.5) / 0.02, 2))));
-            File.WriteAllText(dir["profile.raw"], RunFiles.Trailer + "\nSCAN 1 0.5 FTMS + p NSI Full ms [400.00-402.00]\nEXTRA 1;0.1;Off;0;10\nPROFILE " + string.Join(" ", points) + "\n");
+            File.WriteAllText(dir["profile.raw"], RunFiles.Trailer + "\nSCAN 1 0.5 FTMS + p NSI Full ms [400.00-402.00]\nEXTRA 1;0.1;On;0;10\nPROFILE " + string.Join(" ", points) + "\n");
 
             var spectrum = Centroider.GetCentroidedSpectrum(Utilities.OpenRawFile(dir["profile.raw"]), 1);
 
