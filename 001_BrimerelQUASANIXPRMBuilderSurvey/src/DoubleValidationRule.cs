@@ -12,12 +12,12 @@ namespace Brimerel.QUASANIX.PRMBuilder.SurveyCreator
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
             // An empty box is treated as Min and so always passes the range check. Parsing uses
-            // the current culture, not the cultureInfo argument.
+            // the cultureInfo argument, the culture the binding converts the text with.
             double val = Min;
             try
             {
                 if (((string)value).Length > 0)
-                    val = double.Parse((string)value);
+                    val = double.Parse((string)value, cultureInfo);
             }
             catch(Exception e)
             {

@@ -25,7 +25,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
         }
 
         /// <summary>
-        /// Takes the first two unsigned numbers in the text; parsing uses the current culture.
+        /// Takes the first two unsigned numbers in the text; parsing uses the invariant culture.
         /// </summary>
         public Extent GetExtent(string value)
         {
@@ -34,7 +34,8 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             {
                 throw new System.ArgumentException("Range should be defined as \"min-max\"");
             }
-            return new Extent(double.Parse(matches[0].Value), double.Parse(matches[1].Value));
+            return new Extent(double.Parse(matches[0].Value, System.Globalization.CultureInfo.InvariantCulture),
+                double.Parse(matches[1].Value, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public override ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo)

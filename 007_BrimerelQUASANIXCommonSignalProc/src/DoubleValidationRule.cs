@@ -21,7 +21,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
 			double result = Min;
 			try{
 				if (((string)value).Length > 0)
-					result = Double.Parse((string)value);
+					result = Double.Parse((string)value, cultureInfo);
 			} catch (Exception e) {
 				return new ValidationResult(false, "Illegal characters or " + e.Message);
 			}

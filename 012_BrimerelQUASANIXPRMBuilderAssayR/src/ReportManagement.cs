@@ -199,11 +199,11 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 				double max_time_min = AllPrecursors.Max(x => x.MedianRTMin);
 				// Pads the latest median retention time by 2.5%. For example, a maximum of 40 min
 				// gives "0.0-41.0".
-				_refinement_params.RangeRetentionTimeMin.Value = $"0.0-{(max_time_min * 1.025):F1}";
+				_refinement_params.RangeRetentionTimeMin.Value = FormattableString.Invariant($"0.0-{(max_time_min * 1.025):F1}");
 				var mass_range = ModificationUtils.GetMassRangeForDocumentState(_refinement_params);
-				_refinement_params.ScanRange.Value = $"{mass_range.FirstMass:F1}-{mass_range.LastMass:F1}";
+				_refinement_params.ScanRange.Value = FormattableString.Invariant($"{mass_range.FirstMass:F1}-{mass_range.LastMass:F1}");
 				var peak_width_bounds = ChartBoundaryUtils.GetPeakWidthBounds(AllPrecursors);
-				_refinement_params.RangeLCPeakWidthSec.Value = $"{peak_width_bounds.Min:F1}-{peak_width_bounds.Max:F1}";
+				_refinement_params.RangeLCPeakWidthSec.Value = FormattableString.Invariant($"{peak_width_bounds.Min:F1}-{peak_width_bounds.Max:F1}");
 				// The centre of the peak width bounds seeds both the editable width and the apex
 				// width.
 				_refinement_params.LCPeakWidthSec.Value = peak_width_bounds.Center;
