@@ -43,7 +43,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             }
             averages = Accord.Math.Vector.Create<float>(padded_input_size / 2, 0);
             details = Accord.Math.Vector.Create<float>(padded_input_size / 2, 0);
-            copy_offset = haar_type == HaarType.Details ? output_size : 0;
+            copy_offset = haar_type == HaarType.Details ? Math.Max(output_size, padded_input_size >> haar_level) : 0;
         }
 
         /// <summary>
@@ -99,10 +99,12 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             {
                 padded_input[i] *= sqrt2_multiplier;
             }
-            // The Details type reads from output_size onward, the part just past the averages.
+            // The Details type reads from output_size onward, or from the end of the remaining
+            // averages if they are longer; AveragesAndDetails takes its second half from that same point.
+            int half = haar_type == HaarType.AveragesAndDetails ? output_size / 2 : output_size;
             for (int i = 0; i < output_size; i++)
             {
-                compressed[i] = padded_input[i + copy_offset];
+                compressed[i] = i < half ? padded_input[i + copy_offset] : padded_input[i - half + Math.Max(half, vec_size)];
             }
             return compressed;
         }
