@@ -94,8 +94,8 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
         }
 
         /// <summary>
-        /// An exception from HandleConsumerData other than cancellation ends the task without being
-        /// caught here.
+        /// An exception from HandleConsumerData other than cancellation is recorded in LastError and
+        /// the consumer moves on to the next item.
         /// </summary>
         void Consumer()
         {
@@ -104,7 +104,14 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                 foreach (var data in
                     this.client_data_collection.GetConsumingEnumerable(this.cts.Token))
                 {
-                    this.HandleConsumerData(data);
+                    try
+                    {
+                        this.HandleConsumerData(data);
+                    }
+                    catch (Exception ex) when (!(ex is OperationCanceledException))
+                    {
+                        this.LastError = ex.Message;
+                    }
                 }
             }
             catch (OperationCanceledException)
