@@ -411,7 +411,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
             {
                 // profile_intensities are samples of a curve; they are centroided here.
 
-                float injectionTime = Convert.ToSingle(reader.GetTrailerExtraValue(scan_number, 4));
+                float injectionTime = Convert.ToSingle(reader.GetTrailerExtraValue(scan_number, RawFileToMSScanConversion.GetTrailerExtraIndices(reader).InjectionTimeIndex));
                 bool isPreScan = IsPreScan(reader, scan_number);
                 CentroidSpectrum centroided_spectrum = CentroidProfileSpectrum(injectionTime, (float)stats.StartTime, (float)stats.LowMass, (float)stats.HighMass, profile_masses, profile_intensities, isPreScan);
 

@@ -142,7 +142,7 @@ namespace Brimerel.QUASANIX.Common.SignalProcessing
                           scan_stats.IsCentroidScan ? MZDataDype.Centroid : MZDataDype.Profile,
                           (byte)1,
                           0,
-                          Convert.ToSingle(reader.GetTrailerExtraValue(scan_number, 4)),
+                          Convert.ToSingle(reader.GetTrailerExtraValue(scan_number, trailer_data.InjectionTimeIndex)),
                           0,
                           precursor_offset,
                           charge_state_offset,
