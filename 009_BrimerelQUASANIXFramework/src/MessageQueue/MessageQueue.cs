@@ -157,7 +157,8 @@ namespace Brimerel.QUASANIX.Framework.MessageQueue
                 {
                     // A -1 timeout blocks until an item arrives or the token is cancelled;
                     // cancellation surfaces as OperationCanceledException.
-                    while (_collection.TryTake(out dataItem, -1, _cancellationToken.Token))
+                    CancellationToken token = _cancellationToken.Token;
+                    while (_collection.TryTake(out dataItem, -1, token))
                     {
                         if (dataItem != null)
                         {
