@@ -76,13 +76,13 @@ namespace Brimerel.QUASANIX.Framework.SessionAccess
             {
                 // Logging runs outside the lock, so the owner and count shown may already have
                 // changed.
-                Logger.LogInformation("AccessManagerGetExclusiveAccess", "Brimerel.QUASANIX.Framework.SessionAccess.AccessManager", "AccessManager:GetExclusiveAccess(): Access Granted - OwnerClientType: {0} ReferenceCount: {1}", AccessOwner.ClientType.GetType().Name, _referenceCount);
+                Logger.LogInformation("AccessManagerGetExclusiveAccess", "Brimerel.QUASANIX.Framework.SessionAccess.AccessManager", "AccessManager:GetExclusiveAccess(): Access Granted - OwnerClientType: {0} ReferenceCount: {1}", AccessOwner?.ClientType.GetType().Name, _referenceCount);
             }
             else
             {
                 // The owner read here was non-null under the lock but may be null by now if
-                // another thread released it.
-                Logger.LogInformation("AccessManagerGetExclusiveAccess", "Brimerel.QUASANIX.Framework.SessionAccess.AccessManager", "AccessManager:GetExclusiveAccess(): Access Rejected - RequesterClientType: {0} OwnerClientType: {1} ReferenceCount: {2}", clientID.ClientType.GetType().Name, AccessOwner.ClientType.GetType().Name, _referenceCount);
+                // another thread released it, so it is read null-safely.
+                Logger.LogInformation("AccessManagerGetExclusiveAccess", "Brimerel.QUASANIX.Framework.SessionAccess.AccessManager", "AccessManager:GetExclusiveAccess(): Access Rejected - RequesterClientType: {0} OwnerClientType: {1} ReferenceCount: {2}", clientID.ClientType.GetType().Name, AccessOwner?.ClientType.GetType().Name, _referenceCount);
             }
             return result;
         }
@@ -138,7 +138,7 @@ namespace Brimerel.QUASANIX.Framework.SessionAccess
             {
                 if(AccessOwner != null)
                 {
-                    Logger.LogInformation("AccessManagerReleaseExclusiveAccess", "Brimerel.QUASANIX.Framework.SessionAccess.AccessManager", "AccessManager:ReleaseExclusiveAccess(): Access Not Released - RequesterClientType: {0} OwnerClientType: {1} ReferenceCount: {2}", clientID.ClientType.GetType().Name, AccessOwner.ClientType.GetType().Name, _referenceCount);
+                    Logger.LogInformation("AccessManagerReleaseExclusiveAccess", "Brimerel.QUASANIX.Framework.SessionAccess.AccessManager", "AccessManager:ReleaseExclusiveAccess(): Access Not Released - RequesterClientType: {0} OwnerClientType: {1} ReferenceCount: {2}", clientID.ClientType.GetType().Name, AccessOwner?.ClientType.GetType().Name, _referenceCount);
                 }
                 else
                 {
