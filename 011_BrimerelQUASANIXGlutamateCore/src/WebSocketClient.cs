@@ -99,7 +99,10 @@ namespace Brimerel.QUASANIX.Glutamate.Core
       finally
       {
         if (clientWS != null)
+        {
           clientWS.Dispose();
+          clientWS = null;
+        }
       }
     }
 
