@@ -62,9 +62,9 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
         public void UpdateRefinedSet(RefinementParams refinement_params, List<Precursor> all_precursors, List<Precursor> refined_precursors)
         {
-            // The bin maxima come from the refined precursors only and are shared by both sets, so
-            // "All" values above them fall outside these bins.
-            HistMaxima maximum = refined_precursors_data.GetHistMaxima(refined_precursors);
+            // The bin maxima come from all precursors and are shared by both sets, so "All" values
+            // are not cut off at the refined maxima.
+            HistMaxima maximum = all_precursors_data.GetHistMaxima(all_precursors);
             all_precursors_data.ReinitializeHistograms(maximum);
             refined_precursors_data.ReinitializeHistograms(maximum);
             // Data is binned only after both histograms are reinitialised to the shared maxima.
