@@ -123,6 +123,15 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
         public Precursor DeepClone()
         {
             // Only the transition metrics are deep-cloned here.
+            if (TransitionMetrics == null)
+            {
+                var clone = new Precursor(CompoundName, Mz, Z, FAIMSCV, IsotopeLabelType);
+                clone.Transitions.AddRange(Transitions.Select(x => x.DeepClone()));
+                clone.NumTimePoints = NumTimePoints;
+                clone.MedianTrace = MedianTrace;
+                clone.TDIAPrecursor = TDIAPrecursor;
+                return clone;
+            }
             return new Precursor(this, TransitionMetrics.Select(x => x.DeepClone()).ToList());
         }
 
