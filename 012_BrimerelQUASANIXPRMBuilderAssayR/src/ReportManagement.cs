@@ -324,7 +324,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
 		private void worker_RunWorkerCompletedNeighborInfo(object sender, RunWorkerCompletedEventArgs e)
 		{
-			if (CompletedCommon(e))
+			if (CompletedCommon(e) || e.Cancelled)
 			{
 				if (e.Cancelled)
 				{
