@@ -251,8 +251,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             Transition other = (Transition)obj;
 
             // Protein and the locators are left out of equality, and the raw arrays are compared
-            // only by length. GetHashCode, however, includes Protein and the array references, so
-            // equal transitions can hash differently.
+            // only by length. GetHashCode uses the same fields in the same way.
             return FileName == other.FileName &&
                 CompoundName == other.CompoundName &&
                 Utilities.NearlyEqual(PrecursorMz, other.PrecursorMz, 1e-12) &&
@@ -278,7 +277,6 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             return FileName.GetHashCode() ^ CompoundName.GetHashCode() ^
                 PrecursorMz.GetHashCode() ^
                 PrecursorZ.GetHashCode() ^
-                Protein.GetHashCode() ^
                 ProductMz.GetHashCode() ^
                 FragmentIon.GetHashCode() ^
                 ProductZ.GetHashCode() ^
@@ -286,8 +284,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 Area.GetHashCode() ^
                 Height.GetHashCode() ^
                 Background.GetHashCode() ^
-                ShapeCorr.GetHashCode() ^ RawTimesMin.GetHashCode() ^
-                RawIntensities.GetHashCode() ^
+                ShapeCorr.GetHashCode() ^ RawTimesMin.Length.GetHashCode() ^
+                RawIntensities.Length.GetHashCode() ^
                 FWHMSec.GetHashCode() ^
                 HasTMT.GetHashCode() ^
                 TMTModType.GetHashCode() ^
