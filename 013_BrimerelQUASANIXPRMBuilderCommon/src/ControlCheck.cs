@@ -40,7 +40,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.Common
                 {
                     Binding binding = BindingOperations.GetBinding(parent, entry.Property);
 
-                    if ( binding.ValidationRules.Count > 0 )
+                    if ( binding != null && binding.ValidationRules.Count > 0 )
                     {
                         BindingExpression expression = BindingOperations.GetBindingExpression(parent, entry.Property);
                         // UpdateSource runs the validation rules now, so fields the user never
