@@ -51,15 +51,15 @@ namespace QUASANIXUtils
                     message.AppendFormat(displayMsgFrmt, args);
                 }
 
-                // BeginInvoke queues the box on the main window's UI thread and returns at once,
+                // BeginInvoke queues the box on the application's UI thread and returns at once,
                 // so this is callable from worker threads without blocking them.
-                Application.Current.MainWindow.Dispatcher.BeginInvoke(
+                Application.Current.Dispatcher.BeginInvoke(
                     new Action(() =>
                         _messageBoxService.Show(message.ToString(), "Error", MessageBoxButton.OK, MessageBoxImage.Hand)));
             }
             catch (Exception ex)
             {
-                // Format errors, a missing Application or MainWindow, and dispatch failures are
+                // Format errors, a missing Application, and dispatch failures are
                 // logged, never rethrown; a box raised later on the UI thread falls outside this
                 // catch.
                 Logger.LogError(ex, "QUASANIXMessageBox:DisplayError - Unable to display Error");
@@ -87,7 +87,7 @@ namespace QUASANIXUtils
                 }
 
                 // Fire-and-forget on the UI thread; the caller gets no result.
-                Application.Current.MainWindow.Dispatcher.BeginInvoke(
+                Application.Current.Dispatcher.BeginInvoke(
                                                 new Action(() =>
                         _messageBoxService.Show(message.ToString(), "Information", MessageBoxButton.OK, MessageBoxImage.Information)));
 
@@ -119,7 +119,7 @@ namespace QUASANIXUtils
                 }
 
                 // Asynchronous like DisplayError, with the Warning caption and icon.
-                Application.Current.MainWindow.Dispatcher.BeginInvoke(
+                Application.Current.Dispatcher.BeginInvoke(
                                                    new Action(() =>
                     _messageBoxService.Show(message.ToString(), "Warning", MessageBoxButton.OK, MessageBoxImage.Warning)));
             }
@@ -154,7 +154,7 @@ namespace QUASANIXUtils
 
                 // Invoke, not BeginInvoke, because the caller needs the user's answer; the calling
                 // thread blocks until the box is closed.
-                Application.Current.MainWindow.Dispatcher.Invoke((new Action(() =>
+                Application.Current.Dispatcher.Invoke((new Action(() =>
                  result = _messageBoxService.Show(message.ToString(), "Warning", MessageBoxButton.YesNo, MessageBoxImage.Warning))));
             }
             catch (Exception ex)
@@ -186,7 +186,7 @@ namespace QUASANIXUtils
                     message.AppendFormat(displayMsgFrmt, args);
                 }
                 // Blocking Invoke so the result is set before it is returned.
-                Application.Current.MainWindow.Dispatcher.Invoke((new Action(() =>
+                Application.Current.Dispatcher.Invoke((new Action(() =>
                      result = _messageBoxService.Show(message.ToString(), "Warning", MessageBoxButton.OKCancel,
                  MessageBoxImage.Warning))));
             }
