@@ -28,7 +28,7 @@ namespace QUASANIX.Tests.Common
                 "<CmdItem ID=\"Vent\" Type=\"General\" /><CmdItem ID=\"Lock\" Type=\"General\" License=\"TuneLicence\" />" +
                 "<CmdItem ID=\"Boost\" Type=\"General\" License=\"BoostLicence\" /></CmdGroup></Commands>");
             Write("Commands.xml", "<Commands><CmdGroup Name=\"Tune\"><CmdItem ID=\"Bake\" Name=\"Instrument bake\" Type=\"General\" Dest=\"MS\" /></CmdGroup>" +
-                "<CmdGroup Name=\"Service\"><CmdItem ID=\"Purge\" Type=\"Diagnostic\" Dest=\"MS\" DevModeReqd=\"true\" /></CmdGroup></Commands>");
+                "<CmdGroup Name=\"Service\"><CmdItem ID=\"Purge\" Type=\"Diagnostic Calibration\" Dest=\"MS\" DevModeReqd=\"true\" /></CmdGroup></Commands>");
             Write("INST_CONF.xml", "<INST_CONF><Settings><InstrumentName>Caller</InstrumentName></Settings><INSTRUMENT Model=\"Exploris_480\">" +
                 "<Configuration><DETECTOR>Orbitrap</DETECTOR></Configuration><ScriptConfig><ScriptFolder>CAL</ScriptFolder></ScriptConfig>" +
                 "<BOARD name=\"CTR1\" dispName=\"Main\"><BOARD_TYPE_NAME>SIO</BOARD_TYPE_NAME><BASE_ADDRESS>0x1</BASE_ADDRESS></BOARD><SREADBACKS>" +

@@ -69,6 +69,15 @@ namespace QUASANIX.Tests.Common
         }
 
         [Fact]
+        public void NearlyEqualScanSettingsAndInstancesWithoutEnergiesCountAsOne()
+        {
+            MethodParamsForAlignmentParams Scan(float precursorMz) => new MethodParamsForAlignmentParams(2, 1, 1, 1, precursorMz, 30, 1.6f, 100, 1000, 0);
+            Assert.Single(new HashSet<MethodParamsForAlignmentParams> { Scan(500.0001f), Scan(500.0002f) });
+
+            Assert.Single(new HashSet<GlutamateRTLSInstanceEventData> { new GlutamateRTLSInstanceEventData(), new GlutamateRTLSInstanceEventData() });
+        }
+
+        [Fact]
         public void RangesReadBackWhatTheyWriteAndCheckExactBounds()
         {
             var single = HiLowDoubleRange.Parse(new HiLowDoubleRange(5, 5).ToString());
@@ -128,6 +137,23 @@ namespace QUASANIX.Tests.Common
         }
 
         [Fact]
+        public void AComponentInUseLoadsItsTrailerHeadersWhenTheInstrumentHasNone()
+        {
+            var doc = XDocument.Parse(
+                "<INST_CONF><INSTRUMENT Model=\"Test\"><Configuration /><ScriptConfig />" +
+                "<CONFIGURABLE_COMPONENTS><CONFIGURABLE_COMPONENT>ETD</CONFIGURABLE_COMPONENT></CONFIGURABLE_COMPONENTS></INSTRUMENT>" +
+                "<CONFIGURABLE_COMPONENTS><CONFIGURABLE_COMPONENT Name=\"ETD\"><TrailerExtraHeaderDef><Header><VarName>etd</VarName>" +
+                "<Label>ETD</Label><DataType>MBS_DataTypes_FLOAT</DataType><Precision>2</Precision></Header></TrailerExtraHeaderDef>" +
+                "</CONFIGURABLE_COMPONENT></CONFIGURABLE_COMPONENTS></INST_CONF>");
+            var instrument = new Instrument { InstModel = "Test" };
+            instrument.LoadInstConfig(doc, new List<InstComponent> { new InstComponent { Name = "ETD", IsInUse = true } });
+
+            var headers = (List<TrailerExtraHeader>)typeof(Instrument)
+                .GetField("m_TrailerExtraHeaders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(instrument);
+            Assert.Equal("etd", Assert.Single(headers).VarName);
+        }
+
+        [Fact]
         public void ParserChainsRunTheChildOnceAndKeepTheParentsValues()
         {
             var parser = new DelimitedKeyValueParser("=", ";") { RemoveFoundKeys = true };
@@ -170,6 +196,8 @@ namespace QUASANIX.Tests.Common
             Assert.Null(CommandsAccessor.GetCmdItem("Boost"));
             Assert.Equal(new[] { "Vent", "Lock", "Bake" }, CommandsAccessor.GetCmdItems(CommandType.General).Select(c => c.ID));
             Assert.Equal(new[] { "Vent", "Lock", "Bake" }, CommandsAccessor.GetCmdItems("Tune").Select(c => c.ID));
+            // A command of two types is listed under each of them.
+            Assert.Equal(new[] { "Purge" }, CommandsAccessor.GetCmdItems(CommandType.Calibration).Select(c => c.ID));
         }
 
         [Fact]

@@ -55,6 +55,16 @@ namespace QUASANIX.Tests.Common
         }
 
         [Fact]
+        public void ComponentListAndRelaySignalsSurviveDataContractRoundTrip()
+        {
+            QUASANIXEventData components = new ConfigurableComponentsUpdatedData { Components = new List<ComponentInfo> { new ComponentInfo { ComponentName = "FAIMS" } } };
+            Assert.Equal("FAIMS", Assert.Single(((ConfigurableComponentsUpdatedData)RoundTrip(components)).Components).ComponentName);
+
+            QUASANIXEventData relays = new GHLCRelaySignalsEvtData { Signals = new GatesheadLCRelaySignals(true, true, true) };
+            Assert.True(((GHLCRelaySignalsEvtData)RoundTrip(relays)).Signals.IsEqual(new GatesheadLCRelaySignals(true, true, true)));
+        }
+
+        [Fact]
         public void DataStoreReportsChangeOnlyWhenIsDataEqualSaysSo()
         {
             // Joined as QUASANIXServer.Initialize joins them when no service is handed in; the
