@@ -156,6 +156,22 @@ namespace QUASANIX.Tests.Alignment
             Assert.InRange(SettledShift(dir["AlignmentMetrics/align_corr_runB.metrics"]), -15, -9);
         }
 
+        /// <summary>A control whose time axis starts 30 s late shows the same run 30 s earlier.</summary>
+        [Fact]
+        public void RTBinSimulate_CountsTheShiftFromTheControlsFirstTime()
+        {
+            using var dir = new TempFolder();
+            Assert.Equal(0, Run("raw", "-f", RunFiles.Write(dir["runA.raw"]), "-p", "2"));
+            var control = new ControlDataAndParams(dir["runA.rtbin"]);
+            foreach (var d in control.Data)
+                d.TimeAxisSec = d.TimeAxisSec.Select(t => t + 30).ToArray();
+            control.SerializeToBinary(dir["late.rtbin"]);
+
+            Assert.Equal(0, Run("rtbinsimulate", "-c", dir["late.rtbin"], "-e", dir["runA.rtbin"]));
+
+            Assert.InRange(SettledShift(dir["AlignmentMetrics/align_corr_runA.metrics"]), 27, 33);
+        }
+
         [Fact]
         public void FailedRuns_ExitWithOne()
         {

@@ -28,6 +28,34 @@ namespace QUASANIX.Tests.SignalProcessing
             Assert.Equal(new float[] { 5, 13, -2, -2 }, Compress(HaarType.AveragesAndDetails));
             // An input shorter than a power of two is centred in zeros: 0 1 2 3 4 5 0 0.
             Assert.Equal(new float[] { 3, 4.5f }, new HaarTransform(5, 2, HaarType.None).Compress(new float[] { 1, 2, 3, 4, 5 }));
+            // 128 ones at level 3 leave 16 averages of 8 / 2^1.5 and zero details; the details are
+            // taken from past all 16 averages.
+            var ones = Enumerable.Repeat(1f, 128);
+            Assert.Equal(new float[4], new HaarTransform(128, 3, HaarType.Details).Compress(ones.ToArray()));
+            Assert.Equal(new[] { 2.83, 2.83, 2.83, 2.83, 0, 0, 0, 0 },
+                         new HaarTransform(128, 3, HaarType.AveragesAndDetails).Compress(ones.ToArray()).Select(x => Math.Round(x, 2)));
+        }
+
+        /// <summary>
+        /// On a comma-decimal system the boxes show and take decimal points, as 012 writes its ranges
+        /// and the binding converts its numbers (en-US unless set); the rules must read them alike.
+        /// </summary>
+        [Fact]
+        public void ValidationRules_ReadDecimalPointsOnACommaDecimalSystem()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                var range = new DoubleRangeValidationRule { Min = 0, Max = 10000 };
+                Assert.True(range.Validate("1.5-3", CultureInfo.CurrentCulture).IsValid);
+                Assert.Equal(41.5, range.GetExtent("0.0-41.5").Max);
+                Assert.True(new DoubleValidationRule { Min = 0, Max = 1 }.Validate("0.8", new CultureInfo("en-US")).IsValid);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -107,6 +135,12 @@ namespace QUASANIX.Tests.SignalProcessing
             Assert.Equal(Polarity.Pos, spectrum.Polarity);
             Assert.Equal(500f, spectrum.Tic);
             Assert.Equal(300.2f, spectrum.BasePeakMz);
+
+            // With the labels in another order the injection time is read from its own slot.
+            File.WriteAllText(dir["other.RAW"], "TRAILER Ion Injection Time (ms):;Charge State:\n" +
+                "SCAN 1 2.5 FTMS + p NSI Full ms2 500.00@hcd30.00 iso=4.00 [150.00-1200.00]\nEXTRA 12.5;2\nCENTROIDS 200.1:100\n");
+            reader = Utilities.OpenRawFile(dir["other.RAW"]);
+            Assert.Equal(12.5f, RawFileToMSScanConversion.GetMSScanForScanNumber(reader, RawFileToMSScanConversion.GetTrailerExtraIndices(reader), 1).InjectionTimeMsec);
         }
     }
 }
