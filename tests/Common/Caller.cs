@@ -45,7 +45,7 @@ namespace QUASANIX.Tests.Common
             Write("QUASANIXFeatureSupport.xml", "<FeatureSupport><Merkur><NoSupport><PaperSpray /></NoSupport>" +
                 "<Exploris_480><NoSupport><UVPD /></NoSupport></Exploris_480></Merkur></FeatureSupport>");
             Write("NLog.config", "<nlog xmlns=\"http://www.nlog-project.org/schemas/NLog.xsd\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" +
-                "<targets><target name=\"logfile\" xsi:type=\"File\" fileName=\"QUASANIX.log\" layout=\"${proc-category} ${level} ${message}\" /></targets>" +
+                "<targets><target name=\"logfile\" xsi:type=\"File\" fileName=\"QUASANIX.log\" layout=\"${proc-category} ${level} ${message}${onexception:inner= ${exception:format=message}}\" /></targets>" +
                 "<rules><logger name=\"*\" minlevel=\"Info\" writeTo=\"logfile\" /></rules></nlog>");
 
             Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));

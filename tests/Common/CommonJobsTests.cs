@@ -9,6 +9,8 @@ using Brimerel.QUASANIX.Common.EvtData;
 using Brimerel.QUASANIX.Common.InstConfig;
 using Brimerel.QUASANIX.Common.Log;
 using Brimerel.QUASANIX.Common.Log.DiskCleanerUtil;
+using Brimerel.QUASANIX.Common.Log.LoggerFacade;
+using Brimerel.QUASANIX.Common.Log.LogRender;
 using Brimerel.QUASANIX.Common.SystemData;
 using Brimerel.QUASANIX.Common.Utils;
 using Brimerel.QUASANIX.Framework;
@@ -39,12 +41,18 @@ namespace QUASANIX.Tests.Common
             string message = "caller " + Guid.NewGuid();
             Logger.LogInfo(message);
             Logger.LogDebug("below the level " + message);
+            // A module's plain message with braces is written as it is, with the error's exception.
+            string braced = "{pump} " + Guid.NewGuid();
+            new ModuleLogger("Pump", LoggerProcessCategeory.DataSystem).LogError(null, new InvalidOperationException("jammed"), braced);
+            Microsoft.Extensions.Logging.LoggerExtensions.LogTrace(LoggerFactory.Instance.CreateLogger("Pump"), braced);
 
             using (var reader = new StreamReader(new FileStream(Path.Combine(QUASANIXDirectory.GetLogDirectory(), "QUASANIX.log"),
                 FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
             {
-                var lines = reader.ReadToEnd().Split('\n').Where(l => l.Contains(message)).ToList();
+                string[] text = reader.ReadToEnd().Split('\n');
+                var lines = text.Where(l => l.Contains(message)).ToList();
                 Assert.Equal("DataSystem Info " + message, Assert.Single(lines).TrimEnd('\r'));
+                Assert.Equal("DataSystem Error " + braced + " jammed", Assert.Single(text, l => l.Contains(braced)).TrimEnd('\r'));
             }
         }
 
@@ -123,6 +131,18 @@ namespace QUASANIX.Tests.Common
                 Assert.Equal(0, io.Read(ref packet));
                 Assert.False(io.Open("missing.bin"));
             }
+        }
+
+        [Fact]
+        public void AWatchDogKickedWaitsItsStartingTimeout()
+        {
+            var watchDog = new WatchDog(10000);
+            bool expired = false;
+            watchDog.Expired += (sender, e) => expired = true;
+            watchDog.Kick();
+            Thread.Sleep(300);
+            watchDog.Stop();
+            Assert.False(expired);
         }
 
         [Fact]

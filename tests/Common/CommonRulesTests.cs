@@ -249,6 +249,17 @@ namespace QUASANIX.Tests.Common
         }
 
         [Fact]
+        public void HelpersFillAListToItsSizeAndRefuseAStructTheyCannotMarshal()
+        {
+            Assert.Equal(3, new List<LuaValue>().EnsureRange(3).Count);
+            Assert.Equal(4, new List<LuaValue> { new LuaValue() }.EnsureRange(4).Count);
+
+            var entry = new CalIndexLuaKeyMapEntry { cLuaKeyString = new byte[3], cLuaDeviceName = new byte[64] };
+            Assert.ThrowsAny<System.ArgumentException>(() => QUASANIXMarshal.CreateByteStream(entry));
+            Assert.StartsWith("<?xml", XmlConverter.SerializeToXml(new LuaValue { Name = "spray" }), System.StringComparison.Ordinal);
+        }
+
+        [Fact]
         public void CsvReaderSkipsBlankAndCommentLinesAndSplitsOnTheWholeDelimiter()
         {
             var text = "h1;;h2\n\n# comment\na;;b;c\n\nd;;e\n";

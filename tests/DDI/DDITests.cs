@@ -6,6 +6,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 using Brimerel.DDI.Data;
 using Brimerel.DDI.Data.CustomSampleParameters;
@@ -97,6 +98,9 @@ namespace QUASANIX.Tests.DDI
             var prediction = JsonSerializer.Deserialize<SubstateTimePredictionData>("{\"predictedSubstateDurationInMin\":90,\"maxSubstateDurationInMin\":0.5}");
             Assert.Equal(TimeSpan.FromHours(1.5), prediction.PredictedDuration);
             Assert.Contains("\"maxSubstateDurationInMin\":0.5", JsonSerializer.Serialize(prediction));
+
+            // A sample's lock survives the JSON it is carried in.
+            Assert.True(JsonSerializer.Deserialize<SampleData>("{\"lockedForPreparation\":true}", DDIJsonSerializerOptions.GetDefaultOptions()).LockedForPreparation);
         }
 
         [Fact]
@@ -162,6 +166,23 @@ namespace QUASANIX.Tests.DDI
             Assert.Equal("token-1", provider.BearerToken);
             Assert.Equal(1, tokenRequests); // kept until near its expiry
             Assert.Null(new TokenProvider(authority, "instrument", "wrong", "ddi", null).BearerToken);
+
+            // Read on a UI thread, whose context runs posted work only once the thread is free again.
+            string uiRead = "unread";
+            var ui = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new BusyContext());
+                uiRead = new TokenProvider(authority, "instrument", "wrong", "ddi", null).BearerToken;
+            }) { IsBackground = true };
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(20)));
+            Assert.Null(uiRead);
+        }
+
+        /// <summary>The context of a UI thread that stays busy: work posted to it waits.</summary>
+        private sealed class BusyContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) { }
         }
     }
 }

@@ -91,6 +91,30 @@ namespace QUASANIX.Tests.GlutamateCore
         }
 
         [Fact]
+        public async Task AClientTheServerClosedClosesQuietly()
+        {
+            var server = StartServer(out int port, text => text);
+            var opened = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var closed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            server.NewConnection += (s, e) => opened.TrySetResult(true);
+            try
+            {
+                var client = new WebSocketClient();
+                client.ConnectionClosed += (s, e) => closed.TrySetResult(true);
+                client.ConnectAsync($"ws://127.0.0.1:{port}/");
+                await opened.Task.WaitAsync(Wait);
+                server.CloseActiveConnections();
+                await closed.Task.WaitAsync(Wait);
+                await Task.Delay(200); // the client lets its socket go right after the event
+                await client.CloseAsync("done");
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public async Task ServerRefusesPlainRequestsAndOtherSubprotocols()
         {
             var server = StartServer(out int port, text => text, "glutamate");
