@@ -223,20 +223,20 @@ namespace RetentionTimeAlignment
             float min_precursor = float.MaxValue;
             foreach (var def in found_scan_definitions)
             {
-                var temp = def.PrecursorMz - def.IsolationWidth / 2;
-                if (temp < min_precursor)
+                var low_edge = def.PrecursorMz - def.IsolationWidth / 2;
+                if (low_edge < min_precursor)
                 {
-                    min_precursor = temp;
+                    min_precursor = low_edge;
                 }
             }
 
             float max_precursor = float.MinValue;
             foreach (var def in found_scan_definitions)
             {
-                var temp = def.PrecursorMz + def.IsolationWidth / 2;
-                if (temp > max_precursor)
+                var high_edge = def.PrecursorMz + def.IsolationWidth / 2;
+                if (high_edge > max_precursor)
                 {
-                    max_precursor = temp;
+                    max_precursor = high_edge;
                 }
             }
 
@@ -712,19 +712,19 @@ namespace RetentionTimeAlignment
         {
             var nominal_lower_index = Math.Max(0, nominal_index_for_peak - NOMINAL_PEAK_SIZE_SAMPLES);
             var nominal_upper_index = Math.Min(intensities.Length - 1, nominal_index_for_peak + NOMINAL_PEAK_SIZE_SAMPLES);
-            double temp = 0;
+            double local_max_intensity = 0;
             var nominal_local_max_index = nominal_lower_index;
             for (var i = nominal_lower_index; i <= nominal_upper_index; ++i)
             {
                 var v = intensities[i];
-                if (v > temp)
+                if (v > local_max_intensity)
                 {
-                    temp = v;
+                    local_max_intensity = v;
                     nominal_local_max_index = i;
                 }
             }
 
-            var half_intensity = temp * 0.5;
+            var half_intensity = local_max_intensity * 0.5;
             
             var exact_lower_index = nominal_local_max_index;
             while (exact_lower_index > 0 && intensities[exact_lower_index] > half_intensity)

@@ -518,12 +518,12 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                         foreach (var v in precursors_by_protein[p])
                         {
                             var acq = new Acquisition(v, refinement_params);
-                            string uu = v.UniqueName;
+                            string unique_name = v.UniqueName;
                             // Strictly less than the cycle time. Duplicate UniqueNames under
                             // several proteins are added only once.
-                            if (!assay_unique_names.Contains(uu) && inst_time_helper.GetProspectiveInstTimeMSec(acq,refinement_params) < cycle_time_msec)
+                            if (!assay_unique_names.Contains(unique_name) && inst_time_helper.GetProspectiveInstTimeMSec(acq,refinement_params) < cycle_time_msec)
                             {
-                                assay_unique_names.Add(uu);
+                                assay_unique_names.Add(unique_name);
                                 assay_proteins.Add(p);
                                 inst_time_helper.UpdateInstTime(acq,refinement_params);
                                 refined_acquisitions.First().Add(acq);

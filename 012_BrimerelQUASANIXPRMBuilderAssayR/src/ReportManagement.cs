@@ -187,9 +187,9 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 		/// </summary>
 		private void worker_DoWorkLoadReport(object sender, DoWorkEventArgs e)
 		{
-			var bb = sender as BackgroundWorker;
+			var worker = sender as BackgroundWorker;
 			var prec = Report.OpenReport(_refinement_params.ReportFileName.FullPath, _refinement_params, _progress_reporter);
-			if (bb.CancellationPending)
+			if (worker.CancellationPending)
 			{
 				e.Cancel = true;
 			}
@@ -215,7 +215,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 		{
 			try
 			{
-				var bb = sender as BackgroundWorker;
+				var worker = sender as BackgroundWorker;
 				// On Orbitrap, alignment data is written before any method file is exported.
 				if (_refinement_params.GetAnalyzerType() == InstTimeUtils.AnalyzerType.Orbitrap)
 				{
@@ -230,7 +230,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 					_progress_reporter.ProgressDisplay.ProgressBar.IsIndeterminate = true;
 					_create_methods.ExportSkylineFile(method_path, _refinement_params, _progress_reporter);
 				}
-				if (bb.CancellationPending)
+				if (worker.CancellationPending)
 				{
 					e.Cancel = true;
 				}
@@ -249,10 +249,10 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
 		private void worker_DoWorkSyncWithSkyline(object sender, DoWorkEventArgs e)
 		{
-			var bb = sender as BackgroundWorker;
+			var worker = sender as BackgroundWorker;
 			SetDeletingTransitionsMessage();
 			SendSkylineFilteredLocatorsAndBringToFront();
-			if (bb.CancellationPending)
+			if (worker.CancellationPending)
 			{
 				e.Cancel = true;
 			}
@@ -260,12 +260,12 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
 		private void worker_DoWorkSetNeighborInfo(object sender, DoWorkEventArgs e)
 		{
-			var bb = sender as BackgroundWorker;
+			var worker = sender as BackgroundWorker;
 			if (AllPrecursors.Count > 0)
 			{
 				TargetedDIA.SetNeighborInformation(AllPrecursors, _refinement_params, _progress_reporter);
 			}
-			if (bb.CancellationPending)
+			if (worker.CancellationPending)
 			{
 				e.Cancel = true;
 			}

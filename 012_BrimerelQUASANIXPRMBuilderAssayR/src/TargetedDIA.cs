@@ -403,12 +403,12 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
 
                 transmzs[i] = (float)transition.ProductMz;
 
-                int of = -NUM_NEIGHBOR_BINS;
+                int neighbor_offset = -NUM_NEIGHBOR_BINS;
                 int idx = 0;
-                while (of <= NUM_NEIGHBOR_BINS)
+                while (neighbor_offset <= NUM_NEIGHBOR_BINS)
                 {
                     // Compute the correlation with the neighboring window
-                    int neigh_filter_index = dia_filter_index + of;
+                    int neigh_filter_index = dia_filter_index + neighbor_offset;
                     double corr = 0;
                     double tot_signal = 0;
                     if (neigh_filter_index >= 0 && neigh_filter_index < dia_info.FilterToIndex.Count)
@@ -429,7 +429,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                     }
                     correlations[i, idx] = (float)corr;
                     areas[i, idx] = (float)tot_signal;
-                    of++;
+                    neighbor_offset++;
                     idx++;
                 }
             }

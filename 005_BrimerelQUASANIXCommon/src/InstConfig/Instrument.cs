@@ -827,7 +827,7 @@ namespace Brimerel.QUASANIX.Common.InstConfig
         {
             // Unlike the device loaders, this one does not check the parent element, so every
             // BOARD element at any depth is taken.
-            var bs = xInstrument.Descendants("BOARD")
+            var boards = xInstrument.Descendants("BOARD")
                 .Select(x => new Board
                 {
                     Name            = (string)x.Attribute("name"),
@@ -836,7 +836,7 @@ namespace Brimerel.QUASANIX.Common.InstConfig
                     BaseAddress     = new HexValue((string)x.Element("BASE_ADDRESS"))
                 });
 
-            return bs.ToList();
+            return boards.ToList();
         }
 
         /// <summary>
@@ -846,7 +846,7 @@ namespace Brimerel.QUASANIX.Common.InstConfig
         /// <returns></returns>
         List<SReadback> LoadReadbacs(XElement xInstrument)
         {
-            var bs = xInstrument.Descendants("SREADBACK")
+            var readbacks = xInstrument.Descendants("SREADBACK")
                 .Where(x => x.Parent.Name.LocalName == "SREADBACKS")    // only configure readbacks for insturment components
                 .Select(x => new SReadback
                 {
@@ -856,14 +856,14 @@ namespace Brimerel.QUASANIX.Common.InstConfig
                     Class           = new SDeviceClass(x.Element("CLASS")),
                     Status          = new SReadbackStatus(x.Element("STATUS"))
                 });
-            return bs.ToList();
+            return readbacks.ToList();
         }
 
 
 
         List<SOutput> LoadOutputs(XElement xInstrument)
         {
-            var bs = xInstrument.Descendants("SOUTPUT")
+            var outputs = xInstrument.Descendants("SOUTPUT")
                 .Where(x => x.Parent.Name.LocalName == "SOUTPUTS")    // only configure readbacks for insturment components
                 .Select(x => new { x, OUTPUT = x.Element("OUTPUT") })   // ouch; special version of LINQ notation to pair up x's and OUTPUT elements
                 .Select(a => new SOutput
@@ -876,7 +876,7 @@ namespace Brimerel.QUASANIX.Common.InstConfig
                 }
                     );
 
-            return bs.ToList();
+            return outputs.ToList();
         }
 
         /// <summary>
@@ -886,7 +886,7 @@ namespace Brimerel.QUASANIX.Common.InstConfig
         /// <returns></returns>
         List<SController> LoadControllers(XElement xInstrument)
         {
-            var bs = xInstrument.Descendants("SCONTROLLER")
+            var controllers = xInstrument.Descendants("SCONTROLLER")
                 .Where(x => x.Parent.Name.LocalName == "SCONTROLLERS")    // only configure readbacks for insturment components
                 .Select(x => new SController
                 {
@@ -898,7 +898,7 @@ namespace Brimerel.QUASANIX.Common.InstConfig
                     Max             = new DoubleValue((double)x.Element("MAX")),
                     Type            = new HexValue((string)x.Element("TYPE"))
                 });
-            return bs.ToList();
+            return controllers.ToList();
         }
 
         List<SVirReadback> LoadVirReadbacks(XElement xInstrument)
