@@ -685,9 +685,8 @@ namespace RetentionTimeAlignment
             // start_baseline is reused here to hold the index of the largest bin.
             var below_baseline_threshold = sum_magnitudes.Max(out start_baseline) / BELOW_MAX_DIVISOR;
 
-            double temp = below_baseline_threshold;
             int fmin_index_plus_one = start_baseline;
-            while (fmin_index_plus_one < half_range_size - 1 && sum_magnitudes[fmin_index_plus_one] > temp)
+            while (fmin_index_plus_one < half_range_size - 1 && sum_magnitudes[fmin_index_plus_one] > below_baseline_threshold)
             {
                 ++fmin_index_plus_one;
             }
@@ -724,7 +723,7 @@ namespace RetentionTimeAlignment
                 }
             }
 
-            var half_intensity = local_max_intensity * 0.5;
+            var half_intensity = local_max_intensity * FWHM;
             
             var exact_lower_index = nominal_local_max_index;
             while (exact_lower_index > 0 && intensities[exact_lower_index] > half_intensity)

@@ -299,7 +299,7 @@ namespace RTAlignConsoleApp
                 real_time_params.UserMaximumTimeSec = (float)options.MaximumStartTimeMin * 60.0f;
                 // The mask is a quarter of the method time. For example, the default 60 min gives
                 // 0.25 × 3600 = 900 s.
-                real_time_params.MaskWidthSec = 0.25f *
+                real_time_params.MaskWidthSec = RealTimeParams.METHOD_TIME_TO_MASK_WIDTH *
                     (float)options.MethodTimeMin * 60.0f;
 
                 

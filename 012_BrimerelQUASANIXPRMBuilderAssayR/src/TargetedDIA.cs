@@ -176,7 +176,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             HashSet<AlignmentScanDefinition> new_filters = new HashSet<AlignmentScanDefinition>();
             foreach (var scan_def in all_dia_filters)
             {
-                if (scan_def.IsolationWidth >= 8f)
+                if (scan_def.IsolationWidth >= MAX_DIA_ISOLATION_WIDTH)
                 {
                     continue;
                 }

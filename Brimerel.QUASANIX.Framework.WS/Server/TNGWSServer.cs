@@ -119,7 +119,7 @@ namespace Brimerel.QUASANIX.Framework.WS.Server
             }
             catch (Exception e)
             {
-                context.Response.StatusCode = 400;
+                context.Response.StatusCode = (int)HttpStatusCode.BadRequest;
                 context.Response.Close();
                 Logger.LogWarning("TNGWSServerRequestRefused", "Brimerel.QUASANIX.Framework.WS.Server.TNGWSServer", "WebSocket request refused: {0}", e.Message);
                 return;
