@@ -39,13 +39,13 @@ namespace QUASANIX.Tests.Alignment
                 for (int w = -1; w < windows.Length; w++)
                 {
                     double time = cycle + (w + 1) * 3.0 / (windows.Length + 1);
-                    var peaks = features.Select(f => (f, i: f.Height * Math.Exp(-0.5 * Math.Pow((time - shift_sec - f.Rt) / 8, 2)))).Where(p => p.i > 50);
-                    var points = w < 0 ? peaks.Select(p => (m: p.f.Mz, p.i))
-                                       : peaks.Where(p => Math.Abs(p.f.Mz - windows[w]) <= isolation / 2).SelectMany(p => p.f.Fragments.Select(m => (m, i: p.i / 3)));
+                    var peaks = features.Select(f => (f, intensity: f.Height * Math.Exp(-0.5 * Math.Pow((time - shift_sec - f.Rt) / 8, 2)))).Where(p => p.intensity > 50);
+                    var points = w < 0 ? peaks.Select(p => (m: p.f.Mz, p.intensity))
+                                       : peaks.Where(p => Math.Abs(p.f.Mz - windows[w]) <= isolation / 2).SelectMany(p => p.f.Fragments.Select(m => (m, intensity: p.intensity / 3)));
                     text.Append(string.Format(CultureInfo.InvariantCulture, "SCAN {0} {1:F5} {2}\nEXTRA 2;0.1;Off;0;10\nCENTROIDS", ++scan, time / 60,
                                               w < 0 ? MS1Filter : DIAFilter(windows[w], isolation)));
                     foreach (var p in points.OrderBy(p => p.m))
-                        text.Append(string.Format(CultureInfo.InvariantCulture, " {0:F4}:{1:F1}", p.m, p.i));
+                        text.Append(string.Format(CultureInfo.InvariantCulture, " {0:F4}:{1:F1}", p.m, p.intensity));
                     text.Append('\n');
                 }
             }

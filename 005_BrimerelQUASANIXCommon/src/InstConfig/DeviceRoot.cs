@@ -59,9 +59,9 @@ namespace Brimerel.QUASANIX.Common.InstConfig
         public string GetPPCAddress(uint boardAddress, uint address, uint type)
         {
             uint ppcAddress = 0xF7000000;
-            ppcAddress |= (uint)(boardAddress << 16);
-            ppcAddress |= (uint)(address << 2);
-            ppcAddress |= (uint)((type & 0xFF) << 8);
+            ppcAddress |= boardAddress << 16;
+            ppcAddress |= address << 2;
+            ppcAddress |= (type & 0xFF) << 8;
 
             return string.Format("0x{0}", ppcAddress.ToString("X8"));
         }
