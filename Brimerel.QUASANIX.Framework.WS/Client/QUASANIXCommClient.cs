@@ -41,7 +41,7 @@ namespace Brimerel.QUASANIX.Framework.WS.Client
         private List<Endpoint> _endpoints = new List<Endpoint>();
         private DataContractResolver _dataContractResolver;
         private bool _reconnect;
-        private bool _spectrum;
+        private bool _spectrumSubscribed;
         private bool _connected;
 
         public QUASANIXCommClient(ClientType clientType, IEventService eventService, IMessageQueue<EventData> fromServerMessageQueue, IClientDataStore clientDataStore)
@@ -229,13 +229,13 @@ namespace Brimerel.QUASANIX.Framework.WS.Client
         public override void SubscribeSpectrum()
         {
             Server.Channel.Call(nameof(ITNGInstComm.SubscribeSpectrum));
-            _spectrum = true;
+            _spectrumSubscribed = true;
         }
 
         public override void UnsubscribeSpectrum()
         {
             Server.Channel.Call(nameof(ITNGInstComm.UnsubscribeSpectrum));
-            _spectrum = false;
+            _spectrumSubscribed = false;
         }
 
         private Endpoint Server => EndpointOf(null);
@@ -297,7 +297,7 @@ namespace Brimerel.QUASANIX.Framework.WS.Client
                 {
                     endpoint.Channel.Call(nameof(ITNGComm.Subscribe), endpoint.Subscriptions.ToList());
                 }
-                if (_spectrum)
+                if (_spectrumSubscribed)
                 {
                     Server.Channel.Call(nameof(ITNGInstComm.SubscribeSpectrum));
                 }
