@@ -41,7 +41,7 @@ namespace QUASANIX.Tests.Common
         [Fact]
         public void CommandAndEventSurviveDataContractRoundTripAsTheirBase()
         {
-            // DataTypeCmdData is built from its two parts: DataMode (.cs) and SourceType (.2.cs).
+            // DataTypeCmdData is built from its two parts: DataMode (.cs) and SourceType (.SourceType.cs).
             QUASANIXCommandData cmd = new DataTypeCmdData { DataMode = eDataMode.Profile, SourceType = eSourceType.eSourceType_APCI };
             var cmdBack = Assert.IsType<DataTypeCmdData>(RoundTrip(cmd));
             Assert.Equal(cmd.CommandID, cmdBack.CommandID);

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Brimerel.QUASANIX.Common.CmdData
 {
     /// <summary>
-    /// Reports a database failure by carrying only its message text.
+    /// Reports a database failure by carrying its message text.
     /// </summary>
     [Serializable]
     [DataContract]

@@ -5,7 +5,7 @@ using Brimerel.QUASANIX.Common.Config;
 namespace Brimerel.QUASANIX.Common.CmdData
 {
     /// <summary>
-    /// Carries only the data mode to switch to.
+    /// Carries the data mode to switch to.
     /// </summary>
     [Serializable]
     [DataContract]

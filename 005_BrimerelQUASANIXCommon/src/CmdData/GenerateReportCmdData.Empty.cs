@@ -4,7 +4,7 @@ using Brimerel.QUASANIX.Common.MethodData;
 namespace Brimerel.QUASANIX.Common.CmdData
 {
     /// <summary>
-    /// Has no data members, so the command type alone requests the report.
+    /// Adds no data members; those the report request carries are in GenerateReportCmdData.cs.
     /// </summary>
     public partial class GenerateReportCmdData : QUASANIXCommandData
     {
