@@ -218,8 +218,6 @@ namespace Brimerel.QUASANIX.Common.Gateshead
         /// <returns>True if a card is active else false.</returns>
         public bool GetActiveCard(out GatesheadCardLocation location)
         {
-            bool isActiveCard = false;
-
             GHCardStatusEvtData ghCardStatus = QUASANIXClient.Instance.QUASANIXCommClient.GetDataStoreData<GHCardStatusEvtData>();
 
             // When both slots report active, the right slot is the one returned; when neither is
@@ -231,10 +229,8 @@ namespace Brimerel.QUASANIX.Common.Gateshead
 
             // The return value is computed separately from the chosen location, so it is true if
             // either slot is active, regardless of which slot was picked above.
-            isActiveCard = ghCardStatus.Status[GatesheadCardLocation.Right].Active
+            return ghCardStatus.Status[GatesheadCardLocation.Right].Active
                 || ghCardStatus.Status[GatesheadCardLocation.Left].Active;
-
-            return isActiveCard;
         }
 
         /// <summary>
