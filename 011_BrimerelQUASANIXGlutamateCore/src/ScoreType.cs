@@ -1,4 +1,4 @@
-namespace Brimerel.QUASANIX.Glutamate
+namespace Brimerel.QUASANIX.Glutamate.Core
 {
   /// <summary>
   /// The kind of score asked of a search result (ISearchEngineResult.GetScore). The search engines
