@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -206,19 +205,13 @@ namespace QUASANIX.Tests.AssayRefinement
         [Fact]
         public void Modifications_ParseTheirMassesInAnyCulture()
         {
-            var culture = CultureInfo.CurrentCulture;
-            try
+            CommaDecimal.Run(() =>
             {
-                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
                 var checker = new TMTTransitionChecker("PEPT[+229.2]IDEK");
                 Assert.Equal(ModificationUtils.ModType.TMT6, checker.TMTModType);
                 Assert.Equal(ModificationUtils.ModType.TMT6, checker.TransitionContainsTMT("b4"));
                 Assert.Equal(ModificationUtils.ModType.Unknown, checker.TransitionContainsTMT("b3"));
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            });
         }
 
         /// <summary>

@@ -43,19 +43,13 @@ namespace QUASANIX.Tests.SignalProcessing
         [Fact]
         public void ValidationRules_ReadDecimalPointsOnACommaDecimalSystem()
         {
-            var culture = CultureInfo.CurrentCulture;
-            try
+            CommaDecimal.Run(() =>
             {
-                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
                 var range = new DoubleRangeValidationRule { Min = 0, Max = 10000 };
                 Assert.True(range.Validate("1.5-3", CultureInfo.CurrentCulture).IsValid);
                 Assert.Equal(41.5, range.GetExtent("0.0-41.5").Max);
                 Assert.True(new DoubleValidationRule { Min = 0, Max = 1 }.Validate("0.8", new CultureInfo("en-US")).IsValid);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]

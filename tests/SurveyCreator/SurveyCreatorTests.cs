@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -96,7 +95,6 @@ namespace QUASANIX.Tests.SurveyCreator
         public void CreateMethods_WritesOneMethodPerExperimentWithItsMassRange()
         {
             var dir = Directory.CreateTempSubdirectory("sc").FullName;
-            var culture = CultureInfo.CurrentCulture;
             try
             {
                 var template = Path.Combine(dir, "Survey.meth");
@@ -115,10 +113,9 @@ namespace QUASANIX.Tests.SurveyCreator
                 var method_creation = (MethodCreation)RuntimeHelpers.GetUninitializedObject(typeof(MethodCreation));
                 SetField(method_creation, "_parameters", survey_params);
                 SetField(method_creation, "_progress_reporter", new ProgressReporter());
-                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 
-                typeof(MethodCreation).GetMethod("worker_DoWorkLoadReport", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(method_creation, new object[] { null, new DoWorkEventArgs(null) });
+                CommaDecimal.Run(() => typeof(MethodCreation).GetMethod("worker_DoWorkLoadReport", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(method_creation, new object[] { null, new DoWorkEventArgs(null) }));
 
                 Assert.Equal(4, Directory.GetFiles(dir).Length);
                 foreach (var (first, last) in new[] { ("400", "600"), ("600", "800"), ("800", "1000") })
@@ -136,7 +133,6 @@ namespace QUASANIX.Tests.SurveyCreator
             }
             finally
             {
-                CultureInfo.CurrentCulture = culture;
                 Directory.Delete(dir, true);
             }
         }

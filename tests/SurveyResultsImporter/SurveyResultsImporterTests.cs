@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -123,16 +122,7 @@ namespace QUASANIX.Tests.SurveyResultsImporter
             var schemes = new DIASchemeManager();
             schemes.DIAUISchemes.Value = (int)DIAScheme.Isolation4Th;
             args.DIASchemeFileName = schemes.GetPathForDIAScheme();
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                MakeImporter().Execute(args);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            CommaDecimal.Run(() => MakeImporter().Execute(args));
 
             var sky = args.SkylineOutputPath.Value;
             var batches = File.ReadAllLines(Path.Combine(_dir, "survey_bat.txt"));
