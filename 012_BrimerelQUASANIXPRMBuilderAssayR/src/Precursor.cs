@@ -125,11 +125,8 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
             // Only the transition metrics are deep-cloned here.
             if (TransitionMetrics == null)
             {
-                var clone = new Precursor(CompoundName, Mz, Z, FAIMSCV, IsotopeLabelType);
+                var clone = new Precursor(this, new List<TransitionMetric>()) { TransitionMetrics = null };
                 clone.Transitions.AddRange(Transitions.Select(x => x.DeepClone()));
-                clone.NumTimePoints = NumTimePoints;
-                clone.MedianTrace = MedianTrace;
-                clone.TDIAPrecursor = TDIAPrecursor;
                 return clone;
             }
             return new Precursor(this, TransitionMetrics.Select(x => x.DeepClone()).ToList());
