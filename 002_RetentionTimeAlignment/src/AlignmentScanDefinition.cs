@@ -312,21 +312,15 @@ namespace RetentionTimeAlignment
         }
 
         /// <summary>
-        /// Uses exact float hashes while Equals uses a tolerance. Values such as 500.0 and 500.0005
-        /// are Equal but may hash differently, so hashed lookups can miss a match.
+        /// Hashes only the exactly compared enums, since Equals uses a tolerance on the floats:
+        /// values such as 500.0 and 500.0005 are Equal and hash the same.
         /// </summary>
         public override int GetHashCode()
         {
             return MSOrder.GetHashCode()
                 ^ Analyzer.GetHashCode()
                 ^ ActivationType.GetHashCode()
-                ^ Polarity.GetHashCode()
-                ^ ActivationEnergy.GetHashCode()
-                ^ PrecursorMz.GetHashCode()
-                ^ FirstMass.GetHashCode()
-                ^ LastMass.GetHashCode()
-                ^ IsolationWidth.GetHashCode()
-                ^ FAIMSCV.GetHashCode();
+                ^ Polarity.GetHashCode();
         }
         #endregion
     }

@@ -133,14 +133,14 @@ namespace RetentionTimeAlignment
                     ExtractionType == other.ExtractionType);
         }
 
+        /// <summary>
+        /// Hashes only the exactly compared fields, since Equals allows a tolerance on the float
+        /// values and lets SelectedScans match any extraction type.
+        /// </summary>
         public override int GetHashCode()
         {
-            return ExtractStepSizeDa.GetHashCode() ^
-                    DeltaTimeSec.GetHashCode() ^
-                    HaarLevel.GetHashCode() ^
-                    HaarType.GetHashCode() ^
-                    ExtractionType.GetHashCode() ^
-                    MinimumIsolationWidth.GetHashCode();
+            return HaarLevel.GetHashCode() ^
+                    HaarType.GetHashCode();
         }
     }
 }

@@ -197,7 +197,7 @@ namespace Brimerel.QUASANIX.PRMBuilder.AssayRefinement
                 bool result = AreTDIAFilters(non_al_filters);
                 if (result == false)
                 {
-                    break;
+                    return false;
                 }
             }
             return true;

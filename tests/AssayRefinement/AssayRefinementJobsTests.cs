@@ -97,6 +97,8 @@ namespace QUASANIX.Tests.AssayRefinement
             Assert.Equal("run1.raw", precursors.Single(x => x.CompoundName == "ELVISR").FileName);
             Assert.Equal(10.2, peptide.MedianRTMin, 6);
             Assert.False(p.HasTMTMods.Value);
+            // The runs have no DIA windows, so they are not all targeted DIA.
+            Assert.False(TargetedDIA.AreAllFilesTDIA(alignment_info));
         }
 
         /// <summary>
